@@ -1,0 +1,11 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace NormeTo.Core
+{
+	public class UpdateAccountMessage : MvxMessage
+	{
+		public UpdateAccountMessage(object sender) : base(sender)
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace NormeTo.Core
+{
+	public class CashOrderSubmittedMessage : MvxMessage
+	{
+		public CashOrderSubmittedMessage(object sender) : base(sender)
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace NormeTo.Core
+{
+	public class UpdateHoldingsEntriesMessage : MvxMessage
+	{
+		public UpdateHoldingsEntriesMessage (object sender) : base(sender)
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+namespace NormeTo.Core
+{
+    public enum MapFilterType
+    {
+        All,
+        DRAVAVANBranch,
+        ATM,
+        CashDepositMachine,
+        DRAVAVANCashBranch
+    }
+}

@@ -1,0 +1,11 @@
+namespace NormeTo.Core
+{
+    public enum NewRemittanceInputMode
+    {
+        NewRemittance,
+        EditDateOrder,
+        EditStandingOrder,
+        NewTemplate,
+        EditTemplate
+    }
+}

@@ -1,0 +1,10 @@
+namespace NormeTo.Core
+{
+    public enum NewRemittanceRemitteeStyle
+    {
+        Unknown,
+        NameOnly,
+        NameAndIban,
+        Combined
+    }
+}

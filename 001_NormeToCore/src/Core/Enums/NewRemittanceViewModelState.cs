@@ -1,0 +1,8 @@
+namespace NormeTo.Core
+{
+    public enum NewRemittanceViewModelState
+    {
+        Edit,
+        Search
+    }
+}

@@ -1,0 +1,12 @@
+namespace NormeTo.Core
+{
+    public enum OrderType
+    {
+        Order,
+        DateOrder,
+        Template,
+        StandingOrder,
+        Transfer,
+        InstantPayment
+    }
+}

@@ -1,0 +1,9 @@
+namespace NormeTo.Core
+{
+    public enum PoiInfoViewState
+    {
+        Collpased,
+        Peek,
+        Expanded
+    }
+}

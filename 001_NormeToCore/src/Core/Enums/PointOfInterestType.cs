@@ -1,0 +1,11 @@
+namespace NormeTo.Core
+{
+    public enum PointOfInterestType
+    {
+        CashPoint,
+        DravavanBank,
+        DravavanCashPoint,
+        BrivetroBank,
+        DRAVAVANCashBranch
+    }
+}

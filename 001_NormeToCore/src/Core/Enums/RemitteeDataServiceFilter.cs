@@ -1,0 +1,10 @@
+namespace NormeTo.Core
+{
+    public enum RemitteeDataServiceFilter
+    {
+        All,
+        Templates,
+        Transfers,
+        ManuallyEnteredRemittees
+    }
+}

@@ -1,0 +1,9 @@
+namespace NormeTo.Core
+{
+    public enum RemitteeType
+    {
+        Transfer,
+        ManuallyEntered,
+        Template
+    }
+}

@@ -1,0 +1,11 @@
+namespace NormeTo.Core
+{
+    public enum RootChildrenPresentationHint
+    {
+        Default,
+        NewRemittanceViewModel,
+        PendingRemittancesViewModel,
+        PostViewModel,
+        TemplatesListViewModel
+    }
+}

@@ -1,0 +1,10 @@
+namespace NormeTo.Core
+{
+    public enum TanChallengeResult
+    {
+        Success,
+        Error,
+        Cancelled,
+        Suspended
+    }
+}

@@ -1,0 +1,11 @@
+namespace NormeTo.Core
+{
+    public enum ValueValidationState
+    {
+        Unchecked,
+        Invalid,
+        Valid,
+        TooManyAttempts,
+        Initial
+    }
+}

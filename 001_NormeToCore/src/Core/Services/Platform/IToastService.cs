@@ -1,0 +1,7 @@
+namespace NormeTo.Core
+{
+    public interface IToastService
+    {
+        void ShowToast(string message);
+    }
+}

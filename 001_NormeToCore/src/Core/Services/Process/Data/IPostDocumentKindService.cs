@@ -1,0 +1,7 @@
+namespace NormeTo.Core
+{
+    public interface IPostDocumentKindService
+    {
+        PostDocument.PostDocumentKind GetPostDocumentKindFromDravavanTitle(string title);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace NormeTo.Core
+{
+    public interface ITelephoneBankingRelatedDataService
+    {
+        Task DeleteTelephoneBankingData();
+
+        Task DeleteTelephoneBankingData(int bankContactId);
+    }
+}

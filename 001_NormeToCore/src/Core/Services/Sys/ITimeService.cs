@@ -1,0 +1,9 @@
+using System;
+
+namespace NormeTo.Core
+{
+    public interface ITimeService
+    {
+        DateTime UtcNow { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace NormeTo.Core
+{
+    public interface ITimeZoneInfoService
+    {
+        TimeZoneInfo GetGermanTimeZoneInfo();
+    }
+}

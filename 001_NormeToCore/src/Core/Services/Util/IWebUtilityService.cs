@@ -1,0 +1,9 @@
+namespace NormeTo.Core
+{
+    public interface IWebUtilityService
+    {
+        string HtmlDecode(string htmlString);
+
+        string UrlDecode(string urlString);
+    }
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Core.ViewModels;
+
+namespace NormeTo.Core
+{
+    public class CloseNavigatedModalViewModelHint : MvxPresentationHint
+    {
+        public CloseNavigatedModalViewModelHint()
+        {
+        }
+    }
+}

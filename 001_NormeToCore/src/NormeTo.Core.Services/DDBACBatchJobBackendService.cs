@@ -1,0 +1,72 @@
+#region Using Directives
+
+using DDBAC.Net;
+using QuasaDex.Data;
+using QuasaDex.Runtime;
+using QuasaDex.Runtime.Core;
+using QuasaDex.Security.Core;
+using MvvmCross.Platform;
+using QuasaDex.Misc;
+using QuasaDex.Misc.Core;
+using QuasaDex.Network;
+using QuasaDex.Resources;
+using QuasaDex.Tasks;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using DDBAC.Net.Services;
+using QuasaDex.Abstractions;
+
+#endregion
+
+
+namespace NormeTo.Core
+{
+    /// <summary>
+    /// Zentrale Schnittstelle zum Anstoßen von Batchaufträgen
+    /// </summary>
+    public partial class DDBACBatchJobBackendService : AbstractDDBACService, IBatchJobBackendService
+    {
+
+        #region Methods
+
+        public async Task<IList<IBatchJobResultItem>> ExecuteAccountingBatchJob(Credentials credentials,
+            Dictionary<string, DateTime?> lastBALogins, Func<BACContact, string, BACChallengeResponseData, Task<BACSecureString>> getTan)
+        {
+            IList<IBatchJobResultItem> result = new List<IBatchJobResultItem>();
+
+
+            await ExecuteOperation(credentials, async (contact, security, function) =>
+            {
+                var batchJob = await _ExecuteInternalBatchJobAsync(credentials, contact, BACBatchOptions.CreateSessionOperationType, lastBALogins).ConfigureAwait(false);
+
+                if (BankContactExtensionMethods.IsDravavanBankContact(credentials.BankContact))
+                {
+                    _PrepareDravavanBatchJob(batchJob);
+                }
+
+                result = await _CollectResultsAsync(batchJob, contact, security, credentials, getTan).ConfigureAwait(false);
+            }, false).ConfigureAwait(false);
+
+            return result;
+        }
+
+        public async Task<IList<IBatchJobResultItem>> ExecuteBatchJob(Credentials credentials,
+            Dictionary<string, DateTime?> lastBALogins, Func<BACContact, string, BACChallengeResponseData, Task<BACSecureString>> getTan)
+        {
+            IList<IBatchJobResultItem> result = new List<IBatchJobResultItem>();
+
+
+            await ExecuteOperation(credentials, async (contact, security, function) =>
+            {
+                var batchJob = await _ExecuteInternalBatchJobAsync(credentials, contact, BACBatchOptions.OperationType, lastBALogins).ConfigureAwait(false);
+
+                result = await _CollectResultsAsync(batchJob, contact, security, credentials, getTan).ConfigureAwait(false);
+            }, false).ConfigureAwait(false);
+
+            return result;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using MvvmCross.Core;
+
+namespace NormeTo.Core
+{
+    public partial class AccountProcessService : AbstractProcessService, IAccountProcessService
+    {
+        #region Public methods
+
+        public async Task UpdateWaitingForResponseFlagOfAccountsAndSaveResults(IList<IBatchJobResultItem> resultItems, BankContact bankContact)
+        {
+            IList<Account> allAccounts = new List<Account>();
+            IList<AccountMovement> allAccountMovements = new List<AccountMovement>();
+            IList<PendingOrder> allPendingOrders = new List<PendingOrder>();
+            IList<RemittanceTemplate> allRemittanceTemplates = new List<RemittanceTemplate>();
+            IList<HoldingsEntry> allHoldingsEntries = new List<HoldingsEntry>();
+            IList<UnreadPostDocumentsCount> allOpenCounts = new List<UnreadPostDocumentsCount>();
+            var instantPaymentCostInfos = new List<InstantPaymentCostInfo>();
+            var cashPayoutIbans = new HashSet<string>();
+            var cashPaymentIbans = new HashSet<string>();
+
+            foreach (Account account in resultItems.OfType<Account>())
+            {
+                allAccounts.Add(account);
+            }
+
+            foreach (AccountMovement accountMovement in resultItems.OfType<AccountMovement>())
+            {
+                allAccountMovements.Add(accountMovement);
+            }
+
+            foreach (PendingOrder pendingOrder in resultItems.OfType<PendingOrder>())
+            {
+                allPendingOrders.Add(pendingOrder);
+            }
+
+            foreach (RemittanceTemplate remittanceTemplate in resultItems.OfType<RemittanceTemplate>())
+            {
+                if (!allRemittanceTemplates.Contains(remittanceTemplate))
+                    allRemittanceTemplates.Add(remittanceTemplate);
+            }
+
+            foreach (HoldingsEntry holdingsEntry in resultItems.OfType<HoldingsEntry>())
+            {
+                allHoldingsEntries.Add(holdingsEntry);
+            }
+
+            foreach (UnreadPostDocumentsCount openCount in resultItems.OfType<UnreadPostDocumentsCount>())
+            {
+                allOpenCounts.Add(openCount);
+            }
+
+            foreach (InstantPaymentCostInfo instantPaymentCostInfo in resultItems.OfType<InstantPaymentCostInfo>())
+            {
+                instantPaymentCostInfos.Add(instantPaymentCostInfo);
+            }
+
+            foreach (var info in resultItems.OfType<CashPermissionsInfo>())
+            {
+                if (info.PayoutIbans != null)
+                    foreach (var iban in info.PayoutIbans)
+                        cashPayoutIbans.Add(iban);
+                if (info.PaymentIbans != null)
+                    foreach (var iban in info.PaymentIbans)
+                        cashPaymentIbans.Add(iban);
+            }
+
+            // Update instant payment info
+            foreach (var info in instantPaymentCostInfos) {
+                var account = allAccounts.FirstOrDefault(a => a.Iban == info.SourceIban && a.Subaccount == info.SubaccountName && a.Currency.CurrencyCode == info.Currency);
+                if (account != null) {
+                    account.InstantPaymentCost = info.Cost;
+                    account.InstantPaymentCostCurrency = new Currency(info.Currency);
+                }
+            }
+
+            bool hasCashPermissions = false;
+            bool hasNewCashPermissions = cashPayoutIbans.Count + cashPaymentIbans.Count > 0;
+            foreach (var account in allAccounts)
+            {
+                var cashPermissions = account.Characteristics.CanBeUsedForCashPayout || account.Characteristics.CanBeUsedForCashPayment;
+                hasCashPermissions |= cashPermissions;
+                account.Characteristics.CanBeUsedForCashPayout = cashPayoutIbans.Contains(account.Iban);
+                account.Characteristics.CanBeUsedForCashPayment = cashPaymentIbans.Contains(account.Iban);
+            }
+
+            await _accountDataService.UpdateAccounts(allAccounts).ConfigureAwait(false);
+
+            _messenger.Publish<UpdateFinancesMessage>(new UpdateFinancesMessage(this));
+
+            await _movementsDataService.UpdateAccountMovements(allAccountMovements).ConfigureAwait(false);
+
+            _messenger.Publish<UpdateMovementsMessage>(new UpdateMovementsMessage(this));
+
+            await _holdingsEntriesDataService.ReplaceAllHoldingsEntriesForAccounts(allAccounts, allHoldingsEntries).ConfigureAwait(false);
+            _messenger.Publish<UpdateHoldingsEntriesMessage>(new UpdateHoldingsEntriesMessage(this));
+
+            await _pendingOrdersDataService.ReplaceAllPendingOrdersForBankContact(bankContact, allPendingOrders).ConfigureAwait(false);
+            _messenger.Publish<UpdatePendingOrdersMessage>(new UpdatePendingOrdersMessage(this));
+
+            await _remittanceTemplatesDataService.ReplaceAllRemittanceTemplatesForBankContact(bankContact, allRemittanceTemplates).ConfigureAwait(false);
+            _messenger.Publish<UpdateTemplatesMessage>(new UpdateTemplatesMessage(this));
+
+            if (hasCashPermissions != hasNewCashPermissions)
+                _messenger.Publish<CashAccountPermissionsChangedMessage>(new CashAccountPermissionsChangedMessage(this));
+
+            // Save bank contact's unread post document count
+            var totalUnreadPostDocumentsCount = allOpenCounts.Sum((unread) => unread.Count);
+            await _unreadPostDocumentsDataService.SetNumberOfUnreadPostDocuments(totalUnreadPostDocumentsCount, bankContact.Id.Value).ConfigureAwait(false);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace NormeTo.Core {
+    public class TelephoneBankingUserOptionsChanged : MvxMessage {
+        public TelephoneBankingUserOptionsChanged(object sender) : base(sender) {}
+    }
+}

@@ -1,0 +1,7 @@
+namespace NormeTo.Core
+{
+	public interface IDatabaseInitializationService
+	{
+		void Initialize();
+	}
+}

@@ -1,0 +1,7 @@
+namespace NormeTo.Core
+{
+    public interface INoTimeToUpdateQuasaDexNowService
+    {
+        bool DeviceIsIphoneX { get; }
+    }
+}

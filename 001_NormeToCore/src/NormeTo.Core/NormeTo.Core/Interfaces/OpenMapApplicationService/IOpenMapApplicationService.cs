@@ -1,0 +1,7 @@
+namespace NormeTo.Core
+{
+	public interface IOpenMapApplicationService
+	{
+		void OpenSystemMapApplication(double currentLat, double currentLong, PointOfInterest poi);
+	}
+}

@@ -1,0 +1,7 @@
+namespace NormeTo.Core
+{
+	public interface IIBANCalculatorService
+	{
+		string ConvertToStandardGermanIban (string bankCode, string accountNumber);
+	}
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System;
+using System.Threading.Tasks;
+
+namespace NormeTo.Core
+{
+    public interface IPointOfInterestBackendService
+    {
+		Task<DateTime> GetLastUpdateDate();
+
+		Task<IList<PointOfInterest>> GetAllPointsOfInterest();
+    }
+}

@@ -1,0 +1,6 @@
+namespace NormeTo.Core
+{
+	public interface SerializableObject
+	{
+	}
+}

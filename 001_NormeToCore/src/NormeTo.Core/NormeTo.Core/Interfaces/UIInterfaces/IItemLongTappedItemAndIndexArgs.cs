@@ -1,0 +1,11 @@
+using System;
+
+namespace NormeTo.Core
+{
+	public interface IItemLongTappedItemAndIndexArgs<TItem>
+	{
+		TItem Item { get; }
+
+		int Index { get; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace NormeTo.Core
+{
+	public interface IItemMovedToIndexArgs<TItem>
+	{
+		TItem Item { get; }
+		int DestinationIndex { get; }
+	}
+}

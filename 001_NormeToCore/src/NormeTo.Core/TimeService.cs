@@ -1,0 +1,19 @@
+namespace NormeTo.Core
+{
+	using System;
+
+	public class TimeService : ITimeService
+	{
+		#region ITimeService
+
+		public DateTime UtcNow
+		{
+			get
+			{
+				return DateTime.UtcNow;
+			}
+		}
+
+		#endregion ITimeService
+	}
+}

@@ -1,0 +1,557 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using DDBAC.Net;
+using DDBAC.Net.Services;
+using MvvmCross.Plugins.Messenger;
+using QuasaDex.Core.Core;
+using QuasaDex.Resources.Core;
+using QuasaDex.Misc.Core.Alerts;
+using QuasaDex.Misc.Core.Device;
+
+namespace NormeTo.Core
+{
+    public partial class NewRemittanceViewModel : NMViewModel, INMCloseableViewModel
+    {
+        #region Constants
+
+        private const string ViewModelReset = "FinancesViewModelReset";
+        private const string RestoreQrCode = "RestoreQrCode";
+        private const string RestoreRemitterAccount = "RestoreRemitterAccount";
+        private const string RestoreViewModelStateKey = "RestoreViewModelStateKey";
+        private const string AmountViewModelStateKey = "AmountViewModelStateKey";
+        private const string RemitterAccountIdViewModelStateKey = "RemitterAccountIdViewModelStateKey";
+        private const string RemitteeDisplayNameViewModelStateKey = "RemitteeDisplayNameViewModelStateKey";
+        private const string RemitteeNameViewModelStateKey = "RemitteeNameViewModelStateKey";
+        private const string RemitteeIbanViewModelStateKey = "RemitteeIbanViewModelStateKey";
+        private const string IntendedUseViewModelStateKey = "IntendedUseViewModelStateKey";
+        private const string DateOfOrderViewModelStateKey = "DateOfOrderViewModelStateKey";
+        private const string InstantPaymentViewModelStateKey = "InstantPaymentViewModelStateKey";
+        private const string StandingOrderViewModelStateKey = "StandingOrderViewModelStateKey";
+        private const string StandingOrderCycleTimeUnitViewModelStateKey = "StandingOrderCycleTimeUnitViewModelStateKey";
+        private const string StandingOrderCycleLengthViewModelStateKey = "StandingOrderCycleLengthViewModelStateKey";
+        private const string StandingOrderLastExecutionViewModelStateKey = "StandingOrderLastExecutionViewModelStateKey";
+        private const string TemplateNameViewModelStateKey = "TemplateNameViewModelStateKey";
+        private const string NewRemittanceRemitteeStyleViewModelStateKey = "NewRemittanceRemitteeStyleViewModelStateKey";
+
+        private const decimal FourDigitLimit = 100000m;
+
+        #endregion
+
+        #region Injected Dependendencies
+
+        private readonly IRemitteeDataService RemitteeDataService;
+        private readonly IAccountDataService AccountDataService;
+        private readonly IAccountProcessService AccountProcessService;
+        private readonly IDataContainerService DataContainerService;
+        private readonly INMAlertService AlertService;
+        private readonly IAsyncAlertService AsyncAlertService;
+        private readonly IExceptionReportingService ExceptionReportingService;
+        private readonly IQrCodeParseService QrCodeParseService;
+        private readonly ISepaCharacterCheckService SepaCharacterCheckService;
+        private readonly IRemittanceTemplatesDataService RemittanceTemplatesDataService;
+        private readonly IToastService ToastService;
+        private readonly ICameraPermissionsService CameraPermissionsService;
+        private readonly INMDeviceInfoService DeviceInfoService;
+        private readonly IMvxMessenger Messenger;
+        private readonly IUserPreferencesService UserPreferencesService;
+        private readonly IBankInfoBackendService BankInfoBackendService;
+        private readonly IAutomatedTasksService AutomatedTasksService;
+        private readonly IEldarelToSService EldarelToSService;
+
+        #endregion
+
+        #region Private Properties
+
+        private MvxSubscriptionToken AmountValueChangedToken;
+        private MvxSubscriptionToken StandingOrderValueChangedToken;
+        private MvxSubscriptionToken InstantPaymentValueChangedToken;
+        private MvxSubscriptionToken QrCodeParseSubscriptionToken;
+        private MvxSubscriptionToken QrCodeRestoreSubscriptionToken;
+        private MvxSubscriptionToken RemitterAccountRestoreSubscriptionToken;
+
+        private ExternalInput ProvidedExternalInput;
+
+        private NewRemittanceViewModelState _ViewModelState;
+        private bool _BeganEditing;
+        private bool _CanMakeRemittance;
+        private IList<INewRemittanceSectionItem> _Items;
+        private TransferAmountItem _Amount;
+        private int _RemitterAccountId = -1; // Don't trigger updates since RemitterAccount.+Items will be updated on Account-change
+        private Account _RemitterAccount;
+        private NewRemittanceInputMode _InputMode;
+        private int _SourceModelObjectId;
+        private readonly RemitteeItem RemitteeItem;
+        private readonly RemitteeNameItem RemitteeNameItem;
+        private readonly RemitteeIbanItem RemitteeIbanItem;
+        private readonly IntendedUseItem IntendedUseItem;
+        private readonly DateOfOrderItem DateOfOrderItem;
+        private readonly InstantPaymentItem InstantPaymentItem;
+        private readonly InstantPaymentHintItem InstantPaymentHintItem;
+        private readonly StandingOrderItem StandingOrderItem;
+        private readonly StandingOrderCycleItem StandingOrderCycleItem;
+        private readonly StandingOrderLastExecutionItem StandingOrderLastExecutionItem;
+        private readonly TemplateNameItem TemplateNameItem;
+        private readonly RemitteeSearchResultItem RemitteeSearchResultItem;
+        private Remittee SelectedRemittee;
+        private bool ResumeFinances;
+        private IList<RemitteeSearchFilterOptionItem> _FilterItems;
+        private RemitteeDataServiceFilter _Filter;
+        private IList<RemitteeSearchResultItem> _FilteredRemittees;
+        private string _SearchText;
+        private EmptyDataViewItem _EmptyDataViewItem;
+
+        private NewRemittanceRemitteeStyle _RemitteeStyle;
+        private string _RemitteeDisplayName;
+        private string _RemitteeName;
+        private string _RemitteeIban;
+        private bool _IsEntryViewModel;
+
+        #endregion
+
+        #region Processes
+
+        public System.Action StartPlatformSpecificEldarelWorkflow;
+        public System.Action<string, string, decimal, string> SendPlatformSpecificEldarelFeedback;
+
+        #endregion
+
+        #region Init
+
+        public NewRemittanceViewModel(IRemittanceTemplatesDataService remittanceTemplatesDataService, IQrCodeParseService qrCodeSplitService, ISepaCharacterCheckService sepaCharacterCheckService, IRemitteeDataService remitteeDataService, IAccountDataService accountDataService,
+        IAccountProcessService accountProcessService, IDataContainerService dataContainerService, INMAlertService alertService, IAsyncAlertService asyncAlertService, IExceptionReportingService exceptionReportingService, IToastService toastService, ICameraPermissionsService cameraPermissionsService, INMDeviceInfoService deviceInfoService, IMvxMessenger messenger, IUserPreferencesService userPreferencesService, IBankInfoBackendService bankInfoBackendService, IAutomatedTasksService automatedTasksService, IEldarelToSService eldarelToSService)
+        {
+            RemitteeDataService = remitteeDataService;
+            AccountDataService = accountDataService;
+            AccountProcessService = accountProcessService;
+            DataContainerService = dataContainerService;
+            AlertService = alertService;
+            AsyncAlertService = asyncAlertService;
+            ExceptionReportingService = exceptionReportingService;
+            QrCodeParseService = qrCodeSplitService;
+            SepaCharacterCheckService = sepaCharacterCheckService;
+            RemittanceTemplatesDataService = remittanceTemplatesDataService;
+            ToastService = toastService;
+            CameraPermissionsService = cameraPermissionsService;
+            DeviceInfoService = deviceInfoService;
+            Messenger = messenger;
+            UserPreferencesService = userPreferencesService;
+            BankInfoBackendService = bankInfoBackendService;
+            AutomatedTasksService = automatedTasksService;
+            EldarelToSService = eldarelToSService;
+
+            _Amount = new TransferAmountItem()
+            {
+                Value = default(decimal)
+            };
+            _Amount.ValueChanged += OnAmountValueChanged;
+            _Amount.ValueChanged += OnAmountValueChangedEvent;
+
+            RemitteeItem = new RemitteeItem();
+            RemitteeItem.ValueChanged += OnAmountValueChanged;
+
+            RemitteeNameItem = new RemitteeNameItem();
+            RemitteeNameItem.ValueChanged += OnAmountValueChanged;
+
+            RemitteeIbanItem = new RemitteeIbanItem();
+            RemitteeIbanItem.ValueChanged += OnAmountValueChangedOnRemitteeIban;
+
+            IntendedUseItem = new IntendedUseItem();
+            IntendedUseItem.ValueChanged += OnAmountValueChanged;
+
+            DateOfOrderItem = new DateOfOrderItem();
+            DateOfOrderItem.ValueChanged += OnAmountValueChanged;
+
+            InstantPaymentItem = new InstantPaymentItem();
+            InstantPaymentItem.ValueChanged += OnRestrictionItemValueChanged;
+            InstantPaymentItem.ValueChanged += OnAmountValueChanged;
+
+            InstantPaymentHintItem = new InstantPaymentHintItem();
+
+            StandingOrderItem = new StandingOrderItem();
+            StandingOrderItem.ValueChanged += OnRestrictionItemValueChanged;
+            StandingOrderItem.ValueChanged += OnAmountValueChanged;
+
+            StandingOrderCycleItem = new StandingOrderCycleItem();
+            StandingOrderCycleItem.ValueChanged += OnAmountValueChanged;
+
+            StandingOrderLastExecutionItem = new StandingOrderLastExecutionItem();
+            StandingOrderLastExecutionItem.ValueChanged += OnAmountValueChanged;
+
+            TemplateNameItem = new TemplateNameItem();
+            TemplateNameItem.ValueChanged += OnAmountValueChanged;
+
+            RemitteeSearchResultItem = new RemitteeSearchResultItem(new Remittee() { DisplayName = "" });
+            RemitteeSearchResultItem.HintText = NMResources.GetString("new_remittance_createnewremittee");
+
+            _Items = new List<INewRemittanceSectionItem>();
+            SelectedRemittee = null;
+
+            EmptyDataItem = new EmptyDataViewItem()
+            {
+                TitleText = NMResources.GetString("new_remittance_no_account_info_title"),
+                DescriptionText = NMResources.GetString("new_remittance_no_account_info_description"),
+            };
+
+            SetupActions();
+        }
+
+        public async Task Init(Input input = null)
+        {
+            _IsEntryViewModel = input == null;
+            if (input != null)
+            {
+                ApplyInput(input);
+
+                if (input.HasRemitterAccountId)
+                {
+                    RemitterAccount = await GetSelectedRemitterAccountItem();
+                }
+            }
+            // RemitterAccount is a prerequisite for everything else, since it determines all other items
+            if (RemitterAccount == null) // if RemitterAccount is already there, no need to fetch it again
+            {
+                int? selectedAccountId = await UserPreferencesService.GetTransferTemplateDefaultSendingAccountId();
+                int accountId = selectedAccountId.HasValue ? selectedAccountId.Value : UserPreferencesService.DefaultAccount;
+                int defaultAccountId = accountId == -1 ? await this.GetDefaultAccountId() : accountId;
+                RemitterAccount = await GetSelectedRemitterAccountItem(defaultAccountId);
+            }
+        }
+
+        private void ApplyInput(Input input)
+        {
+            _InputMode = input.InputMode;
+            _SourceModelObjectId = input.SourceModelObjectId;
+
+            if (input.HasRemitterAccountId)
+            {
+                _RemitterAccountId = input.RemitterAccountId;
+            }
+
+            Amount.Value = input.Amount;
+
+            _RemitteeStyle = input.RemitteeStyle;
+            RemitteeItem.DisplayName = input.RemitteeDisplayName;
+            RemitteeItem.Name = input.RemitteeName;
+            RemitteeItem.Iban = input.RemitteeIban;
+            RemitteeNameItem.Value = input.RemitteeName;
+            RemitteeIbanItem.Value = !string.IsNullOrEmpty(input.RemitteeIban) ? input.RemitteeIban : RemitteeIbanItem.Value; // Potentially there is a value already set by RemitterAccount event handler
+
+            IntendedUseItem.Value = input.IntendedUse;
+
+            if (input.HasDateOfOrder)
+            {
+                DateOfOrderItem.Value = input.DateOfOrder;
+            }
+
+            InstantPaymentItem.Value = input.IsInstantPaymentOptionEnabled;
+            StandingOrderItem.Value = input.AreStandingOrderOptionsEnabled;
+            StandingOrderCycleItem.Cycle = input.StandingOrderCycle;
+            StandingOrderLastExecutionItem.Value = input.LastExecutionDate;
+            TemplateNameItem.Value = input.TemplateName;
+        }
+
+        public override async void Start()
+        {
+            if (CheckNetworkConnectionState())
+            {
+                await CheckUserOnline();
+            }
+
+            AccountsAvailable = RemitterAccountItemRemittanceSupplement.RemitterAccounts.Any();
+            if (AccountsAvailable)
+            {
+                RemitterAccountItemRemittanceSupplement.RemitterAccountChanged += OnRemitterAccountChanged;
+                AmountValueChangedToken = Messenger.Subscribe<NMValueChangedMessage<decimal?>>(OnAmountValueChanged);
+                StandingOrderValueChangedToken = Messenger.Subscribe<NMValueChangedMessage<bool>>(OnRestrictionItemValueChanged);
+                InstantPaymentValueChangedToken = Messenger.Subscribe<NMValueChangedMessage<bool>>(OnRestrictionItemValueChanged);
+                QrCodeParseSubscriptionToken = Messenger.Subscribe<RemittanceQrCodeParseMessage>(QrCodeParseSubscriptionCallback);
+                QrCodeRestoreSubscriptionToken = Messenger.Subscribe<RestoreQrCodeMessage>(RestoreQrCodeSubscriptionCallback);
+                RemitterAccountRestoreSubscriptionToken = Messenger.Subscribe<RestoreRemitterAccountMessage>(RestoreRemitterAccountSubscriptionCallback);
+            }
+            else
+            {
+                // Nothing to do here - user has no accounts that could serve as a remitter account.
+            }
+
+            ViewModelState = NewRemittanceViewModelState.General;
+            IsAccountsRefreshing = false;
+
+            BuildItems();
+
+            if (ProvidedExternalInput != null)
+            {
+                Amount.Value = ProvidedExternalInput.ProvidedSepaInformation.Amount.ToSafeDecimalValue(Amount.Value);
+                RemitteeItem.Iban = ProvidedExternalInput.ProvidedSepaInformation.Iban;
+                RemitteeItem.Name = ProvidedExternalInput.ProvidedSepaInformation.RemitteeName;
+                RemitteeNameItem.Value = ProvidedExternalInput.ProvidedSepaInformation.RemitteeName;
+                RemitteeIbanItem.Value = ProvidedExternalInput.ProvidedSepaInformation.Iban;
+                IntendedUseItem.Value = ProvidedExternalInput.ProvidedSepaInformation.IntendedUse;
+                ProvidedExternalInput = null;
+            }
+
+            FilterItems = new List<RemitteeSearchFilterOptionItem>() {
+                new RemitteeSearchFilterOptionItem(RemitteeDataServiceFilter.None),
+                new RemitteeSearchFilterOptionItem(RemitteeDataServiceFilter.Favorites),
+                new RemitteeSearchFilterOptionItem(RemitteeDataServiceFilter.Standard)
+            };
+            SelectedFilterItem = FilterItems.First(item => item.Filter == Filter);
+
+            BackButtonIsVisible = true;
+            ShowDoneButton = _InputMode.IsEditMode();
+            if (ResumeFinances)
+            {
+                NMViewModelEvent<NMViewModel> closeEvent = new NMViewModelEvent<NMViewModel>(this, ViewModelReset, CurrentViewModelState());
+                TriggerActionEvent(closeEvent);
+            }
+            else
+                // refactor not to use/extend IsBusy? as this might leed to some behavioural regressions
+                if (DataContainerService.IsBusy)
+            {
+                base.IsOnline = false;
+                base.IsBusy = false;
+                if (this.OnUserIsOnlineHandler != null && this.businessServicesBackend != null && !this.businessServicesBackend.IsFinTsServerException)
+                {
+                    this.OnUserIsOnlineHandler();
+                    _ = this.CheckNetConnectionStateInternsl();
+                }
+            }
+            else
+                if (RemitterAccount == null && !string.IsNullOrEmpty(RemitteeIbanItem.Value) && !RemitteeIbanItem.HasError)
+            {
+                await this.CheckRemittee(RemitteeIbanItem.Value);
+            }
+        }
+
+        public string Title
+        {
+            get
+            {
+                if (_InputMode == NewRemittanceInputMode.NewTemplate)
+                    return NMResources.GetString("new_remittance_mode_newtemplate_title");
+
+                if (_InputMode == NewRemittanceInputMode.EditTemplate)
+                    return NMResources.GetString("new_remittance_mode_edittemplate_title");
+
+                if (_InputMode == NewRemittanceInputMode.EditDateOrder)
+                    return NMResources.GetString("new_remittance_mode_editdateorder_title");
+
+                if (_InputMode == NewRemittanceInputMode.EditStandingOrder)
+                    return NMResources.GetString("new_remittance_mode_editstandingorder_title");
+
+                return NMResources.GetString("new_remittance_title");
+            }
+        }
+
+        public string SendRemittanceCommandTitle
+        {
+            get
+            {
+                if (_InputMode.IsEditMode())
+                {
+                    return NMResources.GetString("new_remittance_done");
+                }
+
+                return NMResources.GetString("new_remittance_continue");
+            }
+        }
+
+        public string ResetCommandTitle
+        {
+            get
+            {
+                if (_InputMode == NewRemittanceInputMode.NewTemplate)
+                    return NMResources.GetString("new_remittance_abort");
+
+                if (_InputMode.IsEditMode())
+                    return NMResources.GetString("new_remittance_abort");
+
+                return NMResources.GetString("new_remittance_delete");
+            }
+        }
+
+        public NewRemittanceViewModelState ViewModelState
+        {
+            get
+            {
+                return _ViewModelState;
+            }
+            set
+            {
+                _ViewModelState = value;
+                RaisePropertyChanged("ViewModelState");
+
+                if (_ViewModelState == NewRemittanceViewModelState.Search)
+                {
+                    BuildItems();
+                }
+            }
+        }
+
+        public bool BeganEditing
+        {
+            get
+            {
+                return _BeganEditing;
+            }
+            set
+            {
+                _BeganEditing = value;
+                RaisePropertyChanged("BeganEditing");
+            }
+        }
+
+        public bool CanMakeRemittance
+        {
+            get
+            {
+                return _CanMakeRemittance;
+            }
+            set
+            {
+                _CanMakeRemittance = value;
+                RaisePropertyChanged("CanMakeRemittance");
+            }
+        }
+
+        public IList<INewRemittanceSectionItem> Items
+        {
+            get
+            {
+                return _Items;
+            }
+            set
+            {
+                _Items = value;
+                RaisePropertyChanged("Items");
+            }
+        }
+
+        public TransferAmountItem Amount
+        {
+            get
+            {
+                return _Amount;
+            }
+            set
+            {
+                _Amount = value;
+                RaisePropertyChanged("Amount");
+            }
+        }
+
+        public Account RemitterAccount
+        {
+            get
+            {
+                return _RemitterAccount;
+            }
+            set
+            {
+                _RemitterAccount = value;
+
+                RaisePropertyChanged("RemitterAccount");
+                RaisePropertyChanged(() => AccountDisplayName);
+                RaisePropertyChanged(() => AccountIban);
+                RaisePropertyChanged(() => HasRemitterAccount);
+
+                UpdateBackendServices(); // _RemitterAccount must be set before we can update backend services
+            }
+        }
+
+        public string AccountDisplayName
+        {
+            get
+            {
+                if (RemitterAccount != null)
+                {
+                    if (!string.IsNullOrEmpty(RemitterAccount.DisplayName))
+                    {
+                        return RemitterAccount.DisplayName;
+                    }
+
+                    return RemitterAccount.Name;
+                }
+
+                return "";
+            }
+        }
+
+        public string AccountIban
+        {
+            get
+            {
+                if (this.RemitterAccount == null)
+                {
+                    return string.Empty;
+                }
+
+                return this.RemitterAccount.Iban.ToReadableIban();
+            }
+        }
+
+        public IList<RemitteeSearchFilterOptionItem> FilterItems
+        {
+            get
+            {
+                return _FilterItems;
+            }
+            set
+            {
+                _FilterItems = value;
+                RaisePropertyChanged("FilterItems");
+            }
+        }
+
+        public RemitteeSearchFilterOptionItem SelectedFilterItem
+        {
+            get
+            {
+                RemitteeSearchFilterOptionItem selected = null;
+                foreach (RemitteeSearchFilterOptionItem item in FilterItems)
+                {
+                    if (item.Filter == Filter)
+                    {
+                        selected = item;
+                        break;
+                    }
+                }
+
+                return selected ?? FilterItems[0];
+            }
+        }
+
+        public RemitteeDataServiceFilter Filter
+        {
+            get
+            {
+                return _Filter;
+            }
+            set
+            {
+                _Filter = value;
+                RaisePropertyChanged("Filter");
+
+                if (ViewModelState == NewRemittanceViewModelState.Search)
+                {
+                    BuildItems();
+                }
+            }
+        }
+
+        public IList<RemitteeSearchResultItem> FilteredRemittees
+        {
+            get
+            {
+                return _FilteredRemittees;
+            }
+            set
+            {
+                _FilteredRemittees = value;
+                RaisePropertyChanged("FilteredRemittees");
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,92 @@
+using QuasaDex.Misc.Core;
+using DDBAC;
+using DDBAC.Onlinebanking.ServiceCalls;
+using MvvmCross.Platform;
+using System.Windows.Input;
+using MvvmCross.Core.ViewModels;
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace NormeTo.Core
+{
+    public partial class FinancesViewModel : BaseTanChallengeViewModel
+    {
+        private async Task ReloadAsync()
+        {
+            await i();
+        }
+
+        private async void SynchronizeAll()
+        {
+            await Synchronize(null, false, true);
+        }
+
+        private async void SelectBankContact(BankContactItem item)
+        {
+            if (item == null)
+            {
+                return;
+            }
+
+            if (item.IsApproved && !item.IsBlocked)
+            {
+                await Synchronize(new List<BankContact> { item.BankContact }, false, true);
+            }
+            else
+            {
+                ShowInfoDetailCommand.Execute(item);
+            }
+        }
+
+        private async void SelectAccount(AccountItem item)
+        {
+            if (ViewModelState == FinancesViewModelState.Normal)
+            {
+                if (bcg.FormFactor == NMFormFactor.Tablet && bcg.Platform == NMPlatform.iOS)
+                {
+                    l();
+                    item.IsSelected = true;
+                }
+
+                d(item);
+
+                if (item.Account != null && item.Account.Characteristics.CanBeUsedForAnyOrder)
+                {
+                    await bcc.SaveAccountForAccountSuggestion(item.Account);
+                }
+
+                int? accountId;
+                if (item.Account.Characteristics.Type == AccountType.Account)
+                {
+                    accountId = item.Account.Id;
+                    AccountMovementListViewModel.Input input = AccountMovementListViewModel.Input.CreateInputForAccountId(accountId.Value);
+                    ShowViewModel<AccountMovementListViewModel>(input);
+                }
+                else if (item.Account.Characteristics.Type == AccountType.Depot)
+                {
+                    accountId = item.Account.Id;
+                    ShowViewModel<DepotListViewModel>(new h<int>(accountId.Value));
+                }
+            }
+            else if (ViewModelState == FinancesViewModelState.Edit)
+            {
+                int? accountId = item.Account.Id;
+                if (item.Account.Characteristics.Type == AccountType.Account)
+                {
+                    ShowViewModel<AccountDetailViewModel>(new h<int>(accountId.Value));
+                }
+                else
+                {
+                    ShowViewModel<DepotDetailViewModel>(new h<int>(accountId.Value));
+                }
+            }
+        }
+
+        private async void UpdateAccount(AccountItem item)
+        {
+            await c(item);
+            await a(false);
+        }
+    }
+}

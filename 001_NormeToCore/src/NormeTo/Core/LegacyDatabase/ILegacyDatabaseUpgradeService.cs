@@ -1,0 +1,10 @@
+using System;
+using System.Threading.Tasks;
+
+namespace NormeTo.Core.LegacyDatabase
+{
+    public interface ILegacyDatabaseUpgradeService
+    {
+        Task Upgrade(Action<float> progress);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace NormeTo.Core
+{
+    public interface IRandomBytesGeneratorService
+    {
+        Task<byte[]> GetRandomBytes(int length);
+    }
+}

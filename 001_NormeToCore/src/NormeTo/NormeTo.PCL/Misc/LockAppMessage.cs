@@ -1,0 +1,11 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace NormeTo.Core
+{
+	public class LockAppMessage : MvxMessage
+	{
+		public LockAppMessage(object sender) : base(sender)
+		{
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using MvvmCross.Core.ViewModels;
+
+namespace NormeTo.Core
+{
+	public class ViewItem : MvxNotifyPropertyChanged, IViewItem { }
+}

@@ -1,0 +1,11 @@
+namespace NormeTo.Core
+{
+	public enum AccountBalanceColor
+	{
+		Selected,
+		Blocked,
+		Positive,
+		Negative,
+		Neutral
+	}
+}

@@ -1,0 +1,10 @@
+namespace NormeTo.Core
+{
+	public enum AccountBalanceTrend
+	{
+		Invisible,
+		Neutral,
+		Up,
+		Down
+	}
+}

@@ -1,0 +1,9 @@
+namespace NormeTo.Core
+{
+	public enum AppPasswordAuthenticationResult
+	{
+		Aborted,
+		Authenticated,
+		NotAuthenticated
+	}
+}

@@ -1,0 +1,12 @@
+namespace NormeTo.Core
+{
+	public enum CashBranchesUpdateState
+	{
+		Started,
+		BankContactFound,
+		Sent,
+		Received,
+		Parsed,
+		Finished
+	}
+}

@@ -1,0 +1,11 @@
+namespace NormeTo.Core
+{
+	public enum CashSlipState
+	{
+		Pending,
+		Paid,
+		Expired,
+		Invalidated,
+		Error
+	}
+}

@@ -1,0 +1,10 @@
+namespace NormeTo.Core
+{
+	public enum CashSlipType
+	{
+		Payment,
+		Payout,
+
+		Unknown
+	}
+}

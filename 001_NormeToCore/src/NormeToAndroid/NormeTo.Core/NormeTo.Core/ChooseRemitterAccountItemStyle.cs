@@ -1,0 +1,10 @@
+namespace NormeTo.Core
+{
+	public enum ChooseRemitterAccountItemStyle
+	{
+		BalanceIncrease,
+		BalanceDecrease,
+		Selected,
+		Default
+	}
+}

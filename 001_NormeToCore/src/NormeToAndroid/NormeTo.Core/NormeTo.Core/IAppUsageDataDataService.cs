@@ -1,0 +1,13 @@
+namespace NormeTo.Core
+{
+	using System.Threading.Tasks;
+
+	public interface IAppUsageDataDataService
+	{
+		void Initialize();
+
+		Task<AppUsageData> GetOrCreateAppUsageData();
+
+		Task InsertOrReplace(AppUsageData data);
+	}
+}

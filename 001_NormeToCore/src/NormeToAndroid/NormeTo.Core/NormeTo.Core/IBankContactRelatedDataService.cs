@@ -1,0 +1,9 @@
+namespace NormeTo.Core
+{
+	using System.Threading.Tasks;
+
+	public interface IBankContactRelatedDataService
+	{
+		Task RemoveDataRelatedToBankContact(int bankContactId);
+	}
+}

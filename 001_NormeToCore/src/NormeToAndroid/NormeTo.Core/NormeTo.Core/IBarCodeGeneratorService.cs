@@ -1,0 +1,7 @@
+namespace NormeTo.Core
+{
+	public interface IBarCodeGeneratorService
+	{
+		int[][] CreateBarcode (string content);
+	}
+}

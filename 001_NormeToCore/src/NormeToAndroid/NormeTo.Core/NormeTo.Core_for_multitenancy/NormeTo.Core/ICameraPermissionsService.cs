@@ -1,0 +1,7 @@
+namespace NormeTo.Core
+{
+	public interface ICameraPermissionsService
+	{
+		bool HasCameraPermissions();
+	}
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace NormeTo.Core
+{
+    public class UpdateTemplatesMessage : MvxMessage
+    {
+        public UpdateTemplatesMessage(object sender) : base(sender)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace NormeTo.Core
+{
+    public class TelephoneBankingDissentStatusReceived : MvxMessage
+    {
+        public TelephoneBankingDissentStatusReceived(object sender) : base(sender)
+        {
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using NormeTo.Core.Helpers;
+using DDBAC.Net;
+using DDBAC.Net.CardFunctionService;
+using MvvmCross.Platform;
+using SQLite.Net;
+using DDBAC.Net.Services;
+
+namespace NormeTo.Core
+{
+	public partial class DDBACBatchJobBackendService : AbstractDDBACService, IBatchJobBackendService
+	{
+		#region IBatchJobBackendService implementation
+
+		public async Task<IList<IBatchJobResultItem>> ExecuteBatchJobAsync(BACContact bacContact, Credentials credentials, IBACSecurity bacSecurity, BACBatchJob job, Func<BACContact, string, BACChallengeResponseData, Task<BACSecureString>> ddbacChallengeHandler)
+		{
+
+			return await Task.Run(async () =>
+				{
+					bool wasLastTransactionSuccessful = false;
+					string customerId = null;
+					BACMessage bacMessage = null;
+
+					try
+					{
+						var dravavanAccount = bacContact.Accounts.FirstOrDefault();
+						customerId = dravavanAccount != null ? dravavanAccount.CustomerID : null;
+
+						var task = _ddbacDialogService.ExecuteBatchJob(credentials.BankContact.Id.Value, bacContact, credentials.BankContact.GetBankContactDisplayString(), customerId, bacSecurity, job, (BACBatchTransaction transaction) => { }, ddbacChallengeHandler);
+						var er = await task;
+
+						wasLastTransactionSuccessful = er.WasLastTransactionSuccessful;
+						bacMessage = er.BACMessage;
+					}
+					catch (RdhBankContactOutOfSyncException)
+					{
+						throw;
+					}
+					catch (BackendErrorException)
+					{
+						throw;
+					}
+					catch (BackendWarningException)
+					{
+						throw;
+					}
+					catch (ChallengeResponseCancelledException)
+					{
+						throw;
+					}
+					catch (ChallengeResponseSuspendedException)
+					{
+						throw;
+					}
+					catch (Exception exception)
+					{
+						Mvx.TaggedError("ERROR", "Failed to execute batch-job for bank-contact with id '{0}'.", credentials.BankContact.Id, exception);
+						throw new UnexpectedBackendException(String.Format("Failed to execute batch-job for bank-contact with id '{0}'.", credentials.BankContact.Id), exception);
+					}
+					finally
+					{
+						var isProJsonDesynced = false;
+						string errorMsg = null;
+						if (bacMessage != null)
+						{
+							isProJsonDesynced = DoStatusCodesIndicateDesyncDravavanRdhBankContact(credentials, bacMessage, bacSecurity);
+							errorMsg = bacMessage.ResultDisplayString;
+						}
+						if (isProJsonDesynced)
+							throw new RdhBankContactOutOfSyncException(errorMsg, true);
+					}
+
+					Mvx.TaggedTrace("DDBACBATCHJOB", "Received {0} accounts", job.Accounts);
+
+					return await RetrieveBatchJobResultsAsync(job, credentials).ConfigureAwait(false);
+				}).ConfigureAwait(false);
+		}
+		#endregion
+	}
+}

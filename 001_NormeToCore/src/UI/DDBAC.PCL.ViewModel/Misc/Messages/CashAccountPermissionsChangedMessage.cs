@@ -1,0 +1,11 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace NormeTo.Core
+{
+	public class CashAccountPermissionsChangedMessage : MvxMessage
+	{
+		public CashAccountPermissionsChangedMessage(object sender) : base(sender)
+		{
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using MvvmCross.Plugins.Messenger;
+
+namespace NormeTo.Core
+{
+	public class UpdateKeyDataPasswordSettingsMessage : MvxMessage
+	{
+		public UpdateKeyDataPasswordSettingsMessage(object sender) : base(sender)
+		{
+		}
+	}
+}

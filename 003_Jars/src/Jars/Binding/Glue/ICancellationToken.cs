@@ -1,0 +1,10 @@
+using Android.Runtime;
+using Java.Interop;
+
+namespace Net.Eldarel.Android.Vision.Util {
+	[Register ("net/eldarel/android/vision/util/CancellationToken", "", "Net.Eldarel.Android.Vision.Util.ICancellationTokenInvoker")]
+	public interface ICancellationToken : IJavaObject, IJavaPeerable {
+		[Register ("cancel", "()V", "GetCancelHandler:Net.Eldarel.Android.Vision.Util.ICancellationTokenInvoker, GVLXamarinAndroid")]
+		void Cancel ();
+	}
+}
