@@ -34,7 +34,7 @@ namespace SecureMessaging.Crypto
             xof.BlockUpdate(edsd, 0, edsd.Length);
 
             byte[] tmp = new byte[114];
-            xof.DoFinal(tmp, 0, 114);
+            xof.OutputFinal(tmp, 0, 114);
 
             var EdSk = new byte[57];
             Curve448Utils.PruneScalar(tmp, 0, EdSk);
