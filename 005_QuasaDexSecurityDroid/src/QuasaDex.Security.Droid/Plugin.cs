@@ -23,6 +23,7 @@ namespace QuasaDex.Security.Droid
 	{
 		public void Load()
 		{
+			Mvx.LazyConstructAndRegisterSingleton<INMHostNameVerifier, NMHostNameVerifier>();
 			MvxLazySingletonCreator selfSignedCertificateServiceCreator = new MvxLazySingletonCreator (typeof(NMSelfSignedCertificateValidationService));
 			Mvx.RegisterSingleton<INMSelfSignedCertificateValidationService>(() => selfSignedCertificateServiceCreator.Instance as INMSelfSignedCertificateValidationService);
 			Mvx.RegisterSingleton<INMSelfSignedCertificateValidationServiceEx>(() => selfSignedCertificateServiceCreator.Instance as INMSelfSignedCertificateValidationServiceEx);

@@ -229,6 +229,8 @@ namespace QuasaDex.Security.Droid.Fingerprint
                 else
                 {
                     _loadPasswordTaskCompletionSource.SetResult(null);
+
+                    _loadPasswordTaskCompletionSource = null;
                 }
 
                 return task;

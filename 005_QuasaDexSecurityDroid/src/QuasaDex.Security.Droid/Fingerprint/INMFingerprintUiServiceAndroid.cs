@@ -1,0 +1,7 @@
+namespace QuasaDex.Security.Droid.Fingerprint
+{
+	public interface INMFingerprintUiServiceAndroid
+	{
+		INMFingerprintUiHelper CreateFingerprintUiHelper();
+	}
+}
