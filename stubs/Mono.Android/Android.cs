@@ -227,7 +227,9 @@ namespace Android.Views
 
 		public Android.Content.Res.Resources Resources => null;
 
+#pragma warning disable 0067
 		public event EventHandler Click;
+#pragma warning restore 0067
 	}
 
 	[Register ("android/view/ViewGroup", DoNotGenerateAcw = true)]

@@ -38,11 +38,8 @@ namespace Java.Interop
 	{
 		internal JniType (string name)
 		{
-			Name = name;
 			PeerReference = new JniObjectReference (JniHandles.GetClass (name));
 		}
-
-		public string Name { get; }
 
 		public JniObjectReference PeerReference { get; }
 	}

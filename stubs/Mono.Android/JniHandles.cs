@@ -67,23 +67,10 @@ namespace Android.Runtime
 				return entries.TryGetValue (handle, out var e) ? e.ClassName : null;
 		}
 
-		public static string ClassNameOfClass (IntPtr klass)
-		{
-			lock (gate)
-				return entries.TryGetValue (klass, out var e) && e.IsClass ? (string) e.Value : null;
-		}
-
 		public static object ValueOf (IntPtr handle)
 		{
 			lock (gate)
 				return entries.TryGetValue (handle, out var e) ? e.Value : null;
-		}
-
-		public static void SetValue (IntPtr handle, object value)
-		{
-			lock (gate)
-				if (entries.TryGetValue (handle, out var e))
-					e.Value = value;
 		}
 
 		public static IJavaObject PeerOf (IntPtr handle)

@@ -28,7 +28,7 @@ namespace Android.Support.V4.App
 	}
 
 	[Register ("android/support/v4/app/DialogFragment", DoNotGenerateAcw = true)]
-	public class DialogFragment : Fragment, Android.Content.IDialogInterfaceOnCancelListener
+	public class DialogFragment : Fragment
 	{
 		public DialogFragment ()
 		{
@@ -188,11 +188,9 @@ namespace Android.Support.V4.OS
 		{
 		}
 
-		public bool IsCanceled { get; private set; }
-
+		// Nothing listens that could be stopped.
 		public void Cancel ()
 		{
-			IsCanceled = true;
 		}
 	}
 }

@@ -112,7 +112,7 @@ namespace Net.Eldarel.Android.Vision.Internal.Network {
 		{
 			const string __id = "isCancellation.(Ljava/lang/Throwable;)Z";
 			var __args = stackalloc JniArgumentValue [1];
-			__args [0] = new JniArgumentValue ((throwable == null) ? IntPtr.Zero : ((global::Java.Lang.Object) throwable).Handle);
+			__args [0] = new JniArgumentValue ((throwable == null) ? IntPtr.Zero : ((global::Java.Lang.Throwable) throwable).Handle);
 			return _members.StaticMethods.InvokeBooleanMethod (__id, __args);
 		}
 

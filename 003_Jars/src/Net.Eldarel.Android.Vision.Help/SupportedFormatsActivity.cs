@@ -32,7 +32,7 @@ namespace Net.Eldarel.Android.Vision.Help
 		}
 
 		[global::Android.Runtime.RegisterAttribute(".ctor", "()V", "")]
-		public SupportedFormatsActivity()
+		public unsafe SupportedFormatsActivity()
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			const string __id = "()V";

@@ -53,7 +53,7 @@ namespace Net.Eldarel.Android {
 
 			internal PreviewSize (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
 
-			public string Dimensions {
+			public unsafe string Dimensions {
 				// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android']/class[@name='ApiCommunicator.PreviewSize']/method[@name='getDimensions' and count(parameter)=0]"
 				[Register ("getDimensions", "()Ljava/lang/String;", "")]
 				get {

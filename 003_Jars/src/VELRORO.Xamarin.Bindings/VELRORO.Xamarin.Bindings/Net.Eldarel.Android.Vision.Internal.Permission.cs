@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using Android.Runtime;
+using Java.Interop;
 
 namespace Net.Eldarel.Android.Vision.Internal.Permission
 {
@@ -338,7 +339,7 @@ namespace Net.Eldarel.Android.Vision.Internal.Permission
 		static void n_RequestPermission_Landroid_app_Activity_Ljava_lang_String_Lnet_eldarel_android_vision_internal_permission_PermissionRequestListener_ (IntPtr jnienv, IntPtr native__this, IntPtr native_activity, IntPtr native_permission, IntPtr native_listener)
 		{
 			global::Net.Eldarel.Android.Vision.Internal.Permission.RuntimePermissions __this = global::Java.Lang.Object.GetObject<Net.Eldarel.Android.Vision.Internal.Permission.RuntimePermissions> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Android.App.Activity activity = global::Java.Lang.Object.GetObject<Android.App.Activity> (native_activity, JniHandleOwnership.DoNotTransfer);
+			global::Android.App.Activity activity = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_activity, JniHandleOwnership.DoNotTransfer);
 			string permission = JNIEnv.GetString (native_permission, JniHandleOwnership.DoNotTransfer);
 			global::Net.Eldarel.Android.Vision.Internal.Permission.IPermissionRequestListener listener = global::Java.Lang.Object.GetObject<Net.Eldarel.Android.Vision.Internal.Permission.IPermissionRequestListener> (native_listener, JniHandleOwnership.DoNotTransfer);
 			__this.RequestPermission (activity, permission, listener);
@@ -370,7 +371,7 @@ namespace Net.Eldarel.Android.Vision.Internal.Permission
 		static void n_RequestPermissionWithoutRationale_Landroid_app_Activity_Ljava_lang_String_Lnet_eldarel_android_vision_internal_permission_PermissionRequestListener_ (IntPtr jnienv, IntPtr native__this, IntPtr native_activity, IntPtr native_permission, IntPtr native_listener)
 		{
 			global::Net.Eldarel.Android.Vision.Internal.Permission.RuntimePermissions __this = global::Java.Lang.Object.GetObject<Net.Eldarel.Android.Vision.Internal.Permission.RuntimePermissions> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Android.App.Activity activity = global::Java.Lang.Object.GetObject<Android.App.Activity> (native_activity, JniHandleOwnership.DoNotTransfer);
+			global::Android.App.Activity activity = global::Java.Lang.Object.GetObject<global::Android.App.Activity> (native_activity, JniHandleOwnership.DoNotTransfer);
 			string permission = JNIEnv.GetString (native_permission, JniHandleOwnership.DoNotTransfer);
 			global::Net.Eldarel.Android.Vision.Internal.Permission.IPermissionRequestListener listener = global::Java.Lang.Object.GetObject<Net.Eldarel.Android.Vision.Internal.Permission.IPermissionRequestListener> (native_listener, JniHandleOwnership.DoNotTransfer);
 			__this.RequestPermissionWithoutRationale (activity, permission, listener);

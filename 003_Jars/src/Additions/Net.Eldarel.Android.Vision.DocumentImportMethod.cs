@@ -1,0 +1,32 @@
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Net.Eldarel.Android.Vision {
+	// Metadata.xml XPath class reference: path="/api/package[@name='net.eldarel.android.vision']/class[@name='Document.ImportMethod']"
+	[global::Android.Runtime.Register ("net/eldarel/android/vision/Document$ImportMethod", DoNotGenerateAcw=true)]
+	public sealed class DocumentImportMethod : global::Java.Lang.Enum {
+
+		static readonly JniPeerMembers _members = new XAPeerMembers ("net/eldarel/android/vision/Document$ImportMethod", typeof (DocumentImportMethod));
+
+		internal static new IntPtr class_ref {
+			get {
+				return _members.JniPeerType.PeerReference.Handle;
+			}
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		internal DocumentImportMethod (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}

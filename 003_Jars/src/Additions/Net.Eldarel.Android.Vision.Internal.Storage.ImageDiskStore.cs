@@ -1,0 +1,32 @@
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Net.Eldarel.Android.Vision.Internal.Storage {
+	// Metadata.xml XPath class reference: path="/api/package[@name='net.eldarel.android.vision.internal.storage']/class[@name='ImageDiskStore']"
+	[global::Android.Runtime.Register ("net/eldarel/android/vision/internal/storage/ImageDiskStore", DoNotGenerateAcw=true)]
+	public class ImageDiskStore : global::Java.Lang.Object {
+
+		static readonly JniPeerMembers _members = new XAPeerMembers ("net/eldarel/android/vision/internal/storage/ImageDiskStore", typeof (ImageDiskStore));
+
+		internal static IntPtr class_ref {
+			get {
+				return _members.JniPeerType.PeerReference.Handle;
+			}
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		protected ImageDiskStore (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Net.Eldarel.Android.Vision.Network.Model {
+	// Metadata.xml XPath class reference: path="/api/package[@name='net.eldarel.android.vision.network.model']/class[@name='EldarelVisionSpecificExtraction']"
+	[global::Android.Runtime.Register ("net/eldarel/android/vision/network/model/EldarelVisionSpecificExtraction", DoNotGenerateAcw=true)]
+	public class EldarelVisionSpecificExtraction : global::Java.Lang.Object {
+
+		static readonly JniPeerMembers _members = new XAPeerMembers ("net/eldarel/android/vision/network/model/EldarelVisionSpecificExtraction", typeof (EldarelVisionSpecificExtraction));
+
+		internal static IntPtr class_ref {
+			get {
+				return _members.JniPeerType.PeerReference.Handle;
+			}
+		}
+
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		protected EldarelVisionSpecificExtraction (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}
