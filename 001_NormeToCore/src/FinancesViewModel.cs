@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using NormeTo.Core.Classes;
-using NormeTo.Core.Exceptions;
-using NormeTo.Core.Interfaces;
 using DDBAC.Net;
 
 namespace NormeTo.Core
@@ -19,33 +16,25 @@ namespace NormeTo.Core
 				{
 					if (bankContactIds == null)
 					{
-						await bcd.SynchronizeDataForAllBankContacts(TanChallengeCallback, forceReload);
+						await synchronizationProcessService.SynchronizeDataForAllBankContacts(TanChallengeCallback, forceReload);
 					}
 					else if (bankContactIds.Count > 0)
 					{
-						await bcd.SynchronizeDataForBankContacts(bankContactIds, TanChallengeCallback, fast, forceReload);
+						await synchronizationProcessService.SynchronizeDataForBankContacts(bankContactIds, TanChallengeCallback, fast, forceReload);
 					}
 				}
 				catch (SynchronizationException ex)
 				{
-					if (ex.InnerExceptions.Any(iex => iex is OptigemP2rStepAuthException))
-					{
-						Pref.HasLeftApplicationOnP2RTanChallenge = true;
-						Pref.P2RTanChallengeBankContactIds = bankContactIds;
-					}
-					else
-					{
-						sLog.ReportException(ex, true);
-					}
+					exceptionReportingService.ReportException(ex, true);
 				}
 				catch (Exception ex)
 				{
-					sLog.ReportException(ex, true);
+					exceptionReportingService.ReportException(ex, true);
 				}
 			}
 			finally
 			{
-				await RefreshFromCachedBankContactData(false);
+				await LoadDataAsync(false);
 				IsSynchronizeBusy = false;
 			}
 		}
@@ -55,53 +44,45 @@ namespace NormeTo.Core
 		{
 			try
 			{
-				await bcd.SynchronizeDataForBankContact(credentials, TanChallengeCallback);
-				await RefreshFromCachedBankContactData(false);
+				await synchronizationProcessService.SynchronizeDataForBankContact(credentials, TanChallengeCallback);
+				await LoadDataAsync(false);
 			}
 			catch (SynchronizationException ex)
 			{
-				if (ex.InnerExceptions.Any(iex => iex is OptigemP2rStepAuthException))
-				{
-					Pref.HasLeftApplicationOnP2RTanChallenge = true;
-					Pref.P2RTanChallengeBankContactIds = new List<int>() { credentials.BankContact.Id.Value };
-				}
-				else
-				{
-					sLog.ReportException(ex, true);
-				}
+				exceptionReportingService.ReportException(ex, true);
 			}
 			catch (Exception ex)
 			{
-				sLog.ReportException(ex, true);
+				exceptionReportingService.ReportException(ex, true);
 			}
 		}
 
-		async void AsyncTriggerSynchronize()
+		async void SynchronizeAllBankContacts()
 		{
-			if (Recursion)
+			if (IsSynchronizeBusy)
 			{
 				return;
 			}
 
-			Recursion = true;
+			IsSynchronizeBusy = true;
 
-			List<BankContact> bankContacts = GetBankContactsForSynchronization();
+			List<BankContact> bankContacts = BankContactItems.Select(bankContactItem => bankContactItem.BankContact).ToList();
 
 			List<Task> tasks = new List<Task>();
 			foreach (var bankContact in bankContacts)
 			{
-				tasks.Add(Synchronize(new List<BankContact> { bankContact }, false, false));
+				tasks.Add(Synchronize(new List<int> { bankContact.Id.Value }, false, false));
 			}
 			await Task.WhenAll(tasks);
 
 			List<Task> repeatTasks = new List<Task>();
 			foreach (var bankContact in bankContacts)
 			{
-				repeatTasks.Add(Synchronize(new List<BankContact> { bankContact }, false, false));
+				repeatTasks.Add(Synchronize(new List<int> { bankContact.Id.Value }, false, false));
 			}
 			await Task.WhenAll(repeatTasks);
 
-			Recursion = false;
+			IsSynchronizeBusy = false;
 		}
 	}
 }

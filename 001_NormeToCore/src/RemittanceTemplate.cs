@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Newtonsoft.Json;
-using QuasaDex.Data.SQLite;
 using QuasaDex.Misc.Core;
 using QuasaDex.Security;
 using SQLite;

@@ -22,19 +22,20 @@ namespace DDBAC.Net
 
         public int Length => m_Chars.Length;
 
-        public string ToPlainString() => new string(m_Chars);
-
         public string GetPlainString() => new string(m_Chars);
 
         public byte[] GetDecryptedBytes() => Encoding.UTF8.GetBytes(m_Chars);
 
-        public override bool Equals(object obj) => obj is BACSecureString other ? other.ToPlainString() == ToPlainString() : obj is string s && s == ToPlainString();
+        public override bool Equals(object obj) => obj is BACSecureString other ? other.GetPlainString() == GetPlainString() : obj is string s && s == GetPlainString();
 
-        public override int GetHashCode() => ToPlainString().GetHashCode();
+        public override int GetHashCode() => GetPlainString().GetHashCode();
     }
 
     public static class BACSecureStringExtensionMethods
     {
+        /// <summary>The plain text; null for no secure string (the app's bound getters read it before anything is typed).</summary>
+        public static string ToPlainString(this BACSecureString secureString) => secureString?.GetPlainString();
+
         /// <summary>Old key files were keyed with the Latin-1 bytes of the passphrase: returns the passphrase whose UTF-8 bytes equal those.</summary>
         public static BACSecureString EncodePassphrase(BACSecureString passphrase)
         {

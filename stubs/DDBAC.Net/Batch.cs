@@ -67,11 +67,21 @@ namespace DDBAC.Net
 
         internal DateTime? From { get; set; }
 
+        /// <summary>Set by the bank when it no longer holds the account.</summary>
+        internal bool Deleted { get; set; }
+
         public List<BACBatchTransaction> Transactions { get; } = new List<BACBatchTransaction>();
     }
 
     public class BACBatchResult
     {
+        /// <summary>The result of an executed batch job: its accounts with their answered transactions, and those the bank no longer holds.</summary>
+        public BACBatchResult(BACBatchJob job)
+        {
+            Accounts = job.Accounts.Where(account => !account.Deleted).ToList();
+            AccountsThatHaveBeenDeleted = job.Accounts.Where(account => account.Deleted).ToList();
+        }
+
         public IEnumerable<BACBatchAccount> Accounts { get; internal set; } = Enumerable.Empty<BACBatchAccount>();
         public IEnumerable<BACBatchAccount> AccountsThatHaveBeenDeleted { get; internal set; } = Enumerable.Empty<BACBatchAccount>();
     }

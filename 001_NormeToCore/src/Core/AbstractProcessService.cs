@@ -32,6 +32,12 @@ namespace NormeTo.Core
             await _reachabilityService.EnsureReachability();
         }
 
+        protected async Task ExecuteAsyncWithoutReturn(Func<Task> operation)
+        {
+            await EnsureReachability().ConfigureAwait(false);
+            await operation().ConfigureAwait(false);
+        }
+
         protected async Task<object> HandleRdhBankContactOutOfSyncExceptionIfPossible(Credentials credentials, RdhBankContactOutOfSyncException ex
             , bool retryWithRdhSyncAfterError, Func<Task<object>> operationAfterSync)
         {

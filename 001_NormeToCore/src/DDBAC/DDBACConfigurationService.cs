@@ -53,7 +53,7 @@ namespace NormeTo.Core
     
         private void ConfigureDDBACSession()
         {
-            string appPlatformName = m_deviceInfoService.Platform == NMPlatform.IOS ? "_iOS" : m_deviceInfoService.Platform == NMPlatform.Android ? "_Android" : "";
+            string appPlatformName = m_deviceInfoService.Platform == NMPlatform.iOS ? "_iOS" : m_deviceInfoService.Platform == NMPlatform.Android ? "_Android" : "";
             string appNameForDDBAC = NMResources.GetString("app_name_hbci" + appPlatformName);
             int appVersionCode = 0;
             if (!int.TryParse(m_versionService.CurrentVersionCode, out appVersionCode))

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using System.Linq;
 using DDBAC.Net;
 using DDBAC.Net.Services;
-using QuasaDex.Core.Misc;
 
 
 namespace NormeTo.Core

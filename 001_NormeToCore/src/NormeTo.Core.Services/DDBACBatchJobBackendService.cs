@@ -2,20 +2,16 @@
 
 using DDBAC.Net;
 using QuasaDex.Data;
-using QuasaDex.Runtime;
-using QuasaDex.Runtime.Core;
 using QuasaDex.Security.Core;
 using MvvmCross.Platform;
 using QuasaDex.Misc;
 using QuasaDex.Misc.Core;
 using QuasaDex.Network;
 using QuasaDex.Resources;
-using QuasaDex.Tasks;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using DDBAC.Net.Services;
-using QuasaDex.Abstractions;
 
 #endregion
 
@@ -38,14 +34,9 @@ namespace NormeTo.Core
 
             await ExecuteOperation(credentials, async (contact, security, function) =>
             {
-                var batchJob = await _ExecuteInternalBatchJobAsync(credentials, contact, BACBatchOptions.CreateSessionOperationType, lastBALogins).ConfigureAwait(false);
+                var batchJob = await CreateTanBatchJobAsync(credentials, contact, BACBatchOptions.CreateSessionOperationType, lastBALogins).ConfigureAwait(false);
 
-                if (BankContactExtensionMethods.IsDravavanBankContact(credentials.BankContact))
-                {
-                    _PrepareDravavanBatchJob(batchJob);
-                }
-
-                result = await _CollectResultsAsync(batchJob, contact, security, credentials, getTan).ConfigureAwait(false);
+                result = await SendBatchJobAsync(batchJob, contact, security, credentials, getTan).ConfigureAwait(false);
             }, false).ConfigureAwait(false);
 
             return result;
@@ -59,9 +50,9 @@ namespace NormeTo.Core
 
             await ExecuteOperation(credentials, async (contact, security, function) =>
             {
-                var batchJob = await _ExecuteInternalBatchJobAsync(credentials, contact, BACBatchOptions.OperationType, lastBALogins).ConfigureAwait(false);
+                var batchJob = await CreateTanBatchJobAsync(credentials, contact, BACBatchOptions.OperationType, lastBALogins).ConfigureAwait(false);
 
-                result = await _CollectResultsAsync(batchJob, contact, security, credentials, getTan).ConfigureAwait(false);
+                result = await SendBatchJobAsync(batchJob, contact, security, credentials, getTan).ConfigureAwait(false);
             }, false).ConfigureAwait(false);
 
             return result;

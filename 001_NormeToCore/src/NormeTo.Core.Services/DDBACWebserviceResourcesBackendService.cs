@@ -6,7 +6,6 @@ using DDBAC.Net;
 using DDBAC.Net.Services;
 using DDBAC.Net.FinTS;
 using QuasaDex.Data;
-using QuasaDex.Misc.Common;
 
 namespace NormeTo.Core
 {

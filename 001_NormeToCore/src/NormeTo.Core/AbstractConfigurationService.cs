@@ -10,7 +10,7 @@ namespace NormeTo.Core
             {
                 var config = BuildConfig;
 
-                return (config == AppBuildConfig.Debug);
+                return (config == AppBuildConfig.Develop);
             }
         }
 

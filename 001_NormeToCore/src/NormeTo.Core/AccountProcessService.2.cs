@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using MvvmCross.Core;
 
 namespace NormeTo.Core
 {
@@ -69,7 +68,7 @@ namespace NormeTo.Core
 
             // Update instant payment info
             foreach (var info in instantPaymentCostInfos) {
-                var account = allAccounts.FirstOrDefault(a => a.Iban == info.SourceIban && a.Subaccount == info.SubaccountName && a.Currency.CurrencyCode == info.Currency);
+                var account = allAccounts.FirstOrDefault(a => a.AccountNumber == info.AccountNumber && a.BankContactId == info.BankContactId && a.Currency.Abbreviation == info.Currency);
                 if (account != null) {
                     account.InstantPaymentCost = info.Cost;
                     account.InstantPaymentCostCurrency = new Currency(info.Currency);
@@ -86,29 +85,29 @@ namespace NormeTo.Core
                 account.Characteristics.CanBeUsedForCashPayment = cashPaymentIbans.Contains(account.Iban);
             }
 
-            await _accountDataService.UpdateAccounts(allAccounts).ConfigureAwait(false);
+            await accountDataService.UpdateAccounts(allAccounts).ConfigureAwait(false);
 
-            _messenger.Publish<UpdateFinancesMessage>(new UpdateFinancesMessage(this));
+            messenger.Publish<UpdateFinancesMessage>(new UpdateFinancesMessage(this));
 
-            await _movementsDataService.UpdateAccountMovements(allAccountMovements).ConfigureAwait(false);
+            await accountMovementDataService.UpdateAccountMovements(allAccountMovements).ConfigureAwait(false);
 
-            _messenger.Publish<UpdateMovementsMessage>(new UpdateMovementsMessage(this));
+            messenger.Publish<UpdateMovementsMessage>(new UpdateMovementsMessage(this));
 
-            await _holdingsEntriesDataService.ReplaceAllHoldingsEntriesForAccounts(allAccounts, allHoldingsEntries).ConfigureAwait(false);
-            _messenger.Publish<UpdateHoldingsEntriesMessage>(new UpdateHoldingsEntriesMessage(this));
+            await holdingsEntriesDataService.ReplaceAllHoldingsEntriesForAccounts(allAccounts, allHoldingsEntries).ConfigureAwait(false);
+            messenger.Publish<UpdateHoldingsEntriesMessage>(new UpdateHoldingsEntriesMessage(this));
 
-            await _pendingOrdersDataService.ReplaceAllPendingOrdersForBankContact(bankContact, allPendingOrders).ConfigureAwait(false);
-            _messenger.Publish<UpdatePendingOrdersMessage>(new UpdatePendingOrdersMessage(this));
+            await pendingOrdersDataService.ReplaceAllPendingOrdersForBankContact(bankContact, allPendingOrders).ConfigureAwait(false);
+            messenger.Publish<UpdatePendingOrdersMessage>(new UpdatePendingOrdersMessage(this));
 
-            await _remittanceTemplatesDataService.ReplaceAllRemittanceTemplatesForBankContact(bankContact, allRemittanceTemplates).ConfigureAwait(false);
-            _messenger.Publish<UpdateTemplatesMessage>(new UpdateTemplatesMessage(this));
+            await remittanceTemplateDataService.ReplaceAllRemittanceTemplatesForBankContact(bankContact, allRemittanceTemplates).ConfigureAwait(false);
+            messenger.Publish<UpdateTemplatesMessage>(new UpdateTemplatesMessage(this));
 
             if (hasCashPermissions != hasNewCashPermissions)
-                _messenger.Publish<CashAccountPermissionsChangedMessage>(new CashAccountPermissionsChangedMessage(this));
+                messenger.Publish<CashAccountPermissionsChangedMessage>(new CashAccountPermissionsChangedMessage(this));
 
             // Save bank contact's unread post document count
-            var totalUnreadPostDocumentsCount = allOpenCounts.Sum((unread) => unread.Count);
-            await _unreadPostDocumentsDataService.SetNumberOfUnreadPostDocuments(totalUnreadPostDocumentsCount, bankContact.Id.Value).ConfigureAwait(false);
+            var totalUnreadPostDocumentsCount = allOpenCounts.Sum((unread) => unread.NumberOfUnreadPostDocuments);
+            await unreadPostDocumentsDataService.SetNumberOfUnreadPostDocuments(totalUnreadPostDocumentsCount, bankContact.Id.Value).ConfigureAwait(false);
         }
 
         #endregion

@@ -60,7 +60,7 @@ namespace NormeTo.Core
         /// <returns><c>true</c> if this instance is configured and usable; otherwise, <c>false</c>.</returns>
         public bool IsFingerprintConfiguredAndUsable()
         {
-            if (!_userPreferencesService.ShouldUseFingerprintForAppStart || _nmFingerprintService.FingerprintHardwareState != NMFingerprintHardwareState.Available || !_keychainService.CanAccessKeychain)
+            if (!_userPreferencesService.ShouldUseFingerprintForAppStart || _nmFingerprintService.FingerprintHardwareState != NMFingerprintHardwareState.AvailableAndUsable || !_keychainService.CanAccessKeychain)
             {
                 return false;
             }
@@ -111,7 +111,7 @@ namespace NormeTo.Core
         {
             if (IsFingerprintConfiguredButNotUsable())
             {
-                if (_nmFingerprintService.FingerprintHardwareState == NMFingerprintHardwareState.NotConfigured)
+                if (_nmFingerprintService.FingerprintHardwareState == NMFingerprintHardwareState.AvailableButNotUsable)
                 {
                     return NMResources.GetString("app_unlock_view_fingerprint_unusable_description");
                 }

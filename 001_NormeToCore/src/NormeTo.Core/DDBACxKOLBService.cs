@@ -23,8 +23,8 @@ namespace NormeTo.Core
             string slipType = null;
             string transactionId = null;
 
-            string applicationName = await bri.GetApplicationNameForXKOLB().ConfigureAwait(false);
-            string applicationVersion = await bri.GetApplicationVersionForDDBAC().ConfigureAwait(false);
+            string applicationName = await _ddbacConfigurationService.GetApplicationNameForXKOLB().ConfigureAwait(false);
+            string applicationVersion = await _ddbacConfigurationService.GetApplicationVersionForDDBAC().ConfigureAwait(false);
 
             XElement stateElement = null;
             if (state != null)
@@ -125,17 +125,17 @@ namespace NormeTo.Core
                 transactionIdElement,
                 latestCreatedSlipsCountElement);
 
-            return this.b("BARZAHLEN_SLIPS_LIST", applicationName, applicationVersion, xml);
+            return this.CreateXKOLBOrder("BARZAHLEN_SLIPS_LIST", applicationName, applicationVersion, xml);
         }
 
         public async Task<BACSegment> GetBarzahlenSlipDetails(string slipId)
         {
-            string applicationName = await bri.GetApplicationNameForXKOLB().ConfigureAwait(false);
-            string applicationVersion = await bri.GetApplicationVersionForDDBAC().ConfigureAwait(false);
+            string applicationName = await _ddbacConfigurationService.GetApplicationNameForXKOLB().ConfigureAwait(false);
+            string applicationVersion = await _ddbacConfigurationService.GetApplicationVersionForDDBAC().ConfigureAwait(false);
 
             var xml = new XElement("slipId", new XText(slipId));
 
-            return this.b("BARZAHLEN_SLIP_DETAIL", applicationName, applicationVersion, xml);
+            return this.CreateXKOLBOrder("BARZAHLEN_SLIP_DETAIL", applicationName, applicationVersion, xml);
 
         }
 
@@ -144,7 +144,7 @@ namespace NormeTo.Core
             decimal amount,
             string verwendungszweck)
         {
-            return await a("PAYOUT", "BARZAHLEN_PAYOUT_SLIP", logicalPath, amount, verwendungszweck, true);
+            return await CreateXKOLBTelephoneBankingSetupOrder("PAYOUT", "BARZAHLEN_PAYOUT_SLIP", logicalPath, amount, verwendungszweck, true);
         }
     }
 }

@@ -3,7 +3,6 @@ using DDBAC.Net;
 using DDBAC.Net.FinTS;
 using DDBAC.Net.Services;
 using QuasaDex.Data;
-using QuasaDex.Misc.Common;
 
 
 namespace NormeTo.Core

@@ -1,3 +1,4 @@
+using System;
 using MvvmCross.Core.ViewModels;
 
 namespace QuasaDex.Core.Core
@@ -14,6 +15,14 @@ namespace QuasaDex.Core.Core
 
         public virtual void OnViewModelWillDisappear()
         {
+        }
+
+        /// <summary>Raised for the view when the view model triggers an action event.</summary>
+        public event EventHandler<NMViewModelEvent<NMViewModel>> ActionEventTriggered;
+
+        protected void TriggerActionEvent(NMViewModelEvent<NMViewModel> viewModelEvent)
+        {
+            ActionEventTriggered?.Invoke(this, viewModelEvent);
         }
     }
 }

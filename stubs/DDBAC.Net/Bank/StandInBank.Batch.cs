@@ -48,6 +48,7 @@ namespace DDBAC.Net.Bank
             foreach (BACBatchAccount batchAccount in job.Accounts)
             {
                 AccountEntry account = FindAccount(data, user, batchAccount.Account);
+                batchAccount.Deleted = account == null;
                 foreach (BACBatchTransaction transaction in batchAccount.Transactions)
                 {
                     Answer(transaction, () => account == null ? throw new Refusal(9010, "Unbekanntes Konto.") : Custom(data, user, account, transaction.OrderSegment, transaction.Name));

@@ -1,4 +1,3 @@
-using NormeTo.Core.Model;
 using System.Collections.Generic;
 using DDBAC.Net;
 using System;

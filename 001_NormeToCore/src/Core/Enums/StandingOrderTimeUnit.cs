@@ -3,6 +3,7 @@ namespace NormeTo.Core
     public enum StandingOrderTimeUnit
     {
         Week,
-        Month
+        Month,
+        None
     }
 }

@@ -12,40 +12,6 @@ using QuasaDex.Resources.Core;
 namespace NormeTo.Core
 {
     /// <summary>
-    /// Defines the bank contact transition of the FinancesViewModel
-    /// </summary>
-    public enum FinancesViewBankContactUpdateState
-    {
-        /// <summary>
-        /// The default bank contact transition
-        /// </summary>
-        Unknown = 0,
-        /// <summary>
-        /// When the view has no bank contacts
-        /// </summary>
-        No = 1,
-        /// <summary>
-        /// When the view has a bank contact
-        /// </summary>
-        Yes = 2
-    }
-
-    /// <summary>
-    /// Defines the state of the FinancesViewModel
-    /// </summary>
-    public enum FinancesViewModelState
-    {
-        /// <summary>
-        /// The default state of the FinancesViewModel
-        /// </summary>
-        Root = 0,
-        /// <summary>
-        /// If the FinancesViewModel is showing the accounts of a bank contact
-        /// </summary>
-        Details = 1,
-    }
-
-    /// <summary>
     /// Defines the view model of the finances view
     /// </summary>
     public partial class FinancesViewModel : BaseTanChallengeViewModel
@@ -227,7 +193,7 @@ namespace NormeTo.Core
 
                 TriggerAccountRefresh(true);
 
-                if (viewModelState == FinancesViewModelState.Root)
+                if (viewModelState == FinancesViewModelState.View)
                 {
                     CheckIfSelectedAccountItemsExpired();
                 }
@@ -602,6 +568,247 @@ namespace NormeTo.Core
                 });
             }
         }
+        #endregion
+
+        /// <summary>
+        /// gets a command that shows the details of a bank contact that is not approved or blocked
+        /// </summary>
+        public IMvxCommand ShowInfoDetailCommand
+        {
+            get
+            {
+                return new MvxCommand<BankContactItem>((parameter) =>
+                {
+                    if (parameter.IsBlocked)
+                    {
+                        ShowViewModel<BlockedBankContactDetailViewModel>(new { bankContactId = parameter.BankContact.Id.Value });
+                    }
+                    else
+                    {
+                        ShowViewModel<ActivateBankContactViewModel>(new { bankContactId = parameter.BankContact.Id.Value });
+                    }
+                });
+            }
+        }
+
+        #region --Data handling--
+
+        private bool isUpdatingBankContactItems;
+
+        private async System.Threading.Tasks.Task LoadDataAsync(bool raisePropertyChanged = false)
+        {
+            await UpdateBankContactItems(raisePropertyChanged);
+        }
+
+        private async System.Threading.Tasks.Task<IList<BankContactItem>> GenerateBankContactItems()
+        {
+            var items = new List<BankContactItem>();
+
+            foreach (BankContact bankContact in await bankContactDataService.GetBankContacts(true))
+            {
+                var accountItems = new List<AccountItem>();
+
+                foreach (Account account in await accountDataService.GetAccountsByBankContactId(bankContact.Id.Value))
+                {
+                    accountItems.Add(new AccountItem(bankContact, account, await accountViewConfigDataService.GetOrCreateAccountViewConfig(account)));
+                }
+
+                accountItems.Sort(weightComparer);
+                items.Add(new BankContactItem(bankContact, await bankContactViewConfigDataService.GetOrCreateBankContactViewConfig(bankContact), accountItems, ViewModelState == FinancesViewModelState.Edit));
+            }
+
+            items.Sort(weightComparer);
+
+            return items;
+        }
+
+        private IList<BankContactViewConfig> ExtractViewConfigs(IList<BankContactItem> items)
+        {
+            return items.Select(item => item.BankContactViewConfig).ToList();
+        }
+
+        private IList<AccountViewConfig> ExtractViewConfigs(IList<AccountItem> items)
+        {
+            return items.Select(item => item.AccountViewConfig).ToList();
+        }
+
+        private void UpdateHasBankContacts()
+        {
+            HasBankContacts = BankContactItems.Count > 0 ? FinancesViewBankContactUpdateState.HasBankContact : FinancesViewBankContactUpdateState.HasNoBankContact;
+        }
+
+        private void UpdateViewElements()
+        {
+            foreach (BankContactItem bankContactItem in BankContactItems)
+            {
+                bankContactItem.IsEditing = ViewModelState == FinancesViewModelState.Edit;
+            }
+
+        }
+
+        private void OnBankContactItemsChanged()
+        {
+            TotalSumsGroupedByCurrency = BalanceCalculator.ListOfBalanceStringsGroupedByCurrency(BankContactItems);
+        }
+
+        private async void TriggerAccountRefresh(bool raisePropertyChanged)
+        {
+            await UpdateBankContactItems(raisePropertyChanged);
+        }
+
+        private bool NeedsToRefreshBankContacts()
+        {
+            return isFirstAppearance || ViewModelState == FinancesViewModelState.View;
+        }
+
+        private void CheckIfSelectedAccountItemsExpired()
+        {
+            if (!BankContactItems.IsValidIndex(currentlySelectedBankContactItemIndex)
+                || !BankContactItems[currentlySelectedBankContactItemIndex].AccountItems.IsValidIndex(currentlySelectedAccountItemIndex))
+            {
+                ClearSelectedAccountItems();
+            }
+        }
+
+        private void ClearSelectedAccountItems()
+        {
+            foreach (BankContactItem bankContactItem in BankContactItems)
+            {
+                foreach (AccountItem accountItem in bankContactItem.AccountItems)
+                {
+                    accountItem.IsSelected = false;
+                }
+            }
+
+            currentlySelectedBankContactItemIndex = -1;
+            currentlySelectedAccountItemIndex = -1;
+        }
+
+        private void SelectAccountItem(AccountItem item)
+        {
+            for (int bankContactIndex = 0; bankContactIndex < BankContactItems.Count; bankContactIndex++)
+            {
+                int accountIndex = BankContactItems[bankContactIndex].AccountItems.IndexOf(item);
+
+                if (accountIndex >= 0)
+                {
+                    currentlySelectedBankContactItemIndex = bankContactIndex;
+                    currentlySelectedAccountItemIndex = accountIndex;
+                }
+            }
+        }
+
+        #endregion
+
+        #region --Synchronization--
+
+        private async System.Threading.Tasks.Task SyncAsync()
+        {
+            if (autoSynchronized || !isFirstAppearance)
+            {
+                return;
+            }
+
+            autoSynchronized = true;
+            await UpdateBankContactsOfAccountsRecentlySetVisible(false);
+        }
+
+        private async System.Threading.Tasks.Task SynchronizeBankContactAsync(BankContactItem bankContactItem, bool forceReload)
+        {
+            if (bankContactItem?.BankContact?.Id == null)
+            {
+                return;
+            }
+
+            IsSynchronizeBusy = true;
+            await Synchronize(new List<int> { bankContactItem.BankContact.Id.Value }, forceReload, false);
+        }
+
+        private void UpdateFinancesMessageHandler(UpdateFinancesMessage message)
+        {
+            TriggerAccountRefresh(true);
+        }
+
+        private void UpdateBankContactWithCredentialsMessageHandler(UpdateBankContactWithCredentialsMessage message)
+        {
+            HandleBankConnectionCompleted(message.Sender, message);
+        }
+
+        private void SynchronizationProgressMessageHandler(SynchronizationProgressMessage message)
+        {
+            float progress = synchronizationProcessService.CurrentSynchronizationProgresses.Count == 0 ? 1f
+                : synchronizationProcessService.CurrentSynchronizationProgresses.Average(p => p.Progress);
+
+            SynchronizationProgress = progress;
+            HandleSynchronizingProgressEvent(message.Sender, progress);
+        }
+
+        #endregion
+
+        #region --User actions--
+
+        private void OnBankContactClick(BankContactItem item)
+        {
+            SelectBankContact(item);
+        }
+
+        private void OnAccountClick(AccountItem item)
+        {
+            SelectAccount(item);
+        }
+
+        private void OnEditBankContacts()
+        {
+            ViewModelState = FinancesViewModelState.Edit;
+        }
+
+        private void OnFinishEditingBankContacts()
+        {
+            ViewModelState = FinancesViewModelState.View;
+        }
+
+        private void ToggleState()
+        {
+            ViewModelState = ViewModelState == FinancesViewModelState.View ? FinancesViewModelState.Edit : FinancesViewModelState.View;
+        }
+
+        private void OnCreateNewBankTransfer()
+        {
+            if (deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Android)
+            {
+                ShowViewModel<NewRemittanceRootViewModel>();
+                return;
+            }
+
+            ShowViewModel<NewRemittanceViewModel>();
+        }
+
+        private void ShowAddBankContactViewModel()
+        {
+            if (deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Android)
+            {
+                ShowViewModel<AddBankContactRootViewModel>();
+                return;
+            }
+
+            ShowViewModel<AddBankContactOnBoardingViewModel>();
+        }
+
+        private void BankContactItemMovedToIndex(ItemMovedToIndexArgs<BankContactItem> args)
+        {
+            MoveBankContact(BankContactItems.IndexOf(args.Item), args.DestinationIndex);
+        }
+
+        private void AccountItemMoveToIndex(AccountItemMovedToIndexArgs args)
+        {
+            MoveAccount(BankContactItems.IndexOf(args.BankContactItem), args.BankContactItem.AccountItems.IndexOf(args.Item), args.DestinationIndex);
+        }
+
+        private async void AccountItemToggleVisibility(AccountItem item)
+        {
+            await ToggleAccountItemVisibility(item);
+        }
+
         #endregion
 
         #region --Lifecycle--

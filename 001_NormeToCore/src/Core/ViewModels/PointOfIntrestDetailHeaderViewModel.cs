@@ -81,7 +81,7 @@ namespace NormeTo.Core
 				switch (Type) {
 					case PointOfInterestType.DRAVAVANCashBranch:
 						return NMResources.GetString ("pointofinterestmap_details_subtitle_CashBranch");
-					case PointOfInterestType.ATM:
+					case PointOfInterestType.CashPoint:
 						return NMResources.GetString ("pointofinterestmap_details_subtitle_CashPoint");
 					default :
 						return NMResources.GetString ("pointofinterestmap_details_subtitle_DRAVAVANBank");

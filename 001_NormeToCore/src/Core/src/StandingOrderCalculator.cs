@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DDBAC.Net.Services.Boundary;
-using DDBAC.Net.Services.Entity;
 
 namespace NormeTo.Core
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using DDBAC.Net.Services;
 using MvvmCross.Platform;
-using NormeTo.Core.Dialogs;
 
 namespace NormeTo.Core
 {

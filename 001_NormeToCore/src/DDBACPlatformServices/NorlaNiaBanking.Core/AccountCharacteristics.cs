@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DDBAC.Net.FinTS.Segments;
 
 namespace NormeTo.Core
 {
@@ -147,7 +146,7 @@ namespace NormeTo.Core
         private bool canBeUsedForInstantPayment = false;
         private bool canBeUsedForCashPayout = false;
         private bool canBeUsedForCashPayment = false;
-        private AccountType accountType = AccountType.Checking;
+        private AccountType accountType = AccountType.Account;
         private IList<string> ibansForTransfers;
     }
 }

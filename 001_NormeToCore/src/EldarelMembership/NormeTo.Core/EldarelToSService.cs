@@ -2,7 +2,6 @@ namespace NormeTo.Core
 {
     using System.Threading.Tasks;
 
-    using QuasaDex.Core.Core.Services;
 
     /// <summary>
     /// Service for handling ToS acceptance statement and storage inside AppUsageData

@@ -5,7 +5,6 @@ using System.Text;
 using System.Threading.Tasks;
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Core.Core;
-using QuasaDex.Core.Services;
 using QuasaDex.Resources.Core;
 using DDBAC.Net.Services;
 using MvvmCross.Plugins.Messenger;
@@ -77,14 +76,14 @@ namespace NormeTo.Core
         private async Task<OrderSectionItem> ObtainOrdersForType(OrderType type, string displayName)
         {
             var items = new List<OrderItem>();
-            var orders = await _pendingOrderDataService.GetPendingOrdersAsync(type);
+            var orders = await _pendingOrderDataService.GetPendingOrders(type);
             foreach (var order in orders)
             {
-                var account = await _accountDataService.GetAccountAsync(order.AccountId);
+                var account = await _accountDataService.GetAccountById(order.RemitterAccountId);
                 items.Add(new OrderItem { PendingOrder = order, RemitterAccount = account });
             }
 
-            return new OrderSectionItem { DisplayName = displayName, Items = items.OrderBy(o => o.PendingOrder.DateOfExecution).ToList() };
+            return new OrderSectionItem { Title = displayName, OrderItems = items.OrderBy(o => o.PendingOrder.DateOfExecution).ToList() };
         }
 
         public IMvxCommand CloseCommand

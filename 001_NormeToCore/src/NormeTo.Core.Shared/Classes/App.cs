@@ -166,6 +166,7 @@ namespace NormeTo.Core
             Mvx.LazyConstructAndRegisterSingleton<IBankInfoBackendService, DDBACBankInfoBackendService>();
             Mvx.LazyConstructAndRegisterSingleton<IBankContactBackendService, DDBACBankContactBackendService>();
             Mvx.LazyConstructAndRegisterSingleton<IBatchJobBackendService, DDBACBatchJobBackendService>();
+            Mvx.LazyConstructAndRegisterSingleton<IAutomatedTasksService, AutomatedTasksService>();
             Mvx.LazyConstructAndRegisterSingleton<IOrderBackendService, DDBACOrderBackendService>();
             Mvx.LazyConstructAndRegisterSingleton<IPointOfInterestBackendService, DDBACPointOfInterestBackendService>();
             Mvx.LazyConstructAndRegisterSingleton<IDDBACIniLetterBackendService, DDBACIniLetterBackendService>();
@@ -294,6 +295,7 @@ namespace NormeTo.Core
             Mvx.LazyConstructAndRegisterSingleton<IBankInfoBackendService, DDBACBankInfoBackendService>();
             Mvx.LazyConstructAndRegisterSingleton<IBankContactBackendService, MockBankContactBackendService>();
             Mvx.LazyConstructAndRegisterSingleton<IBatchJobBackendService, DDBACBatchJobBackendService>();
+            Mvx.LazyConstructAndRegisterSingleton<IAutomatedTasksService, AutomatedTasksService>();
             Mvx.LazyConstructAndRegisterSingleton<IOrderBackendService, DDBACOrderBackendService>();
             Mvx.LazyConstructAndRegisterSingleton<IPointOfInterestBackendService, DDBACPointOfInterestBackendService>();
             Mvx.LazyConstructAndRegisterSingleton<IDDBACIniLetterBackendService, DDBACIniLetterBackendService>();

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using DDBAC.Net;
 using DDBAC.Net.FinTS.SEPA;
 using DDBAC.Net.Services;
-using Account = NormeTo.Core.Model.Account;
 
 namespace NormeTo.Core
 {
@@ -44,7 +43,7 @@ namespace NormeTo.Core
                 DDBAC.Net.BACAccount bacAccount = contact.Accounts.FindAccount(account.BackendId);
                 transaction = GetTransactionForOrderInformation(bacAccount, orderInformation);
 
-                DDBACResultAndMessage result = await this._ddbacDialogService.ExecuteOrder((int) credentials.BankContact.Id, contact, credentials.BankContact.GetBankContactDisplayString(), bacAccount.CustomerID, security, transaction, orderInformation.OrderAction);
+                DDBACResultAndMessage result = await this._ddbacDialogService.ExecuteOrder((int) credentials.BankContact.Id, contact, credentials.BankContact.GetBankContactDisplayString(), bacAccount.CustomerID, security, transaction, challengeResponseCallback);
                 wasSuccessful = result.WasLastTransactionSuccessful;
                 lastFinTSResponse = result.BACMessage;
 
@@ -155,7 +154,7 @@ namespace NormeTo.Core
         {
             switch (orderInformation.OrderAction)
             {
-                case OrderAction.Add:
+                case OrderAction.Submit:
                     var postdatedOrder = new SubmitPostdatedSEPASingRemitt(ddbacAccount);
                     postdatedOrder.InsertOrderingAccount(ddbacAccount);
                     postdatedOrder.SEPAPainMessage.FromAccount = ddbacAccount;
@@ -189,7 +188,7 @@ namespace NormeTo.Core
         {
             switch (orderInformation.OrderAction)
             {
-                case OrderAction.Add:
+                case OrderAction.Submit:
                     var addedStandingOrder = new SetupSEPAStandingOrder(ddbacAccount);
 
                     addedStandingOrder.InsertOrderingAccount(ddbacAccount);
@@ -239,7 +238,7 @@ namespace NormeTo.Core
         {
             switch (orderInformation.OrderAction)
             {
-                case OrderAction.Add:
+                case OrderAction.Submit:
                     var addedTemplate = new SubmitPresetSEPARemitt(ddbacAccount);
                     addedTemplate.InsertOrderingAccount(ddbacAccount);
                     addedTemplate.SEPAPainMessage.FromAccount = ddbacAccount;

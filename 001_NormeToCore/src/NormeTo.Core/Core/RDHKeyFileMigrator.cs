@@ -73,7 +73,7 @@ namespace NormeTo.Core
                     bankContact.Characteristics.SecurityMethod = this.DetermineSecurityMethodFromMigratedDevice();
                     bankContact.KeyPassword = null;
 
-                    bool isIos = this.deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Ios;
+                    bool isIos = this.deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.iOS;
                     await rdhKeyDataService.UpdateRdhKeyDataForBankContact(bankContact.Id.Value, rdhKey, true, isIos).ConfigureAwait(false);
 
                     await this.bankContactDataService.UpdateBankContacts(new List<BankContact>() { bankContact }).ConfigureAwait(false);
@@ -107,7 +107,7 @@ namespace NormeTo.Core
             {
                 return SecurityMethod.RDH1KeyFile;
             }
-            else if (this.deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Ios)
+            else if (this.deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.iOS)
             {
                 return SecurityMethod.RDH10KeyFile;
             }

@@ -1,16 +1,10 @@
 using System;
 using QuasaDex.Core.Core;
 using DDBAC.Net;
-using NormeTo.Core.Services;
 using System.Security.Cryptography.X509Certificates;
-using QuasaDex.Core.Core.Command;
 using QuasaDex.Misc.Core;
-using NormeTo.Core.Helpers;
-using NormeTo.Core.Model.Requests;
-using NormeTo.Core.Model;
 using DDBAC.Net.FinTS;
 using QuasaDex.Resources.Core;
-using NormeTo.Core.Properties;
 using MvvmCross.Plugins.Messenger;
 
 namespace NormeTo.Core {
@@ -69,7 +63,7 @@ namespace NormeTo.Core {
 			public bool IsEmpty
 			{
 				get { 
-					return (InputMode == NewRemittanceInputMode.Undefined
+					return (InputMode == NewRemittanceInputMode.NewRemittance
 						&& SourceModelObjectId == 0
 						&& RemitterAccountId == 0
 						&& AmountString == null
@@ -92,6 +86,8 @@ namespace NormeTo.Core {
 			public string RemitteeName { get; set; }
 			public string RemitteeIban { get; set; }
 			public string IntendUse { get; set; }
+			public decimal Amount { get; set; }
+			public bool IsEldarelExtraction { get; set; }
 		}
 
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using DDBAC.Net;
-using DDBAC.Net.CardTerminal;
 using MvvmCross.Platform;
 
 namespace NormeTo.Core

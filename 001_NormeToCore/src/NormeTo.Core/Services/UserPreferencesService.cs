@@ -139,7 +139,7 @@ namespace NormeTo.Core
 
                 if (lastWebserviceResourcesUpdateDateUnixTimestamp != 0)
                 {
-                    return lastWebserviceResourcesUpdateDateUnixTimestamp.FromUnixTimeStampSeconds();
+                    return DateTimeExtensionMethods.FromUnixTimeStampSeconds(lastWebserviceResourcesUpdateDateUnixTimestamp);
                 }
 
                 return null;

@@ -11,7 +11,7 @@ namespace NormeTo.Core
 
 		INewRemittanceSectionItem NewRemittanceSection()
 		{
-			switch (this.ay) {
+			switch (this._InputMode) {
 			case NewRemittanceInputMode.NewRemittance:
 				if (this.RemitterAccount == null) {
 					return null;
@@ -20,19 +20,19 @@ namespace NormeTo.Core
 					Title = NMResources.GetString("new_remittance_execution"),
 				};
 				if (this.RemitterAccount.Characteristics.CanBeUsedForDateOrder) {
-					new_remittance_section_item.RemittanceItems.Add(this.bhc);
+					new_remittance_section_item.RemittanceItems.Add(this.DateOfOrderItem);
 				}
 				if (this.RemitterAccount.Characteristics.CanBeUsedForInstantPayment) {
-					new_remittance_section_item.RemittanceItems.Add(this.bhd);
-					if (this.bhd.Value) {
-						new_remittance_section_item.RemittanceItems.Add(this.bhe);
+					new_remittance_section_item.RemittanceItems.Add(this.InstantPaymentItem);
+					if (this.InstantPaymentItem.Value) {
+						new_remittance_section_item.RemittanceItems.Add(this.InstantPaymentHintItem);
 					}
 				}
 				if (this.RemitterAccount.Characteristics.CanBeUsedForStandingOrder) {
-					new_remittance_section_item.RemittanceItems.Add(this.@as);
-					if (this.@as.Value) {
-						new_remittance_section_item.RemittanceItems.Add(this.at);
-						new_remittance_section_item.RemittanceItems.Add(this.au);
+					new_remittance_section_item.RemittanceItems.Add(this.StandingOrderItem);
+					if (this.StandingOrderItem.Value) {
+						new_remittance_section_item.RemittanceItems.Add(this.StandingOrderCycleItem);
+						new_remittance_section_item.RemittanceItems.Add(this.StandingOrderLastExecutionItem);
 					}
 				}
 				if (new_remittance_section_item.RemittanceItems.Count <= 0) {
@@ -43,14 +43,14 @@ namespace NormeTo.Core
 				var date_order_section_item = new NewRemittanceSectionItem {
 					Title = NMResources.GetString("new_remittance_execution"),
 				};
-				date_order_section_item.RemittanceItems.Add(this.bhc);
+				date_order_section_item.RemittanceItems.Add(this.DateOfOrderItem);
 				return date_order_section_item;
 			case NewRemittanceInputMode.EditStandingOrder:
 				var standing_order_section_item = new NewRemittanceSectionItem {
 					Title = NMResources.GetString("new_remittance_execution"),
 				};
-				standing_order_section_item.RemittanceItems.Add(this.bhc);
-				standing_order_section_item.RemittanceItems.Add(this.au);
+				standing_order_section_item.RemittanceItems.Add(this.DateOfOrderItem);
+				standing_order_section_item.RemittanceItems.Add(this.StandingOrderLastExecutionItem);
 				return standing_order_section_item;
 				
 			}
@@ -59,7 +59,7 @@ namespace NormeTo.Core
 		
 		INewRemittanceSectionItem NewTemplateSection()
 		{
-			switch (this.ay) {
+			switch (this._InputMode) {
 			case NewRemittanceInputMode.NewRemittance:
 			case NewRemittanceInputMode.EditDateOrder:
 			case NewRemittanceInputMode.EditStandingOrder:
@@ -70,7 +70,7 @@ namespace NormeTo.Core
 				var section = new NewRemittanceSectionItem {
 					Title = NMResources.GetString("new_remittance_template"),
 				};
-				section.RemittanceItems.Add(this.av);
+				section.RemittanceItems.Add(this.TemplateNameItem);
 				return section;
 				
 			}
@@ -97,47 +97,47 @@ namespace NormeTo.Core
 
 		void ConfigureNewRemitteeItem()
 		{
-			this.aw.DisplayName = this.bgz.Value;
-			this.aw.HintText = NMResources.GetString("new_remittance_createnewremittee");
-			this.aw.IsNewRemitteeItem = true;
+			this.RemitteeSearchResultItem.DisplayName = this.RemitteeNameItem.Value;
+			this.RemitteeSearchResultItem.HintText = NMResources.GetString("new_remittance_createnewremittee");
+			this.RemitteeSearchResultItem.IsNewRemitteeItem = true;
 		}
 
 		void Reset()
 		{
-			this.a1 = NewRemittanceRemitteeStyle.NameOnly;
+			this._RemitteeStyle = NewRemittanceRemitteeStyle.NameOnly;
 			this.FilterString = string.Empty;
 			this.Amount.Reset();
-			this.bgy.Reset();
-			this.bgz.Reset();
-			this.bha.Reset();
-			this.bhb.Reset();
-			this.bhc.Reset();
-			this.bhd.Reset();
-			this.bhe.Reset();
-			this.@as.Reset();
-			this.at.Reset();
-			this.au.Reset();
-			this.av.Reset();
+			this.RemitteeItem.Reset();
+			this.RemitteeNameItem.Reset();
+			this.RemitteeIbanItem.Reset();
+			this.IntendedUseItem.Reset();
+			this.DateOfOrderItem.Reset();
+			this.InstantPaymentItem.Reset();
+			this.InstantPaymentHintItem.Reset();
+			this.StandingOrderItem.Reset();
+			this.StandingOrderCycleItem.Reset();
+			this.StandingOrderLastExecutionItem.Reset();
+			this.TemplateNameItem.Reset();
 		}
 
 		bool CheckIfBeganEditing()
 		{
-			if (NewRemittanceInputModeExtensionMethods.IsEditMode(this.ay)) {
+			if (NewRemittanceInputModeExtensionMethods.IsEditMode(this._InputMode)) {
 				return true;
 			}
-			if (this.ay == NewRemittanceInputMode.NewTemplate) {
+			if (this._InputMode == NewRemittanceInputMode.NewTemplate) {
 				return true;
 			}
 			if (this.Amount.HasValueChanged) {
 				return true;
 			}
-			if (this.a1 != NewRemittanceRemitteeStyle.NameOnly) {
+			if (this._RemitteeStyle != NewRemittanceRemitteeStyle.NameOnly) {
 				return true;
 			}
-			if (this.bhb.HasValueChanged || this.bhc.HasValueChanged || this.bhd.HasValueChanged) {
+			if (this.IntendedUseItem.HasValueChanged || this.DateOfOrderItem.HasValueChanged || this.InstantPaymentItem.HasValueChanged) {
 				return true;
 			}
-			return this.@as.HasValueChanged;
+			return this.StandingOrderItem.HasValueChanged;
 		}
 
 		bool CheckIfCanMakeRemittance()
@@ -148,58 +148,58 @@ namespace NormeTo.Core
 			if (!this.Amount.Value.HasValue || (this.Amount.Value.Value <= decimal.Zero)) {
 				return false;
 			}
-			switch (this.a1) {
+			switch (this._RemitteeStyle) {
 			case NewRemittanceRemitteeStyle.NameOnly:
 				return false;
 			case NewRemittanceRemitteeStyle.NameAndIban:
-				if (string.IsNullOrEmpty(this.bgz.Value) || string.IsNullOrEmpty(this.bha.Value)) {
+				if (string.IsNullOrEmpty(this.RemitteeNameItem.Value) || string.IsNullOrEmpty(this.RemitteeIbanItem.Value)) {
 					return false;
 				}
 				break;
 			case NewRemittanceRemitteeStyle.Combined:
-				if (string.IsNullOrEmpty(this.bgy.DisplayName) || string.IsNullOrEmpty(this.bgy.Name) || string.IsNullOrEmpty(this.bgy.Iban)) {
+				if (string.IsNullOrEmpty(this.RemitteeItem.DisplayName) || string.IsNullOrEmpty(this.RemitteeItem.Name) || string.IsNullOrEmpty(this.RemitteeItem.Iban)) {
 					return false;
 				}
 				break;
 			}
-			if ((this.bhc != null) && (this.bhc.Value != default(DateTime)) && (this.bhc.Value.Date < DateTime.UtcNow.Date)) {
+			if ((this.DateOfOrderItem != null) && (this.DateOfOrderItem.Value != default(DateTime)) && (this.DateOfOrderItem.Value.Date < DateTime.UtcNow.Date)) {
 				return false;
 			}
-			if (this.bhd.Value) {
+			if (this.InstantPaymentItem.Value) {
 				if (this.Amount.Value.Value > new decimal(100000)) {
 					return false;
 				}
-				if (!this.a5) {
+				if (!this._IsValidInstantPaymentRecipient) {
 					return false;
 				}
 			}
-			if (this.@as.Value && (this.au.Value != default(DateTime)) && (this.au.Value.Date < DateTime.UtcNow.Date)) {
+			if (this.StandingOrderItem.Value && (this.StandingOrderLastExecutionItem.Value != default(DateTime)) && (this.StandingOrderLastExecutionItem.Value.Date < DateTime.UtcNow.Date)) {
 				return false;
 			}
-			if ((this.ay == NewRemittanceInputMode.NewTemplate) || (this.ay == NewRemittanceInputMode.EditTemplate)) {
-				return !string.IsNullOrEmpty(this.av.Value);
+			if ((this._InputMode == NewRemittanceInputMode.NewTemplate) || (this._InputMode == NewRemittanceInputMode.EditTemplate)) {
+				return !string.IsNullOrEmpty(this.TemplateNameItem.Value);
 			}
 			return true;
 		}
 		
 		void VoidIfAmountSelectedChanged(object sender, EventArgs e)
 		{
-			this.bhd.Enabled = CheckIfCanToggleInstantPayment();
+			this.InstantPaymentItem.Enabled = CheckIfCanToggleInstantPayment();
 		}
 		
 		void ValueSelected(object sender, EventArgs e)
 		{
 			var instant_payment_item = sender as InstantPaymentItem;
-			if ((instant_payment_item != null) && instant_payment_item.HasValueChanged && instant_payment_item.Value && this.@as.Value) {
-				this.@as.Value = false;
+			if ((instant_payment_item != null) && instant_payment_item.HasValueChanged && instant_payment_item.Value && this.StandingOrderItem.Value) {
+				this.StandingOrderItem.Value = false;
 				return;
 			}
 			var standing_order_item = sender as StandingOrderItem;
-			if ((standing_order_item != null) && standing_order_item.HasValueChanged && standing_order_item.Value && this.bhd.Value) {
-				this.bhd.Value = false;
+			if ((standing_order_item != null) && standing_order_item.HasValueChanged && standing_order_item.Value && this.InstantPaymentItem.Value) {
+				this.InstantPaymentItem.Value = false;
 				return;
 			}
-			this.bhc.Enabled = !this.bhd.Value;
+			this.DateOfOrderItem.Enabled = !this.InstantPaymentItem.Value;
 			UpdateExecutionCycle();
 		}
 		
@@ -208,7 +208,7 @@ namespace NormeTo.Core
 			if (this.Amount.Value.GetValueOrDefault() > new decimal(100000)) {
 				return false;
 			}
-			return this.a5;
+			return this._IsValidInstantPaymentRecipient;
 		}
 
 		void ValueChanged(object sender, EventArgs e)

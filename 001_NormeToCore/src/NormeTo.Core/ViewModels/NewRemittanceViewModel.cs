@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using DDBAC.Net;
 using DDBAC.Net.Services;
+using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 using QuasaDex.Core.Core;
 using QuasaDex.Resources.Core;
@@ -212,9 +213,7 @@ namespace NormeTo.Core
             // RemitterAccount is a prerequisite for everything else, since it determines all other items
             if (RemitterAccount == null) // if RemitterAccount is already there, no need to fetch it again
             {
-                int? selectedAccountId = await UserPreferencesService.GetTransferTemplateDefaultSendingAccountId();
-                int accountId = selectedAccountId.HasValue ? selectedAccountId.Value : UserPreferencesService.DefaultAccount;
-                int defaultAccountId = accountId == -1 ? await this.GetDefaultAccountId() : accountId;
+                int defaultAccountId = (await AccountProcessService.GetSuggestedAccountForNewRemittance())?.Id ?? -1;
                 RemitterAccount = await GetSelectedRemitterAccountItem(defaultAccountId);
             }
         }
@@ -254,15 +253,9 @@ namespace NormeTo.Core
 
         public override async void Start()
         {
-            if (CheckNetworkConnectionState())
-            {
-                await CheckUserOnline();
-            }
-
-            AccountsAvailable = RemitterAccountItemRemittanceSupplement.RemitterAccounts.Any();
+            AccountsAvailable = (await AccountProcessService.GetSuggestedAccountForNewRemittance()) != null;
             if (AccountsAvailable)
             {
-                RemitterAccountItemRemittanceSupplement.RemitterAccountChanged += OnRemitterAccountChanged;
                 AmountValueChangedToken = Messenger.Subscribe<NMValueChangedMessage<decimal?>>(OnAmountValueChanged);
                 StandingOrderValueChangedToken = Messenger.Subscribe<NMValueChangedMessage<bool>>(OnRestrictionItemValueChanged);
                 InstantPaymentValueChangedToken = Messenger.Subscribe<NMValueChangedMessage<bool>>(OnRestrictionItemValueChanged);
@@ -275,28 +268,23 @@ namespace NormeTo.Core
                 // Nothing to do here - user has no accounts that could serve as a remitter account.
             }
 
-            ViewModelState = NewRemittanceViewModelState.General;
+            ViewModelState = NewRemittanceViewModelState.Edit;
             IsAccountsRefreshing = false;
 
             BuildItems();
 
             if (ProvidedExternalInput != null)
             {
-                Amount.Value = ProvidedExternalInput.ProvidedSepaInformation.Amount.ToSafeDecimalValue(Amount.Value);
-                RemitteeItem.Iban = ProvidedExternalInput.ProvidedSepaInformation.Iban;
-                RemitteeItem.Name = ProvidedExternalInput.ProvidedSepaInformation.RemitteeName;
-                RemitteeNameItem.Value = ProvidedExternalInput.ProvidedSepaInformation.RemitteeName;
-                RemitteeIbanItem.Value = ProvidedExternalInput.ProvidedSepaInformation.Iban;
-                IntendedUseItem.Value = ProvidedExternalInput.ProvidedSepaInformation.IntendedUse;
+                Amount.Value = ProvidedExternalInput.Amount;
+                RemitteeItem.Iban = ProvidedExternalInput.RemitteeIban;
+                RemitteeItem.Name = ProvidedExternalInput.RemitteeName;
+                RemitteeNameItem.Value = ProvidedExternalInput.RemitteeName;
+                RemitteeIbanItem.Value = ProvidedExternalInput.RemitteeIban;
+                IntendedUseItem.Value = ProvidedExternalInput.IntendUse;
                 ProvidedExternalInput = null;
             }
 
-            FilterItems = new List<RemitteeSearchFilterOptionItem>() {
-                new RemitteeSearchFilterOptionItem(RemitteeDataServiceFilter.None),
-                new RemitteeSearchFilterOptionItem(RemitteeDataServiceFilter.Favorites),
-                new RemitteeSearchFilterOptionItem(RemitteeDataServiceFilter.Standard)
-            };
-            SelectedFilterItem = FilterItems.First(item => item.Filter == Filter);
+            FilterItems = RemitteeSearchFilterOptionItems();
 
             BackButtonIsVisible = true;
             ShowDoneButton = _InputMode.IsEditMode();
@@ -304,23 +292,6 @@ namespace NormeTo.Core
             {
                 NMViewModelEvent<NMViewModel> closeEvent = new NMViewModelEvent<NMViewModel>(this, ViewModelReset, CurrentViewModelState());
                 TriggerActionEvent(closeEvent);
-            }
-            else
-                // refactor not to use/extend IsBusy? as this might leed to some behavioural regressions
-                if (DataContainerService.IsBusy)
-            {
-                base.IsOnline = false;
-                base.IsBusy = false;
-                if (this.OnUserIsOnlineHandler != null && this.businessServicesBackend != null && !this.businessServicesBackend.IsFinTsServerException)
-                {
-                    this.OnUserIsOnlineHandler();
-                    _ = this.CheckNetConnectionStateInternsl();
-                }
-            }
-            else
-                if (RemitterAccount == null && !string.IsNullOrEmpty(RemitteeIbanItem.Value) && !RemitteeIbanItem.HasError)
-            {
-                await this.CheckRemittee(RemitteeIbanItem.Value);
             }
         }
 
@@ -552,6 +523,234 @@ namespace NormeTo.Core
                 RaisePropertyChanged("FilteredRemittees");
             }
         }
+        #endregion
+
+        #region Members the pieces call
+
+        private string _ResetDataContainerKey;
+        private string _QrCodeDataContainerKey;
+        private string _RemitterAccountDataContainerKey;
+        private bool _IsValidInstantPaymentRecipient;
+        private bool _AccountsAvailable;
+        private bool _IsAccountsRefreshing;
+        private bool _BackButtonIsVisible;
+        private bool _ShowDoneButton;
+        private bool _ShowNoBankContactFallback;
+
+        private MvxSubscriptionToken RemitterAccountSelectedToken;
+        private MvxSubscriptionToken AppDidEnterBackgroundToken;
+        private MvxSubscriptionToken AppLockedToken;
+        private MvxSubscriptionToken ExternalInputDataToken;
+        private MvxSubscriptionToken ClearOrderViewDataToken;
+        private MvxSubscriptionToken PermissionsForEldarelGrantedToken;
+
+        public bool AccountsAvailable
+        {
+            get { return _AccountsAvailable; }
+            set { _AccountsAvailable = value; RaisePropertyChanged("AccountsAvailable"); }
+        }
+
+        public bool IsAccountsRefreshing
+        {
+            get { return _IsAccountsRefreshing; }
+            set { _IsAccountsRefreshing = value; RaisePropertyChanged("IsAccountsRefreshing"); }
+        }
+
+        public bool BackButtonIsVisible
+        {
+            get { return _BackButtonIsVisible; }
+            set { _BackButtonIsVisible = value; RaisePropertyChanged("BackButtonIsVisible"); }
+        }
+
+        public bool ShowDoneButton
+        {
+            get { return _ShowDoneButton; }
+            set { _ShowDoneButton = value; RaisePropertyChanged("ShowDoneButton"); }
+        }
+
+        public bool ShowNoBankContactFallback
+        {
+            get { return _ShowNoBankContactFallback; }
+            set { _ShowNoBankContactFallback = value; RaisePropertyChanged("ShowNoBankContactFallback"); }
+        }
+
+        public bool HasRemitterAccount
+        {
+            get { return RemitterAccount != null; }
+        }
+
+        public EmptyDataViewItem EmptyDataItem
+        {
+            get { return _EmptyDataViewItem; }
+            set { _EmptyDataViewItem = value; RaisePropertyChanged("EmptyDataItem"); }
+        }
+
+        public string FilterString
+        {
+            get { return _SearchText; }
+            set
+            {
+                _SearchText = value;
+                RaisePropertyChanged("FilterString");
+
+                if (ViewModelState == NewRemittanceViewModelState.Search)
+                {
+                    BuildItems();
+                }
+            }
+        }
+
+        public IMvxCommand CloseCommand
+        {
+            get { return new MvxCommand(OnCloseInteraction); }
+        }
+
+        private object CurrentViewModelState()
+        {
+            return ViewModelState;
+        }
+
+        private void SetupActions()
+        {
+            SubscribeToMessages();
+        }
+
+        private void BuildItems()
+        {
+            if (ViewModelState == NewRemittanceViewModelState.Search)
+            {
+                LoadRemitteesAsync();
+                return;
+            }
+
+            CreateRemittanceItems();
+            ConfigureNewRemitteeItem();
+        }
+
+        private void UpdateExecutionCycle()
+        {
+            BuildItems();
+        }
+
+        private void UpdateBackendServices()
+        {
+            OnRemitterAccountChanged();
+        }
+
+        private void ClearRemitteeForm()
+        {
+            RemitteeItem.Reset();
+            RemitteeNameItem.Reset();
+            RemitteeIbanItem.Reset();
+            SelectedRemittee = null;
+        }
+
+        private async Task<Account> GetSelectedRemitterAccountItem()
+        {
+            return await GetSelectedRemitterAccountItem(_RemitterAccountId);
+        }
+
+        private async Task<Account> GetSelectedRemitterAccountItem(int accountId)
+        {
+            if (accountId <= 0)
+            {
+                return null;
+            }
+
+            return await AccountDataService.GetAccountById(accountId);
+        }
+
+        private void OnAmountValueChanged(object sender, EventArgs e)
+        {
+            ValueChanged(sender, e);
+        }
+
+        private void OnAmountValueChanged(NMValueChangedMessage<decimal?> message)
+        {
+            ValueChanged(message.Sender, EventArgs.Empty);
+        }
+
+        private void OnAmountValueChangedEvent(object sender, EventArgs e)
+        {
+            VoidIfAmountSelectedChanged(sender, e);
+        }
+
+        private void OnRestrictionItemValueChanged(object sender, EventArgs e)
+        {
+            ValueSelected(sender, e);
+        }
+
+        private void OnRestrictionItemValueChanged(NMValueChangedMessage<bool> message)
+        {
+            ValueSelected(message.Sender, EventArgs.Empty);
+        }
+
+        private async void OnAmountValueChangedOnRemitteeIban(object sender, EventArgs e)
+        {
+            ValueChanged(sender, e);
+
+            string iban = GetRemitteeIban();
+            _IsValidInstantPaymentRecipient = !string.IsNullOrEmpty(iban) && await BankInfoBackendService.IsValidInstantPaymentRecipient(iban);
+            InstantPaymentItem.Enabled = CheckIfCanToggleInstantPayment();
+        }
+
+        private void QrCodeParseSubscriptionCallback(RemittanceQrCodeParseMessage message)
+        {
+            QrCodeRemittance remittance = QrCodeParseService.ParseQrCodePayload(message.QrCodePayload);
+
+            _RemitteeStyle = NewRemittanceRemitteeStyle.NameAndIban;
+            RemitteeNameItem.Value = remittance.Recipient;
+            RemitteeIbanItem.Value = remittance.IBan;
+            IntendedUseItem.Value = remittance.IntendedUse;
+            Amount.Value = remittance.Amount;
+            BuildItems();
+        }
+
+        private void RestoreQrCodeSubscriptionCallback(RestoreQrCodeMessage message)
+        {
+            if (message.DataContainerKey == _QrCodeDataContainerKey)
+            {
+                QrCodeParseSubscriptionCallback(new RemittanceQrCodeParseMessage(this, message.QrCodePayload));
+            }
+        }
+
+        private void RestoreRemitterAccountSubscriptionCallback(RestoreRemitterAccountMessage message)
+        {
+            if (message.DataContainerKey == _RemitterAccountDataContainerKey)
+            {
+                RemitterAccount = message.RemitterAccount;
+            }
+        }
+
+        private void OnAppDidEnterBackground(NMAppDidEnterBackgroundMessage message)
+        {
+            if (BeganEditing)
+            {
+                UserPreferencesService.HasNewRemittanceInputData = true;
+            }
+        }
+
+        private void OnAppLocked(AppLockedMessage message)
+        {
+            UnsubscribeFromMessages();
+        }
+
+        private void OnExternalInputData(NewRemittanceExternalInputDataMessage message)
+        {
+            ProvidedExternalInput = UserPreferencesService.GetAndClearSavedRemittanceExternalInputData();
+        }
+
+        private void OnClearOrderViewData(ClearOrderViewDataMessage message)
+        {
+            Reset();
+            BuildItems();
+        }
+
+        private void OnPermissionsForEldarelGranted(PermissionsForEldarelGrantedMessage message)
+        {
+            StartEldarelSegue();
+        }
+
         #endregion
     }
 }

@@ -1,6 +1,5 @@
 using QuasaDex.Misc.Core;
 using DDBAC;
-using DDBAC.Onlinebanking.ServiceCalls;
 using MvvmCross.Platform;
 using System.Windows.Input;
 using MvvmCross.Core.ViewModels;
@@ -14,7 +13,7 @@ namespace NormeTo.Core
     {
         private async Task ReloadAsync()
         {
-            await i();
+            await LoadDataAsync();
         }
 
         private async void SynchronizeAll()
@@ -31,7 +30,7 @@ namespace NormeTo.Core
 
             if (item.IsApproved && !item.IsBlocked)
             {
-                await Synchronize(new List<BankContact> { item.BankContact }, false, true);
+                await Synchronize(new List<int> { item.BankContact.Id.Value }, false, true);
             }
             else
             {
@@ -41,19 +40,19 @@ namespace NormeTo.Core
 
         private async void SelectAccount(AccountItem item)
         {
-            if (ViewModelState == FinancesViewModelState.Normal)
+            if (ViewModelState == FinancesViewModelState.View)
             {
-                if (bcg.FormFactor == NMFormFactor.Tablet && bcg.Platform == NMPlatform.iOS)
+                if (deviceInfoService.FormFactor == NMFormFactor.Tablet && deviceInfoService.Platform == NMPlatform.iOS)
                 {
-                    l();
+                    ClearSelectedAccountItems();
                     item.IsSelected = true;
                 }
 
-                d(item);
+                SelectAccountItem(item);
 
                 if (item.Account != null && item.Account.Characteristics.CanBeUsedForAnyOrder)
                 {
-                    await bcc.SaveAccountForAccountSuggestion(item.Account);
+                    await accountProcessService.SaveAccountForAccountSuggestion(item.Account);
                 }
 
                 int? accountId;
@@ -66,7 +65,7 @@ namespace NormeTo.Core
                 else if (item.Account.Characteristics.Type == AccountType.Depot)
                 {
                     accountId = item.Account.Id;
-                    ShowViewModel<DepotListViewModel>(new h<int>(accountId.Value));
+                    ShowViewModel<DepotListViewModel>(new { accountId = accountId.Value });
                 }
             }
             else if (ViewModelState == FinancesViewModelState.Edit)
@@ -74,19 +73,13 @@ namespace NormeTo.Core
                 int? accountId = item.Account.Id;
                 if (item.Account.Characteristics.Type == AccountType.Account)
                 {
-                    ShowViewModel<AccountDetailViewModel>(new h<int>(accountId.Value));
+                    ShowViewModel<AccountDetailViewModel>(new { accountId = accountId.Value });
                 }
                 else
                 {
-                    ShowViewModel<DepotDetailViewModel>(new h<int>(accountId.Value));
+                    ShowViewModel<DepotDetailViewModel>(new { accountId = accountId.Value });
                 }
             }
-        }
-
-        private async void UpdateAccount(AccountItem item)
-        {
-            await c(item);
-            await a(false);
         }
     }
 }

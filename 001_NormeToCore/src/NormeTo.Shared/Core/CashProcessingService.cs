@@ -94,7 +94,7 @@ namespace NormeTo.Core
             // Only use dravavan bank contacts
             var contacts = bankContacts.Where(contact => contact.IsDravavanBankContact()).ToList();
             var credentials = await credentialsService.GetCredentialsForBankContacts(contacts,
-                allowGetPassword: false).ConfigureAwait(false);
+                ommitSavingEnteredCredentialsOption: false).ConfigureAwait(false);
             if (credentials == null || credentials.Count == 0)
             {
                 throw new NoDravavanContactException();

@@ -1,7 +1,6 @@
 using SQLite;
 using System;
 using QuasaDex.Data.Sqlite;
-using DDBAC.Net.Extensions;
 
 namespace NormeTo.Core.LegacyDatabase
 {

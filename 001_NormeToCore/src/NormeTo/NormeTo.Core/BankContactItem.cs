@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NormeTo.Core.Application;
-using DDBAC.Net.Services.ViewModel.DTO;
 using QuasaDex.Resources.Core;
 
 namespace NormeTo.Core

@@ -5,7 +5,6 @@ using MvvmCross.Core.ViewModels;
 using QuasaDex.Core.Core;
 
 
-using QuasaDex.Resources.Core.PluginManager;
 using QuasaDex.Misc.Core.Device;
 using QuasaDex.Resources.Core;
 using QuasaDex.Misc.Core;
@@ -106,7 +105,7 @@ namespace NormeTo.Core
 
 			if (this.PendingOrder.Cycle != null)
 			{
-				input = OrderSecurityCheckViewModel.Input.CreateStandingOrderInput (OrderAction.Delete,
+				input = OrderSecurityCheckViewModel.Input.CreateStandingOrderInput (OrderAction.Cancel,
 					null,
 					this.PendingOrder.Id.Value,
 					this.RemitterAccount.Id.Value,
@@ -123,7 +122,7 @@ namespace NormeTo.Core
 			}
 			else
 			{
-				input = OrderSecurityCheckViewModel.Input.CreateDateOrderInput (OrderAction.Delete,
+				input = OrderSecurityCheckViewModel.Input.CreateDateOrderInput (OrderAction.Cancel,
 					null,
 					this.PendingOrder.Id.Value,
 					this.RemitterAccount.Id.Value,

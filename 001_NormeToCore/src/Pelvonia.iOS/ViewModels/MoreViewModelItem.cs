@@ -22,6 +22,8 @@ namespace NormeTo.Core
 
         }
 
+        public bool HasArrowImage { get; set; }
+
         private IMvxCommand _selectCommand;
 
         public IMvxCommand SelectCommand

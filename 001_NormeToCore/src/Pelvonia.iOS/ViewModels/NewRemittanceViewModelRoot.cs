@@ -1,6 +1,3 @@
-using NormeTo.Core.Presenters.Hint;
-using DDBAC.Net.Objects.Common;
-using DDBAC.Net.Services.Remittance;
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Core.Core;
 

@@ -86,7 +86,7 @@ namespace MvvmCross.Core.ViewModels
             foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 string text;
-                if (property.GetSetMethod() == null || !data.TryGetValue(property.Name, out text))
+                if (!property.CanWrite || !data.TryGetValue(property.Name, out text))
                     continue;
                 try
                 {

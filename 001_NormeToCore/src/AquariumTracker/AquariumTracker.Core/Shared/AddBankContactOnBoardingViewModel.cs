@@ -243,7 +243,7 @@ namespace NormeTo.Core
 
 		public bool IsTablet
 		{
-			get { return deviceInfoService.FormFactor != FormFactor.Phone; }
+			get { return deviceInfoService.FormFactor != QuasaDex.Misc.Core.NMFormFactor.Phone; }
 		}
 
 		public bool HasScannedEasySetupCode

@@ -8,7 +8,6 @@ using QuasaDex.Data.Core;
 using QuasaDex.Resources.Core;
 using MvvmCross.Plugins.PhoneCall;
 using MvvmCross.Platform;
-using NormeTo.Core.Plugins;
 using QuasaDex.Network.Core;
 
 namespace NormeTo.Core
@@ -29,11 +28,11 @@ namespace NormeTo.Core
 			}
 			catch (UnexpectedDatabaseException exc)
 			{
-				exceptionReporter.ReportUnexpectedDatabaseException(exc, true);
+				exceptionReportingService.ReportUnexpectedDatabaseException(exc, true);
 			}
 			catch (Exception exc)
 			{
-				exceptionReporter.ReportException(exc, true, null);
+				exceptionReportingService.ReportException(exc, true, null);
 			}
 		}
 		
@@ -56,11 +55,11 @@ namespace NormeTo.Core
 			}
 			catch (UnexpectedDatabaseException exc)
 			{
-				exceptionReporter.ReportUnexpectedDatabaseException(exc, true);
+				exceptionReportingService.ReportUnexpectedDatabaseException(exc, true);
 			}
 			catch (Exception exc)
 			{
-				exceptionReporter.ReportException(exc, true, null);
+				exceptionReportingService.ReportException(exc, true, null);
 			}
 		}
 
@@ -83,7 +82,7 @@ namespace NormeTo.Core
 			}
 			catch (Exception exc)
 			{
-				exceptionReporter.ReportException(exc, true, null);
+				exceptionReportingService.ReportException(exc, true, null);
 			}
 			finally
 			{
@@ -117,11 +116,11 @@ namespace NormeTo.Core
 			}
 			catch (UnexpectedDatabaseException exc)
 			{
-				exceptionReporter.ReportUnexpectedDatabaseException(exc, true);
+				exceptionReportingService.ReportUnexpectedDatabaseException(exc, true);
 			}
 			catch (Exception exc)
 			{
-				exceptionReporter.ReportException(exc, true, null);
+				exceptionReportingService.ReportException(exc, true, null);
 			}
 		}
 			

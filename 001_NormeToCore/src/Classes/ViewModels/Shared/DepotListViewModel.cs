@@ -293,7 +293,7 @@ namespace NormeTo.Core
 		void OnShowDetailViewModel ()
 		{
 			int? accountId = account.Id;
-			ShowViewModel<DepotDetailViewModel> (new NavigationParameter<int> (accountId.Value));
+			ShowViewModel<DepotDetailViewModel> (new { accountId = accountId.Value });
 		}
 
 		async void OnSynchronizeDepot ()

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using NormeTo.Core.Types;
 using DDBAC.Net;
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Security.Core.Fingerprint;

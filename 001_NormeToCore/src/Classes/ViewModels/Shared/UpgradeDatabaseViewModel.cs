@@ -125,7 +125,7 @@ namespace NormeTo.Core
             }
             catch(Exception ex)
             {
-                this.exceptionReportingService.ReportException(ex, reportAsNonFatal: true);
+                this.exceptionReportingService.ReportException(ex, showAsAlert: true);
             }
         }
 

@@ -741,13 +741,13 @@ namespace NormeTo.Core
                     switch (input.OrderType)
                     {
                         case OrderType.Template:
-                            return OrderInformation.CreateTemplateOrderInformation(orderAction: input.OrderAction, remitteeName: remitteeName, remitteeIban: remitteeIban, amount: input.Amount, currency: new Currency(input.CurrencyCode), intendedUse: input.IntendedUse, templateName: input.TemplateName, backendId: backendId);
+                            return OrderInformation.CreateTemplateOrderInformation(orderAction: input.OrderAction, remitteeName: remitteeName, remitteeIban: remitteeIban, amount: input.Amount, currency: new Currency(input.CurrencyCode), intendedUse: input.IntendedUse, templateName: input.TemplateName, orderBackendId: backendId);
 
                         case OrderType.StandingOrder:
-                            return OrderInformation.CreateStandingOrderInformation(orderAction: input.OrderAction, remitteeName: remitteeName, remitteeIban: remitteeIban, amount: input.Amount, currency: new Currency(input.CurrencyCode), intendedUse: input.IntendedUse, executionDate: input.ExecutionDate, standingOrderCycle: input.StandingOrderCycle, lastExecutionDate: input.LastExecutionDate, shouldBeSavedAsTemplate: input.ShouldBeSavedAsTemplate, templateName: input.TemplateName, backendId: backendId);
+                            return OrderInformation.CreateStandingOrderInformation(orderAction: input.OrderAction, remitteeName: remitteeName, remitteeIban: remitteeIban, amount: input.Amount, currency: new Currency(input.CurrencyCode), intendedUse: input.IntendedUse, executionDate: input.ExecutionDate, cycle: input.StandingOrderCycle, lastExecutionDate: input.LastExecutionDate, shouldBeSavedAsTemplate: input.ShouldBeSavedAsTemplate, templateName: input.TemplateName, orderBackendId: backendId);
 
                         case OrderType.DateOrder:
-                            return OrderInformation.CreateDateOrderInformation(orderAction: input.OrderAction, remitteeName: remitteeName, remitteeIban: remitteeIban, amount: input.Amount, currency: new Currency(input.CurrencyCode), intendedUse: input.IntendedUse, executionDate: input.ExecutionDate, shouldBeSavedAsTemplate: input.ShouldBeSavedAsTemplate, templateName: input.TemplateName, backendId: backendId);
+                            return OrderInformation.CreateDateOrderInformation(orderAction: input.OrderAction, remitteeName: remitteeName, remitteeIban: remitteeIban, amount: input.Amount, currency: new Currency(input.CurrencyCode), intendedUse: input.IntendedUse, executionDate: input.ExecutionDate, shouldBeSavedAsTemplate: input.ShouldBeSavedAsTemplate, templateName: input.TemplateName, orderBackendId: backendId);
                     }
                     break;
             }

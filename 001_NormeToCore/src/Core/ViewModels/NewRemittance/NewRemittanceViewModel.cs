@@ -21,33 +21,33 @@ namespace NormeTo.Core
             {
                 return;
             }
-            bundle.Data["FinancesViewModelReset"] = a3;
-            bundle.Data["RestoreQrCode"] = a4;
-            bundle.Data["RestoreRemitterAccount"] = a2;
+            bundle.Data["FinancesViewModelReset"] = _ResetDataContainerKey;
+            bundle.Data["RestoreQrCode"] = _QrCodeDataContainerKey;
+            bundle.Data["RestoreRemitterAccount"] = _RemitterAccountDataContainerKey;
             bundle.SaveData("RestoreViewModelStateKey", this.ViewModelState);
-            bundle.SaveData("AmountViewModelStateKey", bh.ValueString);
-            bundle.SaveData("RemitterAccountIdViewModelStateKey", bi.Id.Value);
-            bundle.SaveData("NewRemittanceRemitteeStyleViewModelStateKey", a1);
-            bundle.SaveData("RemitteeDisplayNameViewModelStateKey", y());
-            bundle.SaveData("RemitteeNameViewModelStateKey", x());
-            bundle.SaveData("RemitteeIbanViewModelStateKey", w());
-            bundle.SaveData("IntendedUseViewModelStateKey", bhb.Value);
+            bundle.SaveData("AmountViewModelStateKey", _Amount.ValueString);
+            bundle.SaveData("RemitterAccountIdViewModelStateKey", _RemitterAccount.Id.Value);
+            bundle.SaveData("NewRemittanceRemitteeStyleViewModelStateKey", _RemitteeStyle);
+            bundle.SaveData("RemitteeDisplayNameViewModelStateKey", GetRemitteeName());
+            bundle.SaveData("RemitteeNameViewModelStateKey", GetUnpurifiedRemitteeName());
+            bundle.SaveData("RemitteeIbanViewModelStateKey", GetUnpurifiedIbanString());
+            bundle.SaveData("IntendedUseViewModelStateKey", IntendedUseItem.Value);
             if (RemitterAccount.Characteristics.CanBeUsedForDateOrder)
             {
-                bundle.SaveData("DateOfOrderViewModelStateKey", bhc.Value);
+                bundle.SaveData("DateOfOrderViewModelStateKey", DateOfOrderItem.Value);
             }
             if (RemitterAccount.Characteristics.CanBeUsedForInstantPayment)
             {
-                bundle.SaveData("InstantPaymentViewModelStateKey", bhd.Value);
+                bundle.SaveData("InstantPaymentViewModelStateKey", InstantPaymentItem.Value);
             }
             if (RemitterAccount.Characteristics.CanBeUsedForStandingOrder)
             {
-                bundle.SaveData("StandingOrderViewModelStateKey", @as.Value);
-                bundle.SaveData("StandingOrderCycleTimeUnitViewModelStateKey", at.Cycle.TimeUnit);
-                bundle.SaveData("StandingOrderCycleLengthViewModelStateKey", at.Cycle.CycleLength);
-                bundle.SaveData("StandingOrderLastExecutionViewModelStateKey", au.Value);
+                bundle.SaveData("StandingOrderViewModelStateKey", StandingOrderItem.Value);
+                bundle.SaveData("StandingOrderCycleTimeUnitViewModelStateKey", StandingOrderCycleItem.Cycle.TimeUnit);
+                bundle.SaveData("StandingOrderCycleLengthViewModelStateKey", StandingOrderCycleItem.Cycle.CycleLength);
+                bundle.SaveData("StandingOrderLastExecutionViewModelStateKey", StandingOrderLastExecutionItem.Value);
             }
-            bundle.SaveData("TemplateNameViewModelStateKey", av.Value);
+            bundle.SaveData("TemplateNameViewModelStateKey", TemplateNameItem.Value);
         }
 
         protected override void ReloadFromBundle(IMvxBundle state)
@@ -57,102 +57,102 @@ namespace NormeTo.Core
             {
                 return;
             }
-            a3 = state.Data["FinancesViewModelReset"];
-            a4 = state.Data["RestoreQrCode"];
-            a2 = state.Data["RestoreRemitterAccount"];
+            _ResetDataContainerKey = state.Data["FinancesViewModelReset"];
+            _QrCodeDataContainerKey = state.Data["RestoreQrCode"];
+            _RemitterAccountDataContainerKey = state.Data["RestoreRemitterAccount"];
             ViewModelState = state.GetEnumData<NewRemittanceViewModelState>("RestoreViewModelStateKey", NewRemittanceViewModelState.Edit);
-            bh.ValueString = state.GetStringData("AmountViewModelStateKey", null);
-            a0 = state.GetIntData("RemitterAccountIdViewModelStateKey", 0);
-            a1 = state.GetEnumData<NewRemittanceRemitteeStyle>("NewRemittanceRemitteeStyleViewModelStateKey", NewRemittanceRemitteeStyle.Unknown);
-            switch (a1)
+            _Amount.ValueString = state.GetStringData("AmountViewModelStateKey", null);
+            _RemitterAccountId = state.GetIntData("RemitterAccountIdViewModelStateKey", 0);
+            _RemitteeStyle = state.GetEnumData<NewRemittanceRemitteeStyle>("NewRemittanceRemitteeStyleViewModelStateKey", NewRemittanceRemitteeStyle.Unknown);
+            switch (_RemitteeStyle)
             {
                 case NewRemittanceRemitteeStyle.NameAndIban:
                 {
-                    bgz.Value = state.GetStringData("RemitteeNameViewModelStateKey", null);
-                    bha.Value = state.GetStringData("RemitteeIbanViewModelStateKey", null);
+                    RemitteeNameItem.Value = state.GetStringData("RemitteeNameViewModelStateKey", null);
+                    RemitteeIbanItem.Value = state.GetStringData("RemitteeIbanViewModelStateKey", null);
                     break;
                 }
                 case NewRemittanceRemitteeStyle.Combined:
                 {
-                    bgy.DisplayName = state.GetStringData("RemitteeDisplayNameViewModelStateKey", null);
-                    bgy.Name = state.GetStringData("RemitteeNameViewModelStateKey", null);
-                    bgy.Iban = state.GetStringData("RemitteeIbanViewModelStateKey", null);
+                    RemitteeItem.DisplayName = state.GetStringData("RemitteeDisplayNameViewModelStateKey", null);
+                    RemitteeItem.Name = state.GetStringData("RemitteeNameViewModelStateKey", null);
+                    RemitteeItem.Iban = state.GetStringData("RemitteeIbanViewModelStateKey", null);
                     break;
                 }
             }
-            bhb.Value = state.GetStringData("IntendedUseViewModelStateKey", null);
-            bhc.Value = state.GetDateTimeData("DateOfOrderViewModelStateKey", default(DateTime));
-            bhd.Value = state.GetBoolData("InstantPaymentViewModelStateKey", false);
-            @as.Value = state.GetBoolData("StandingOrderViewModelStateKey", false);
-            if (@as.Value)
+            IntendedUseItem.Value = state.GetStringData("IntendedUseViewModelStateKey", null);
+            DateOfOrderItem.Value = state.GetDateTimeData("DateOfOrderViewModelStateKey", default(DateTime));
+            InstantPaymentItem.Value = state.GetBoolData("InstantPaymentViewModelStateKey", false);
+            StandingOrderItem.Value = state.GetBoolData("StandingOrderViewModelStateKey", false);
+            if (StandingOrderItem.Value)
             {
                 var timeUnit = state.GetEnumData<StandingOrderTimeUnit>("StandingOrderCycleTimeUnitViewModelStateKey", StandingOrderTimeUnit.Week);
                 var cycleLength = state.GetIntData("StandingOrderCycleLengthViewModelStateKey", 0);
-                at.Cycle = new StandingOrderCycle(timeUnit, cycleLength);
-                au.Value = state.GetDateTimeData("StandingOrderLastExecutionViewModelStateKey", default(DateTime));
+                StandingOrderCycleItem.Cycle = new StandingOrderCycle(timeUnit, cycleLength);
+                StandingOrderLastExecutionItem.Value = state.GetDateTimeData("StandingOrderLastExecutionViewModelStateKey", default(DateTime));
             }
-            av.Value = state.GetStringData("TemplateNameViewModelStateKey", null);
+            TemplateNameItem.Value = state.GetStringData("TemplateNameViewModelStateKey", null);
         }
 
         private void SubscribeToMessages()
         {
-            if (this.a6 == null)
+            if (this.RemitterAccountSelectedToken == null)
             {
-                this.a6 = this.bgt.Subscribe<RemitterAccountSelectedMessage>(a);
+                this.RemitterAccountSelectedToken = this.Messenger.Subscribe<RemitterAccountSelectedMessage>(OnRemitterAccountSelected);
             }
-            if (this.a7 == null)
+            if (this.AppDidEnterBackgroundToken == null)
             {
-                this.a7 = this.bgt.Subscribe<NMAppDidEnterBackgroundMessage>(a);
+                this.AppDidEnterBackgroundToken = this.Messenger.Subscribe<NMAppDidEnterBackgroundMessage>(OnAppDidEnterBackground);
             }
-            if (this.a8 == null)
+            if (this.AppLockedToken == null)
             {
-                this.a8 = this.bgt.Subscribe<AppLockedMessage>(a);
+                this.AppLockedToken = this.Messenger.Subscribe<AppLockedMessage>(OnAppLocked);
             }
-            if (this.a9 == null)
+            if (this.ExternalInputDataToken == null)
             {
-                this.a9 = this.bgt.Subscribe<NewRemittanceExternalInputDataMessage>(a);
+                this.ExternalInputDataToken = this.Messenger.Subscribe<NewRemittanceExternalInputDataMessage>(OnExternalInputData);
             }
-            if (this.ba == null)
+            if (this.ClearOrderViewDataToken == null)
             {
-                this.ba = this.bgt.Subscribe<ClearOrderViewDataMessage>(a);
+                this.ClearOrderViewDataToken = this.Messenger.Subscribe<ClearOrderViewDataMessage>(OnClearOrderViewData);
             }
-            if (this.bb == null)
+            if (this.PermissionsForEldarelGrantedToken == null)
             {
-                this.bb = this.bgt.Subscribe<PermissionsForEldarelGrantedMessage>(a);
+                this.PermissionsForEldarelGrantedToken = this.Messenger.Subscribe<PermissionsForEldarelGrantedMessage>(OnPermissionsForEldarelGranted);
             }
         }
 
         private void UnsubscribeFromMessages()
         {
-            if (this.a6 != null)
+            if (this.RemitterAccountSelectedToken != null)
             {
-                this.bgt.Unsubscribe<RemitterAccountSelectedMessage>(this.a6);
-                this.a6 = null;
+                this.Messenger.Unsubscribe<RemitterAccountSelectedMessage>(this.RemitterAccountSelectedToken);
+                this.RemitterAccountSelectedToken = null;
             }
-            if (this.a7 != null)
+            if (this.AppDidEnterBackgroundToken != null)
             {
-                this.bgt.Unsubscribe<NMAppDidEnterBackgroundMessage>(this.a7);
-                this.a7 = null;
+                this.Messenger.Unsubscribe<NMAppDidEnterBackgroundMessage>(this.AppDidEnterBackgroundToken);
+                this.AppDidEnterBackgroundToken = null;
             }
-            if (this.a8 != null)
+            if (this.AppLockedToken != null)
             {
-                this.bgt.Unsubscribe<AppLockedMessage>(this.a8);
-                this.a8 = null;
+                this.Messenger.Unsubscribe<AppLockedMessage>(this.AppLockedToken);
+                this.AppLockedToken = null;
             }
-            if (this.a9 != null)
+            if (this.ExternalInputDataToken != null)
             {
-                this.bgt.Unsubscribe<NewRemittanceExternalInputDataMessage>(this.a9);
-                this.a9 = null;
+                this.Messenger.Unsubscribe<NewRemittanceExternalInputDataMessage>(this.ExternalInputDataToken);
+                this.ExternalInputDataToken = null;
             }
-            if (this.ba != null)
+            if (this.ClearOrderViewDataToken != null)
             {
-                this.bgt.Unsubscribe<ClearOrderViewDataMessage>(this.ba);
-                this.ba = null;
+                this.Messenger.Unsubscribe<ClearOrderViewDataMessage>(this.ClearOrderViewDataToken);
+                this.ClearOrderViewDataToken = null;
             }
-            if (this.bb != null)
+            if (this.PermissionsForEldarelGrantedToken != null)
             {
-                this.bgt.Unsubscribe<PermissionsForEldarelGrantedMessage>(this.bb);
-                this.bb = null;
+                this.Messenger.Unsubscribe<PermissionsForEldarelGrantedMessage>(this.PermissionsForEldarelGrantedToken);
+                this.PermissionsForEldarelGrantedToken = null;
             }
         }
 
@@ -160,15 +160,15 @@ namespace NormeTo.Core
         {
             if (input != null && input.RemitteeStyle != default(NewRemittanceRemitteeStyle))
             {
-                this.a1 = input.RemitteeStyle;
+                this._RemitteeStyle = input.RemitteeStyle;
             }
-            else if (this.ay == default(NewRemittanceInputMode) || this.ay == NewRemittanceInputMode.NewTemplate)
+            else if (this._InputMode == default(NewRemittanceInputMode) || this._InputMode == NewRemittanceInputMode.NewTemplate)
             {
-                this.a1 = NewRemittanceRemitteeStyle.NameOnly;
+                this._RemitteeStyle = NewRemittanceRemitteeStyle.NameOnly;
             }
             else
             {
-                this.a1 = NewRemittanceRemitteeStyle.Combined;
+                this._RemitteeStyle = NewRemittanceRemitteeStyle.Combined;
             }
         }
 
@@ -176,12 +176,12 @@ namespace NormeTo.Core
         {
             var remittanceItems = new List<INewRemittanceSectionItem>();
             remittanceItems.Add(this.BuildRemitteeSectionItem());
-            var firstSectionItem = this.aj();
+            var firstSectionItem = this.NewRemittanceSection();
             if (firstSectionItem != null)
             {
                 remittanceItems.Add(firstSectionItem);
             }
-            var secondSectionItem = this.ak();
+            var secondSectionItem = this.NewTemplateSection();
             if (secondSectionItem != null)
             {
                 remittanceItems.Add(secondSectionItem);
@@ -191,7 +191,7 @@ namespace NormeTo.Core
 
         private INewRemittanceSectionItem BuildRemitteeSectionItem()
         {
-            switch (this.a1)
+            switch (this._RemitteeStyle)
             {
                 case NewRemittanceRemitteeStyle.NameAndIban:
                 {
@@ -201,9 +201,9 @@ namespace NormeTo.Core
                     };
                     nameSectionItem.RemittanceItems = new List<INewRemittanceItem>()
                     {
-                        this.bgz,
-                        this.bha,
-                        this.bhb
+                        this.RemitteeNameItem,
+                        this.RemitteeIbanItem,
+                        this.IntendedUseItem
                     };
                     return nameSectionItem;
                 }
@@ -215,8 +215,8 @@ namespace NormeTo.Core
                     };
                     nameSectionItem.RemittanceItems = new List<INewRemittanceItem>()
                     {
-                        this.bgy,
-                        this.bhb
+                        this.RemitteeItem,
+                        this.IntendedUseItem
                     };
                     return nameSectionItem;
                 }
@@ -228,8 +228,8 @@ namespace NormeTo.Core
                     };
                     nameSectionItem.RemittanceItems = new List<INewRemittanceItem>()
                     {
-                        this.bgz,
-                        this.bhb
+                        this.RemitteeNameItem,
+                        this.IntendedUseItem
                     };
                     return nameSectionItem;
                 }

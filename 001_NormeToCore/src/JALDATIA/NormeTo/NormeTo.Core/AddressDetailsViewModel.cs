@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using DDBAC.Net.DTO.ContactData;
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Core.Core;
 using QuasaDex.Resources.Core;

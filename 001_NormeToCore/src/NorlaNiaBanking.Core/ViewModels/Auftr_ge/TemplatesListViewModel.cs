@@ -264,7 +264,7 @@ namespace NormeTo.Core
 		void HandleNewTemplateCommand()
 		{
 			NewRemittanceViewModel.Input inp = new NewRemittanceViewModel.Input(NewRemittanceInputMode.NewTemplate);
-			if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Tablet)
+			if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Tablet)
 			{
 				base.ShowViewModel<NewRemittanceViewModel>(inp);
 			}

@@ -1,22 +1,14 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Runtime.CompilerServices;
-using NormeTo.Core.DataService;
-using NormeTo.Core.Delegates;
-using NormeTo.Core.InstantPaymentHint;
-using NormeTo.Core.Messages;
-using NormeTo.Core.MobileAuthorization;
-using NormeTo.Core.ScanQrCode;
-using NormeTo.Core.StandingOrderCycle;
 using DDBAC.Net;
 using DDBAC.Net.Services;
-using DDBAC.Net.Services.Model;
 using MvvmCross.Plugins.Messenger;
 using QuasaDex.Core.Core;
 using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Misc.Core.Device;
-using QuasaDex.Misc.Core.Network;
 using QuasaDex.Resources.Core;
 
 namespace NormeTo.Core
@@ -26,17 +18,17 @@ namespace NormeTo.Core
         #region Getters and setters for combined remittee
         string GetRemitteeName()
         {
-            return a1 == NewRemittanceRemitteeStyle.Combined ? bgy.DisplayName : bgz.Value;
+            return _RemitteeStyle == NewRemittanceRemitteeStyle.Combined ? RemitteeItem.DisplayName : RemitteeNameItem.Value;
         }
 
         string GetUnpurifiedRemitteeName()
         {
-            return a1 == NewRemittanceRemitteeStyle.Combined ? bgy.Name : bgz.Value;
+            return _RemitteeStyle == NewRemittanceRemitteeStyle.Combined ? RemitteeItem.Name : RemitteeNameItem.Value;
         }
 
         string GetUnpurifiedIbanString()
         {
-            return a1 == NewRemittanceRemitteeStyle.Combined ? bgy.Iban : bha.Value;
+            return _RemitteeStyle == NewRemittanceRemitteeStyle.Combined ? RemitteeItem.Iban : RemitteeIbanItem.Value;
         }
 
         string GetRemitteeIban()
@@ -60,7 +52,7 @@ namespace NormeTo.Core
 
         void OnRemitterAccountSelected(RemitterAccountSelectedMessage message)
         {
-            if (ay.IsEditMode())
+            if (_InputMode.IsEditMode())
             {
                 return;
             }
@@ -78,15 +70,15 @@ namespace NormeTo.Core
                     ShowNoBankContactFallback = true;
                     break;
                 default:
-                    UpdateFormUi();
-                    at.Options = RemitterAccount.Characteristics.StandingOrderOptions;
-                    bhe.Value = MakeInstantPaymentHintString(RemitterAccount);
+                    BuildItems();
+                    StandingOrderCycleItem.Options = RemitterAccount.Characteristics.StandingOrderOptions;
+                    InstantPaymentHintItem.Value = MakeInstantPaymentHintString(RemitterAccount);
                     ShowNoBankContactFallback = false;
                     break;
             }
 
-            UpdateFormUi();
-            CanMakeRemittance = EvaluateCanMakeRemittance();
+            BuildItems();
+            CanMakeRemittance = CheckIfCanMakeRemittance();
         }
 
         string MakeInstantPaymentHintString(Account account)
@@ -105,19 +97,19 @@ namespace NormeTo.Core
 
         private void OnCloseInteraction()
         {
-            if (ay.IsEditMode() || ay == NewRemittanceInputMode.NewTemplate)
+            if (_InputMode.IsEditMode() || _InputMode == NewRemittanceInputMode.NewTemplate)
             {
                 Close(this);
             }
             else
             {
-                bgu.HasNewRemittanceInputData = false;
-                ResetFormInput();
-                UpdateFormUi();
+                UserPreferencesService.HasNewRemittanceInputData = false;
+                Reset();
+                BuildItems();
                 BeganEditing = false;
             }
 
-            bc = null;
+            ProvidedExternalInput = null;
         }
 
         private void OnCloseRemitteeSearchInteraction()
@@ -153,20 +145,20 @@ namespace NormeTo.Core
                 return;
             }
 
-            a2 = Guid.NewGuid().ToString();
+            _RemitterAccountDataContainerKey = Guid.NewGuid().ToString();
             var navigationInput = new ChooseRemitterAccountViewModel.Input
             {
                 Title = null,
-                DataContainerKey = a2,
+                DataContainerKey = _RemitterAccountDataContainerKey,
                 AccountId = RemitterAccount.Id.Value,
-                AccountFilterType = AccountFilterType.AllowRemittenceFromSalesAccounts
+                AccountFilterType = (int)ChooseRemitterAccountViewModel.AccountFilterType.None
             };
 
-            if (bgs.Platform == NMPlatform.iOS)
+            if (DeviceInfoService.Platform == NMPlatform.iOS)
             {
                 ShowViewModel<ChooseRemitterAccountRootViewModel>(navigationInput);
             }
-            else if (bgs.Platform == NMPlatform.Android)
+            else if (DeviceInfoService.Platform == NMPlatform.Android)
             {
                 ShowViewModel<ChooseRemitterAccountViewModel>(navigationInput);
             }
@@ -174,7 +166,7 @@ namespace NormeTo.Core
 
         bool GetCanMakeRemittance()
         {
-            if (ay.IsEditMode())
+            if (_InputMode.IsEditMode())
             {
                 return false;
             }
@@ -207,11 +199,11 @@ namespace NormeTo.Core
 
         private void OnModifyTemplateInteraction()
         {
-            a1 = NewRemittanceRemitteeStyle.NameAndIban;
-            bgz.Value = aw.DisplayName;
-            aw.Remittee.RemitteeType = RemitteeType.ManuallyEntered;
-            ax = aw.Remittee;
-            UpdateFormUi();
+            _RemitteeStyle = NewRemittanceRemitteeStyle.NameAndIban;
+            RemitteeNameItem.Value = RemitteeSearchResultItem.DisplayName;
+            RemitteeSearchResultItem.Remittee.RemitteeType = RemitteeType.ManuallyEntered;
+            SelectedRemittee = RemitteeSearchResultItem.Remittee;
+            BuildItems();
             ViewModelState = NewRemittanceViewModelState.Edit;
         }
 
@@ -234,7 +226,7 @@ namespace NormeTo.Core
 
         private void UpdateRemitteeIbanFormattingInput()
         {
-            bha.Value = bha.Value.ToReadableIban();
+            RemitteeIbanItem.Value = RemitteeIbanItem.Value.ToReadableIban();
         }
 
         private void OnShowInstantPaymentHintInteraction()
@@ -249,35 +241,27 @@ namespace NormeTo.Core
                 return;
             }
 
-            if (!bgr.HasCameraPermissions())
+            if (!CameraPermissionsService.HasCameraPermissions())
             {
-                bgk.ShowInfoAlert(NMResources.GetString("scan_qr_code_view_alert_title"), NMResources.GetString("scan_qr_code_view_permission_denied"), "OK", null, null);
+                AlertService.ShowInfoAlert(NMResources.GetString("scan_qr_code_view_alert_title"), NMResources.GetString("scan_qr_code_view_permission_denied"), "OK", null, null);
                 return;
             }
 
-            a4 = Guid.NewGuid().ToString();
-            var navigationInput = new NavigationInput<string>(a4);
+            _QrCodeDataContainerKey = Guid.NewGuid().ToString();
+            var navigationInput = new { dataContainerQrCodeTextReferenceKey = _QrCodeDataContainerKey };
             ShowViewModel<ScanQrCodeViewModel>(navigationInput);
         }
 
         private async void LoadRemitteesAsync()
         {
-            UpdateUiStateIndicatorView(LockedViewState.Loading);
-
             try
             {
-                var filter = Filter ?? RemitteeDataServiceFilter.ByModificationDateDescending;
-                await FetchRemitteesAndUpdateDataBindingAsync(true, filter);
-                UpdateUiStateIndicatorView(LockedViewState.Default);
-            }
-            catch (NMBaseHttpClientException ex)
-            {
-                NMExceptionHandling.HandleNMBaseHttpClientException(ex, App.Current, ServicePath.Remittee);
-                UpdateUiStateIndicatorView(LockedViewState.ErrorNetworkDisconnected);
+                var remittees = await RemitteeDataService.GetRemittees(FilterString, Filter, RemitterAccount);
+                FilteredRemittees = remittees.Select(remittee => new RemitteeSearchResultItem(remittee)).ToList();
             }
             catch (Exception ex)
             {
-                NMLogging.TraceMessageFromExceptionWithMemberName(ex);
+                ExceptionReportingService.ReportException(ex, true);
             }
         }
 

@@ -159,7 +159,7 @@ namespace NormeTo.Core
                 this.isCashMoreOptionActive = hasCashAccount;
                 Items = await GetItems(this.isCashMoreOptionActive);
 
-                if (this.deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.ANDROID && this.showTemplateListView)
+                if (this.deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Android && this.showTemplateListView)
                 {
                     UnselectItems();
                     MoreViewModelItem selectedItem = Items[0].MoreItems[1];
@@ -196,63 +196,63 @@ namespace NormeTo.Core
 	    {
 			MoreViewModelItem faq = new MoreViewModelItem() 
                                                                     { 
-                                                                    Text = NMResources.GetString("more_47_faq_link"), 
+                                                                    Title = NMResources.GetString("more_47_faq_link"), 
                                                                     SelectCommand = new MvxCommand(OnSelectFAQ)
                                                                     }; 
 			MoreViewModelItem support = new MoreViewModelItem() 
                                                                     { 
-                                                                    Text = NMResources.GetString("more_50_support_link"), 
+                                                                    Title = NMResources.GetString("more_50_support_link"), 
                                                                     SelectCommand = new MvxCommand(OnSelectSupport) 
                                                                     };
 			MoreViewModelItem security = new MoreViewModelItem() 
                                                                     { 
-                                                                    Text = NMResources.GetString("more_41_security_link"), 
+                                                                    Title = NMResources.GetString("more_41_security_link"), 
                                                                     SelectCommand = new MvxCommand(OnSelectSecurity)
                                                                     };
 
 			MoreViewModelItem legal = new MoreViewModelItem() 
                                                                     { 
-                                                                    Text = NMResources.GetString("more_27_legal_link"), 
+                                                                    Title = NMResources.GetString("more_27_legal_link"), 
                                                                     SelectCommand = new MvxCommand(OnSelectLegal) 
                                                                     };
 
             MoreViewModelItem establishingContact = new MoreViewModelItem() 
                                                                     { 
-                                                                    Text = NMResources.GetString("more_23_contact_link"), 
+                                                                    Title = NMResources.GetString("more_23_contact_link"), 
                                                                     SelectCommand = new MvxCommand(OnSelectAddress)
                                                                     };
 
             MoreViewModelItem templates = new MoreViewModelItem() 
                                                                     { 
-                                                                    Text = NMResources.GetString("more_35_templates_link"), 
+                                                                    Title = NMResources.GetString("more_35_templates_link"), 
                                                                     SelectCommand = new MvxCommand(OnSelectTemplates),
                                                                     HasArrowImage = true
                                                                     };
 
             MoreViewModelItem totalBalance =  new MoreViewModelItem() 
             { 
-                Text = NMResources.GetString("more_04_total_balance_link"), 
+                Title = NMResources.GetString("more_04_total_balance_link"), 
                 SelectCommand = new MvxCommand(OnSelectCashOverview),
                 HasArrowImage = true
             };
 
             MoreViewModelItem debitAccounts =  new MoreViewModelItem() 
             { 
-                Text = NMResources.GetString("more_32_debit_accounts_link"), 
+                Title = NMResources.GetString("more_32_debit_accounts_link"), 
                 SelectCommand = new MvxCommand(OnSelectDebitAccounts),
                 HasArrowImage = true
             };
 
             MoreViewModelItem telephoneBanking =  new MoreViewModelItem() 
             { 
-                Text = NMResources.GetString("more_18_telephone_banking_link"),  
+                Title = NMResources.GetString("more_18_telephone_banking_link"),  
                 SelectCommand = new MvxCommand(OnSelectTelephoneBanking),
                 HasArrowImage = true
             };
 
             MoreViewModelItem cardmanagement =  new MoreViewModelItem() 
             { 
-                Text = NMResources.GetString("more_06_card_management_link"),  
+                Title = NMResources.GetString("more_06_card_management_link"),  
                 SelectCommand = new MvxCommand(OnSelectCardManagement),
                 HasArrowImage = true
             };

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using NormeTo.Core.Services;
 using MvvmCross.Platform;
 using QuasaDex.Data.Sqlite;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Linq.Expressions;
-using NormeTo.Core.FailureHandling;
-using DDBAC.Net.Services.Entities;
 using QuasaDex.Data.Sqlite;
 using SQLite;
 

@@ -1,6 +1,5 @@
 using SQLite;
 using QuasaDex.Data.Core;
-using QuasaDex.Misc.Core.Extensions;
 
 namespace NormeTo.Core
 {

@@ -1,4 +1,3 @@
-using NormeTo.Core.CustomerSupport;
 using SQLite;
 
 namespace NormeTo.Core

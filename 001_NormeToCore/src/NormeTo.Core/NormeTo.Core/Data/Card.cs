@@ -1,3 +1,4 @@
+using System.Xml.Linq;
 using SQLite;
 
 namespace NormeTo.Core
@@ -20,6 +21,25 @@ namespace NormeTo.Core
         private bool _mobilePaymentsSupported;
         private string _imageResource;
         private string _fallbackImageResource;
+
+        public Card()
+        {
+        }
+
+        public Card(XElement card)
+        {
+            _accountNumber = (string)card.Element("accountNumber");
+            _cardNumber = (string)card.Element("cardNumber");
+            _pan = (string)card.Element("pan");
+            _expiry = (string)card.Element("expiry");
+            _bankCode = (string)card.Element("bankCode");
+            _sequenceNumber = (string)card.Element("sequenceNumber");
+            _nameOwner1 = (string)card.Element("nameOwner1");
+            _nameOwner2 = (string)card.Element("nameOwner2");
+            _disposition = (string)card.Element("disposition");
+            _cardType = (string)card.Element("type");
+            _mobilePaymentsSupported = (bool?)card.Element("mobilePaymentsSupported") ?? false;
+        }
 
         [PrimaryKey]
         public int? Id

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 
 using QuasaDex.Data.Core;
-using QuasaDex.Data.Sqlite.Core;
 
 namespace NormeTo.Core
 {

@@ -7,11 +7,7 @@ using DDBAC.Net.Services;
 using MvvmCross.Platform;
 using MvvmCross.Plugins.Messenger;
 using QuasaDex.Core.Core;
-using QuasaDex.Core.Core.Exceptions;
-using QuasaDex.Core.Core.Extensions;
-using QuasaDex.Data.Core.Services;
 using QuasaDex.Misc.Core;
-using QuasaDex.Misc.Core.Extensions;
 
 namespace NormeTo.Core
 {
@@ -106,9 +102,7 @@ namespace NormeTo.Core
 						updateAccountStatements: true,
 						useMaximalQueryInterval: useMaximalQueryInterval,
 						updateBPD: updateBPD);
-				}, 
-				ALViewModel.CommunicationType.EBanking
-				, true);
+				});
 		}
 
 		public async Task UpdateAccountBalancesAndStatementsForTransfer(
@@ -132,9 +126,7 @@ namespace NormeTo.Core
 					await Task.WhenAll(
 						UpdateAccountStatementsForAccount(remitterAccount, credentials, challengeResponseCallback, retryWithRdhSyncAfterError),
 						UpdateAccountStatementsForAccount(remitteeAccount, credentials, challengeResponseCallback, retryWithRdhSyncAfterError));
-				}, 
-				ALViewModel.CommunicationType.EBanking, 
-				true);
+				});
 		}
 
 		public async Task UpdateAccountBalanceAndStatementsForAccount(
@@ -155,9 +147,7 @@ namespace NormeTo.Core
 						accountsToUpdateBalanceFor: new List<Account>{account});
 					
 					await UpdateAccountStatementsForAccount(account, credentials, challengeResponseCallback, retryWithRdhSyncAfterError);
-				}, 
-				ALViewModel.CommunicationType.EBanking, 
-				true);
+				});
 		}
 
 		public async Task UpdateOrdersForAccount(
@@ -176,9 +166,7 @@ namespace NormeTo.Core
 						updateIndividualAccountBalance: false,
 						updateAccountStatements: false,
 						accountsToUpdateBalanceFor: new List<Account>{account});
-				}, 
-				ALViewModel.CommunicationType.EBanking, 
-				true);
+				});
 		}
 
 		public async Task UpdateTemplates(
@@ -194,9 +182,7 @@ namespace NormeTo.Core
 						challengeResponseCallback: challengeResponseCallback,
 						retryWithRdhSyncAfterError: retryWithRdhSyncAfterError,
 						updateRemittanceTemplates: true);
-				}, 
-				ALViewModel.CommunicationType.EBanking, 
-				true);
+				});
 		}
 
 		#endregion
@@ -205,17 +191,12 @@ namespace NormeTo.Core
 
 		public async Task<Account> GetSuggestedAccountForNewRemittance()
 		{
-			Account suggestedAccount = await accountDataService.GetFirstAccountWithCharacteristic(AccountCharacteristics.CanBeUsedForDebit);
-
-			if (!suggestedAccount.IsValidObject())
-				suggestedAccount = accountForAccountSuggestion;
-
-			return suggestedAccount;
+			return await GetSuggestedAccountForNewRemittanceAsync();
 		}
 
 		public async Task<bool> DoesAccountExist(int accountId)
 		{
-			return (await accountDataService.GetAccount(accountId)).IsValidObject();
+			return await IsValid(accountId);
 		}
 
 		public Task SaveAccountForAccountSuggestion(Account account)
@@ -241,27 +222,12 @@ namespace NormeTo.Core
 
 		public async Task<bool> SetAccountInvisibleWithConfirmationAlert(AccountViewConfig accountViewConfig, bool ommitConfirmationAlert = false)
 		{
-			if (!ommitConfirmationAlert)
-			{
-				bool? isOkayToHide = await asyncAlertService.ShowAsyncConfirmationAlert(
-					title: Strings.AccountListOverviewViewModel_HideAccountConfirmationAlert_Title,
-					message: string.Format(Strings.AccountListOverviewViewModel_HideAccountConfirmationAlert_Message, accountViewConfig.Name),
-					cancelButtonText: Strings.AccountListOverviewViewModel_HideAccountConfirmationAlert_CancelButton);
-	
-				if (isOkayToHide == null || !isOkayToHide.Value)
-					return true;
-			}
-
-			accountViewConfig.IsHidden = true;
-			await accountViewConfigDataService.Save(accountViewConfig);
-
-			return true;
+			return await HideAccount(accountViewConfig, ommitConfirmationAlert);
 		}
 
 		public async Task SetAccountVisible(Account account, AccountViewConfig accountViewConfig)
 		{
-			accountViewConfig.IsHidden = false;
-			await accountViewConfigDataService.Save(accountViewConfig);
+			await ShowAccount(accountViewConfig, account);
 		}
 
 		#endregion
@@ -288,99 +254,7 @@ namespace NormeTo.Core
 			Func<BankContact, bool> contactFilter,
 			Func<Account, bool> accountFilter)
 		{
-			IList<BankContact> bankContacts = await bankContactDataService.GetAllNotHiddenBankContacts();
-
-			TimeSpan oldestMovementGoAgo = TimeSpan.FromDays(30);
-
-			if (configurationService.FromDateForAccountMovementLookupDate == ConfigurationService.FromDateForAccountMovementLookup.BPD)
-				oldestMovementGoAgo = TimeSpan.FromDays(60);
-
-			var endDate = DateTime.UtcNow.AddHours(1);
-			var startDate = endDate - oldestMovementGoAgo;
-
-			var accounts = await accountDataService.GetAllNotHiddenAccounts(
-				startDate: startDate, 
-				endDate: endDate, 
-				shouldIncludeDataFromBPD: configurationService.FromDateForAccountMovementLookupDate == ConfigurationService.FromDateForAccountMovementLookup.BPD);
-
-			List<AccountFilterItem> accountFilterItems = new List<AccountFilterItem>();
-
-			//Make sure to Create AccountFilterItem for all accounts
-			foreach (var account in accounts)
-			{
-				var accountConfig = await accountViewConfigDataService.GetAccountViewConfig(account);
-
-				accountFilterItems.Add(new AccountFilterItem(account, string.Empty, accountConfig.IsHidden));
-			}
-
-			if(contactFilter != null)
-				bankContacts = bankContacts.Where(contactFilter).ToList();
-
-			if (accountFilter != null && configurationService.AccountListDisplayedAccountsOnly)
-				accountFilterItems = accountFilterItems.Where(au => accountFilter(au.Account)).ToList();
-
-			List<NMListSectionViewItem<AccountFilterViewItem, string>> bankContactViewItems = new List<NMListSectionViewItem<AccountFilterViewItem, string>>();
-			bankContactViewItems.Add(new NMListSectionViewItem<AccountFilterViewItem, string>
-			{
-				IndexTableKey = Strings.FilterAccounts_AllBankContacts,
-				Text = Strings.FilterAccounts_AllAccountsAcrossAllBankContacts,
-				ViewItem = new AccountFilterViewItem
-				{
-					IsSelected = currentlyFilteredAccountId == null
-				}
-			});
-
-			foreach (BankContact bankContact in bankContacts)
-			{
-				NMListSectionViewItem<AccountFilterViewItem, string> sectionItem = new NMListSectionViewItem<AccountFilterViewItem, string>
-				{
-					IndexTableKey = bankContact.MaskedDisplayName,
-					Text = string.Empty,
-					List = new List<NMListSectionViewItem<AccountFilterViewItem, string>>
-					{
-						new NMListSectionViewItem<AccountFilterViewItem, string>
-						{
-							ViewItem = new AccountFilterViewItem
-							{
-								IsSelected = false,
-								BackendId = bankContact.BackendId,
-								BankContact = bankContact
-							},
-							Text = Strings.FilterAccounts_AllAccountsOfThisBankContact
-						}
-					}
-				};
-
-				IList<Account> accountsForBankContact = accounts.Where(a => a.BackendId == bankContact.BackendId).OrderByDescending(x=>x.IconOrder).ToList();
-
-				foreach (Account account in accountsForBankContact)
-				{
-					AccountFilterItem accountfilterItem = accountFilterItems.FirstOrDefault(afi => afi.Account.Description == account.Description);
-
-					if (accountfilterItem == null)
-						continue;
-
-					NMListSectionViewItem<AccountFilterViewItem, string> entry = new NMListSectionViewItem<AccountFilterViewItem, string>
-					{
-						ViewItem = new AccountFilterViewItem
-						{
-							IsSelected = account.UniqueId == currentlyFilteredAccountId,
-							BackendId = account.BackendId,
-							UniqueId = account.UniqueId,
-							BankContact = bankContact,
-							Account = account,
-						},
-						Text = accountfilterItem.Text,
-						AdditionalPayload = accountfilterItem.IsHidden
-					};
-
-					sectionItem.List.Add(entry);
-				}
-
-				bankContactViewItems.Add(sectionItem);
-			}
-
-			return bankContactViewItems;
+			return await GetSortedAccountFilterViewItems(currentlyFilteredAccountId, contactFilter, accountFilter);
 		}
 
 		#endregion
@@ -400,104 +274,58 @@ namespace NormeTo.Core
 			return defaultStartDateTime;
 		}
 
-		private async Task UpdateRemittanceTemplates(
-			BankContact bankContact,
-			IList<IBatchJobResultItem> batchJobResults)
+		private async Task UpdateAccountInformationWithCredentials(
+			Credentials credentials,
+			Func<BACContact, string, BACChallengeResponseData, Task<BACSecureString>> challengeResponseCallback,
+			bool retryWithRdhSyncAfterError,
+			bool updateIndividualAccountBalance = false,
+			bool updateAccountStatements = false,
+			bool useMaximalQueryInterval = false,
+			bool updateBPD = false,
+			IList<Account> accountsToUpdateBalanceFor = null,
+			bool updateRemittanceTemplates = false)
 		{
-			foreach (var batchJobResult in batchJobResults)
+			IList<Account> accounts = accountsToUpdateBalanceFor ?? await accountDataService.GetAccountsByBankContactId(credentials.BankContact.Id.Value).ConfigureAwait(false);
+			Dictionary<string, DateTime?> accountMovementDates = null;
+
+			if (accounts.Count > 0)
 			{
-				await ProcessRemittanceTemplates(
-					bankContact: bankContact,
-					credentials: batchJobResult.Credentials,
-					remittanceTemplates: batchJobResult.RemittanceTemplatesLoadOperationResult?.RemittanceTemplates);
-			}
-		}
+				accountMovementDates = new Dictionary<string, DateTime?>();
 
-		private async Task UpdateAccounts(
-			BankContact bankContact,
-			IList<IBatchJobResultItem> batchJobResults,
-			IList<Account> accountsToUpdateBalanceFor)
-		{
-			IList<Account> accounts = null;
-
-			foreach (var batchJobResult in batchJobResults)
-			{
-				accounts = await ProcessAccountInformation(
-					bankContact: bankContact,
-					credentials: batchJobResult.Credentials,
-					accountInformationResult: batchJobResult.AccountInformationLoadOperationResult?.AccountInformationResult,
-					accountsToUpdateBalanceFor: accountsToUpdateBalanceFor,
-					shouldSaveAccounts: batchJobResult.Equals(batchJobResults.Last()));
-
-				if(batchJobResult.AccountInformationLoadOperationResult?.HoldingsEntries != null && batchJobResult.AccountInformationLoadOperationResult?.HoldingsEntries.Count > 0)
+				foreach (Account account in accounts)
 				{
-					await UpdateHoldingsEntriesForBankContact(bankContact,
-															   batchJobResult.Credentials,
-															   batchJobResult.AccountInformationLoadOperationResult?.HoldingsEntries,
-															   batchJobResult.Equals(batchJobResults.Last()));
-				}
-			}
-		}
+					DateTime? startDate = null;
 
-		private async Task UpdatePostDocuments(IList<IBatchJobResultItem> batchJobResults)
-		{
-			IList<PostDocument> allPostDocuments = new List<PostDocument>();
+					if (updateAccountStatements && !useMaximalQueryInterval)
+						startDate = GetClampedQueryStartDate(DateTime.SpecifyKind(await accountMovementDataService.GetLatestAccountMovementDateForAccount(account.Id.Value).ConfigureAwait(false), DateTimeKind.Utc));
 
-			foreach (var batchJobResultItem in batchJobResults)
-			{
-				BankContactDataServiceFilter filter = new BankContactDataServiceFilter(
-					batchJobResultItem.Credentials.BankingServerURL,
-					batchJobResultItem.Credentials.UserId,
-					batchJobResultItem.Credentials.BankId);
-
-				IList<BankContact> bankContacts = await bankContactDataService.GetBankContactsWithFilter(filter);
-
-				foreach (var bankContact in bankContacts)
-				{
-					if(batchJobResultItem.PostDocumentsLoadOperationResult?.PostDocuments == null
-						&& batchJobResultItem.PostDocumentsLoadOperationResult.Status.Equals(LoadOperationStatus.Successful))
-						continue;
-
-					await bankContactDataService.SaveBankContactCredentials(bankContact, batchJobResultItem.Credentials);
-
-					allPostDocuments.AddRange(batchJobResultItem.PostDocumentsLoadOperationResult?.PostDocuments);
+					accountMovementDates[account.BackendId] = startDate;
 				}
 			}
 
-			if (allPostDocuments.Any())
-				await postDocumentsDataService.SaveMultiplePostDocuments(allPostDocuments);
-
-			IList<UnreadPostDocumentsCount> loadAllResult = batchJobResults.Where(result => result.UnreadPostDocumentsLoadOperationResult != null)
-				.Select(result => result.UnreadPostDocumentsLoadOperationResult.UnreadPostDocumentsCount)
-				.ToList();
-
-			loadAllResult = loadAllResult.Where(result=> result != null).ToList();
-
-			await unreadPostDocumentsDataService.SaveMultipleUnreadPostDocuments(loadAllResult);
-
-			var count = await unreadPostDocumentsDataService.GetTotalCountOfAllUnreadPostDocuments();
-
-			messenger.Publish(new PostDocumentsBotBarMessage(this, count));
-		}
-
-		private async Task UpdateOrdersForAccount(
-			BankContact bankContact,
-			IList<IBatchJobResultItem> batchJobResults)
-		{
-			foreach (var batchJobResult in batchJobResults)
+			try
 			{
-				await ProcessOrders(
-					remittanceResult: batchJobResult.RemittanceResultLoadOperationResult?.RemittanceResult,
-					credentials: batchJobResult.Credentials,
-					bankContact: bankContact);
+				IList<IBatchJobResultItem> resultItems;
+
+				if (updateRemittanceTemplates)
+					resultItems = await batchJobBackendService.UpdateTemplates(credentials, challengeResponseCallback, accountMovementDates).ConfigureAwait(false);
+				else if (accountsToUpdateBalanceFor != null)
+					resultItems = await batchJobBackendService.UpdateBalanceStatementsAndOrdersForAccount(credentials, challengeResponseCallback, accountMovementDates).ConfigureAwait(false);
+				else
+					resultItems = await batchJobBackendService.UpdateAccountsStatementsAndOrdersWithCredentials(credentials, challengeResponseCallback, accountMovementDates, updateBPD).ConfigureAwait(false);
+
+				await UpdateWaitingForResponseFlagOfAccountsAndSaveResults(resultItems, credentials.BankContact).ConfigureAwait(false);
 			}
-		}
+			catch (RdhBankContactOutOfSyncException ex)
+			{
+				await HandleRdhBankContactOutOfSyncExceptionIfPossible(credentials, ex, retryWithRdhSyncAfterError, () => UpdateAccountInformationWithCredentials(credentials, challengeResponseCallback, false, updateIndividualAccountBalance, updateAccountStatements, useMaximalQueryInterval, updateBPD, accountsToUpdateBalanceFor, updateRemittanceTemplates)).ConfigureAwait(false);
+			}
+			catch (BatchJobResultsContainErrorsException ex)
+			{
+				await UpdateWaitingForResponseFlagOfAccountsAndSaveResults(ex.ValidResultItems, credentials.BankContact).ConfigureAwait(false);
 
-		private async Task<List<Account>> SaveAccounts(IList<Account> accounts)
-		{
-			_ = await accountDataService.SaveMultipleAccounts(accounts: accounts);
-
-			return accounts.ToList();
+				throw;
+			}
 		}
 
 		#endregion

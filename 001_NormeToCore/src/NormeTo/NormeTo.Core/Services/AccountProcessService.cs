@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using NormeTo.Core.Util;
 using DDBAC.Net.FinTS;
 using DDBAC.Net;
-using QuasaDex.Core.LogConnector;
 using MvvmCross.Platform;
-using QuasaDex.Misc.Core.Extensions;
-using QuasaDex.Misc.Core.Formatter;
 
 namespace NormeTo.Core
 {
@@ -21,7 +17,7 @@ namespace NormeTo.Core
 
             foreach (var account in accounts)
             {
-                var accountViewConfig = await dao.GetOrCreateAccountViewConfig(account).ConfigureAwait(false);
+                var accountViewConfig = await accountViewConfigDataService.GetOrCreateAccountViewConfig(account).ConfigureAwait(false);
                 if (accountViewConfig.IsVisible)
                     verifiedAccounts.Add(account);
             }

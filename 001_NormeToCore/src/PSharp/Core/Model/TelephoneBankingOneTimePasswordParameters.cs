@@ -1,6 +1,5 @@
 using System;
 
-using NormeTo.Core.Security;
 
 using SQLite;
 namespace NormeTo.Core

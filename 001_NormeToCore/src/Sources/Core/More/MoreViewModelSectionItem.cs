@@ -6,6 +6,14 @@ namespace NormeTo.Core
     {
         private IList<MoreViewModelItem> _moreItems;
 
+        public MoreViewModelSectionItem(string title, IList<MoreViewModelItem> moreItems)
+        {
+            Title = title;
+            _moreItems = moreItems;
+        }
+
+        public string Title { get; set; }
+
         public IList<MoreViewModelItem> MoreItems
         {
             get

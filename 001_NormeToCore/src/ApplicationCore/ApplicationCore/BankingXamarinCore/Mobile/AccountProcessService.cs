@@ -6,11 +6,11 @@ using System.Threading.Tasks;
 namespace NormeTo.Core {
     public partial class AccountProcessService : AbstractProcessService, IAccountProcessService {
         public async Task<Account> GetSuggestedAccountForNewRemittanceAsync() {
-            Account suggested = _currentAccount;
+            Account suggested = accountForAccountSuggestion;
 
             if (suggested == null) {
                 try {
-                    IList<BankContact> contacts = await dataManager_.GetBankContacts(false);
+                    IList<BankContact> contacts = await bankContactDataService.GetBankContacts(false);
 
                     if (contacts.Count > 0) {
                         Dictionary<int, int> weightsDictionary = new Dictionary<int, int>(contacts.Count);
@@ -18,7 +18,7 @@ namespace NormeTo.Core {
 
                         foreach (BankContact contact in contacts) {
                             sortedContacts.Add(contact);
-                            weightsDictionary[contact.Id.Value] = (await bankContactViewConfigProcessService_.GetOrCreateBankContactViewConfig(contact)).Weight;
+                            weightsDictionary[contact.Id.Value] = (await bankContactViewConfigDataService.GetOrCreateBankContactViewConfig(contact)).Weight;
                         }
 
                         sortedContacts.Sort(delegate(BankContact lhs, BankContact rhs) {
@@ -28,11 +28,11 @@ namespace NormeTo.Core {
                         suggested = null;
 
                         foreach (BankContact contact in sortedContacts) {
-                            IList<Account> accounts = await accountDataService_.GetAccountsByBankContactId((int)contact.Id).ConfigureAwait(false);
+                            IList<Account> accounts = await accountDataService.GetAccountsByBankContactId((int)contact.Id).ConfigureAwait(false);
 
                             int minimumDisplayOrderWeight = int.MaxValue;
                             foreach (Account account in accounts) {
-                                AccountViewConfig viewConfig = await accountViewConfigProcessService_.GetOrCreateAccountViewConfig(account).ConfigureAwait(false);
+                                AccountViewConfig viewConfig = await accountViewConfigDataService.GetOrCreateAccountViewConfig(account).ConfigureAwait(false);
                                 if (viewConfig.IsVisible && viewConfig.Weight < minimumDisplayOrderWeight && account.Characteristics.CanBeUsedForAnyOrder) {
                                     minimumDisplayOrderWeight = viewConfig.Weight;
                                     suggested = account;
@@ -55,7 +55,7 @@ namespace NormeTo.Core {
 
         public async Task<bool> IsValid(int id) {
             try {
-                return await accountDataService_.GetAccountById(id).ConfigureAwait(false) != null;
+                return await accountDataService.GetAccountById(id).ConfigureAwait(false) != null;
             }
             catch {
                 return false;

@@ -37,7 +37,7 @@ namespace NormeTo.Core
 						byte[] oDEBinary = oSegment.GetDEBinary("FunktionsspezifischeDaten", 1);
 						#endregion
 						#region docxy 10255
-						foreach (XElement oStoreResult in XDocument.Parse(brh.GetString(oDEBinary, 0, oDEBinary.Length)).Element("xkolb").Element("stores").Elements("store"))
+						foreach (XElement oStoreResult in XDocument.Parse(_iso88591Encoding.GetString(oDEBinary, 0, oDEBinary.Length)).Element("xkolb").Element("stores").Elements("store"))
 						#endregion
 						{
 							#region docxy 10261
@@ -92,7 +92,7 @@ namespace NormeTo.Core
 			var topics = new List<TelephoneBankingStatusTopic>();
 			#region docxy 10157
 			byte[] responseDataSetAsByteArray = xkolbSegment.GetDEBinary("FunktionsspezifischeDaten", 1);
-			var xdocument = XDocument.Parse(brh.GetString(responseDataSetAsByteArray, 0, responseDataSetAsByteArray.Length));
+			var xdocument = XDocument.Parse(_iso88591Encoding.GetString(responseDataSetAsByteArray, 0, responseDataSetAsByteArray.Length));
 			#endregion
 			#region docxy 10273
 			XElement volbStatus = xdocument.Element("xkolb").Element("status");
@@ -191,8 +191,8 @@ namespace NormeTo.Core
 			if (string.IsNullOrEmpty(sDateTime))
 				return null;
 
-			DateTime oParsedDateTime = DateTime.ParseExact(sDateTime, brg, CultureInfo.InvariantCulture, DateTimeStyles.None);
-			if (oParsedDateTime <= brf)
+			DateTime oParsedDateTime = DateTime.ParseExact(sDateTime, _dateFormatStrings, CultureInfo.InvariantCulture, DateTimeStyles.None);
+			if (oParsedDateTime <= _Iso8601DateOrigin)
 				return null;
 			oResult = oParsedDateTime;
 			return oResult;
@@ -216,16 +216,7 @@ namespace NormeTo.Core
 		{
 			var xkolbOrderSegment = CreateXKOLBOrder("otp", "YOUR_CLIENT_NAME", "3.6.3", new XElement("List", new XElement("DeviceID", deviceId)));
 
-			using (var httpClient = new HttpClient())
-			{
-				HttpResponseMessage result = await httpClient.PostAsync("https://api.maps.example/getxmlv2.php", new StringContent(xkolbOrderSegment.ToString()));
-				#region docxy 10260
-				BACSegment b;
-				BACSegment oResultSegment = await result.Content.ReadAsXKolbResponseSegment();
-				b = oResultSegment;
-				#endregion
-				return b;
-			}
+			return xkolbOrderSegment;
 		}
 	}
 }

@@ -810,7 +810,7 @@ namespace NormeTo.Core
                                 credentials = new Credentials(bankContact, keyPassword);
                             }
 
-                            await synchronizationProcessService.SynchronizeDataForBankContact(credentials);
+                            await synchronizationProcessService.SynchronizeDataForBankContact(credentials, null);
                         }
                         catch (Exception e)
                         {

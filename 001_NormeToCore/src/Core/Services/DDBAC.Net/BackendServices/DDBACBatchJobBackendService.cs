@@ -13,8 +13,8 @@ namespace NormeTo.Core
 		{
 			IList<IBatchJobResultItem> result = new List<IBatchJobResultItem> ();
 			await ExecuteOperation (pCreds, async (bacContact, security, function) => {
-				var job = await this.submitBatchJob (pCreds, bacContact, BACBatchOptions.DDBAC_BATCH_OPTION_GET_BANK_MESSAGES, pTransactionIdSubmitted).ConfigureAwait(false);
-				result = await this.SubmitGetJobResult(job, bacContact, security, pCreds, pRequestTan).ConfigureAwait(false);
+				var job = await this.CreateTanBatchJobAsync (pCreds, bacContact, BACBatchOptions.DDBAC_BATCH_OPTION_GET_BANK_MESSAGES, pTransactionIdSubmitted).ConfigureAwait(false);
+				result = await this.SendBatchJobAsync(job, bacContact, security, pCreds, pRequestTan).ConfigureAwait(false);
 			}, false).ConfigureAwait(false);
 
 
@@ -25,8 +25,8 @@ namespace NormeTo.Core
 		{
 			IList<IBatchJobResultItem> result = new List<IBatchJobResultItem> ();
 			await ExecuteOperation (pCreds, async (bacContact, security, function) => {
-				var job = await this.submitBatchJob (pCreds, bacContact, BACBatchOptions.DDBAC_BATCH_OPTION_SUBMIT_STANDING_ORDERS, pTransactionIdSubmitted).ConfigureAwait(false);
-				result = await this.SubmitGetJobResult(job, bacContact, security, pCreds, pRequestTan).ConfigureAwait(false);
+				var job = await this.CreateTanBatchJobAsync (pCreds, bacContact, BACBatchOptions.DDBAC_BATCH_OPTION_SUBMIT_STANDING_ORDERS, pTransactionIdSubmitted).ConfigureAwait(false);
+				result = await this.SendBatchJobAsync(job, bacContact, security, pCreds, pRequestTan).ConfigureAwait(false);
 			}, false).ConfigureAwait(false);
 
 			return result;
@@ -35,8 +35,8 @@ namespace NormeTo.Core
 		{
 			IList<IBatchJobResultItem> result = new List<IBatchJobResultItem> ();
 			await ExecuteOperation (pCreds, async (bacContact, security, function) => {
-				var job = await this.submitBatchJob (pCreds, bacContact, BACBatchOptions.DDBAC_BATCH_OPTION_GET_INVOICES, pTransactionIdSubmitted).ConfigureAwait(false);
-				result = await this.SubmitGetJobResult(job, bacContact, security, pCreds, pRequestTan).ConfigureAwait(false);
+				var job = await this.CreateTanBatchJobAsync (pCreds, bacContact, BACBatchOptions.DDBAC_BATCH_OPTION_GET_INVOICES, pTransactionIdSubmitted).ConfigureAwait(false);
+				result = await this.SendBatchJobAsync(job, bacContact, security, pCreds, pRequestTan).ConfigureAwait(false);
 			}, false).ConfigureAwait(false);
 
 

@@ -11,6 +11,22 @@ namespace NormeTo.Core
 		bool _telephoneBankingHighlighted;
 		bool _cardManagementEnabled;
 		bool _cardManagementHighlighted;
+		List<CustomerElementSummary> _customerElementsSummary;
+
+		public class CustomerElementSummary
+		{
+			public string CustomerNumber { get; set; }
+			public bool Active { get; set; }
+			public bool Subscribed { get; set; }
+			public string Service { get; set; }
+			public string IOSBadgeMode { get; set; }
+		}
+
+		public List<CustomerElementSummary> CustomerElementsSummary
+		{
+			get { return _customerElementsSummary; }
+			set { _customerElementsSummary = value; }
+		}
 
 		public int? UnreadDocuments
 		{

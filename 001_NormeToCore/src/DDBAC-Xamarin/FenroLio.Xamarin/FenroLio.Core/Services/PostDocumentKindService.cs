@@ -1,6 +1,5 @@
 using QuasaDex.Data;
 using SQLite;
-using DDBAC.Data;
 using System.Text.RegularExpressions;
 
 namespace NormeTo.Core

@@ -1,5 +1,4 @@
 using System;
-using DDBAC.Net.Services.Database;
 using SQLite;
 
 // Contains classes representing objects stored in the database.

@@ -1,6 +1,5 @@
 using System;
 using MvvmCross.Plugins.File;
-using NormeTo.Core.Location;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;

@@ -7,7 +7,6 @@ using QuasaDex.Core.Core;
 using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Misc.Core.Device;
-using QuasaDex.Misc.Core.Extensions;
 using QuasaDex.Resources.Core;
 using QuasaDex.Security.Core.Fingerprint;
 
@@ -304,7 +303,7 @@ namespace NormeTo.Core
 					userPreferencesService.IsAppSetupComplete = true;
 					appLockService.UnlockAndResetAppLockTimer();
 
-					if (fingerprintService.FingerprintHardwareState != NMFingerprintHardwareState.FingerprintUnavailable) {
+					if (fingerprintService.FingerprintHardwareState != NMFingerprintHardwareState.NotAvailable) {
 						//Setup fingerprint service
 						Guid guid = Guid.NewGuid();
 						string guidString = guid.ToString();

@@ -7,7 +7,6 @@ using System;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.PhoneCall;
 
-using NormeTo.Core.Services;
 
 using SQLite;
 using DDBAC.Net.Services;

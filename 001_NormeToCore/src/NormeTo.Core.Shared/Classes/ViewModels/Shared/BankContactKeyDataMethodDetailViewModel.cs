@@ -246,7 +246,7 @@ namespace NormeTo.Core
         public IMvxCommand ShowPasswordSettingsViewModelCommand =>
             new MvxCommand(() =>
             {
-                ShowViewModel<KeyDataPasswordSettingsViewModel>(new NavigationInput<int>(BankContact.Id.Value));
+                ShowViewModel<KeyDataPasswordSettingsViewModel>(new { bankContactId = BankContact.Id.Value });
             });
 
         public IMvxCommand RemoveBankContactCommand =>

@@ -60,11 +60,11 @@ namespace NormeTo.Core
       }
       catch (UnexpectedDatabaseException exception)
       {
-        _exceptionReportingService.ReportUnexpectedDatabaseException (exception, additionalInformation: "Init");
+        _exceptionReportingService.ReportUnexpectedDatabaseException (exception, memberName: "Init");
       }
       catch (Exception exception)
       {
-        _exceptionReportingService.ReportException (exception, additionalInformation: "Init");
+        _exceptionReportingService.ReportException (exception, memberName: "Init");
       }
     }
 
@@ -347,7 +347,7 @@ namespace NormeTo.Core
           }
           catch (Exception exception)
           {
-            _exceptionReportingService.ReportException (exception, additionalInformation: "ToggleAccountVisibility");
+            _exceptionReportingService.ReportException (exception, memberName: "ToggleAccountVisibility");
           }
         });
       }

@@ -339,7 +339,7 @@ namespace NormeTo.Core
 		{
 			get
 			{
-				if (deviceInfoService.Platform == NMPlatform.Ios)
+				if (deviceInfoService.Platform == NMPlatform.iOS)
 				{
 					return (deviceInfoService.FormFactor == NMFormFactor.Tablet);
 				}
@@ -435,7 +435,7 @@ namespace NormeTo.Core
 			base.Start();
 
 			// Resuming interrupted input is only supported on iOS tablets
-			if (deviceInfoService.Platform != NMPlatform.Ios || deviceInfoService.FormFactor != NMFormFactor.Tablet)
+			if (deviceInfoService.Platform != NMPlatform.iOS || deviceInfoService.FormFactor != NMFormFactor.Tablet)
 			{
 				return;
 			}
@@ -611,7 +611,7 @@ namespace NormeTo.Core
 			{
 				return new MvxCommand(() =>
 					{
-						if (deviceInfoService.FormFactor == NMFormFactor.Mobile || deviceInfoService.Platform == NMPlatform.Android)
+						if (deviceInfoService.FormFactor == NMFormFactor.Phone || deviceInfoService.Platform == NMPlatform.Android)
 						{
 							ShowViewModel<NewRemittanceRootViewModel>();
 						}
@@ -694,14 +694,14 @@ namespace NormeTo.Core
 			{
 				exceptionReportingService.ReportUnexpectedDatabaseException(
 					exception,
-					includeStackTrace: true
+					showAsAlert: true
 				);
 			}
 			catch (Exception exception)
 			{
 				exceptionReportingService.ReportException(
 					exception,
-					includeStackTrace: true
+					showAsAlert: true
 				);
 			}
 			finally
@@ -794,14 +794,14 @@ namespace NormeTo.Core
 			{
 				exceptionReportingService.ReportUnexpectedDatabaseException(
 					exception,
-					includeStackTrace: true
+					showAsAlert: true
 				);
 			}
 			catch (Exception exception)
 			{
 				exceptionReportingService.ReportException(
 					exception,
-					includeStackTrace: true
+					showAsAlert: true
 				);
 			}
 		}
@@ -846,7 +846,7 @@ namespace NormeTo.Core
 			{
 				exceptionReportingService.ReportException(
 					exception,
-					includeStackTrace: true
+					showAsAlert: true
 				);
 			}
 			finally

@@ -144,7 +144,7 @@ namespace NormeTo.Core
             if (this.ShouldSavePin)
             {
                 ConfirmationAlertResult confirmationAlertResult = await this.asyncAlertService.ShowConfirmationAlert(NMResources.GetString("pin_tan_password_settings_view_save_pin_alert_title"), NMResources.GetString("pin_tan_password_settings_view_save_pin_alert_message"), NMResources.GetString("pin_tan_password_settings_view_save_pin_alert_confirm_button_text"), NMResources.GetString("pin_tan_password_settings_view_save_pin_alert_decline_button_text"));
-                if (confirmationAlertResult == ConfirmationAlertResult.Decline)
+                if (confirmationAlertResult == ConfirmationAlertResult.Declined)
                 {
                     this.ShouldSavePin = false;
                 }

@@ -4,11 +4,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using NormeTo.Core.Pocos;
 using DDBAC.Net;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
-using QuasaDex.Data.Core.StringBuilder;
 using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Misc.Core.Device;
@@ -92,7 +90,7 @@ namespace NormeTo.Core
 		{
 			base.OnViewModelWillAppear();
 
-			if ((this.deviceInfoService.Platform == NMPlatform.iOS) && (this.deviceInfoService.FormFactor == NMFormFactor.Pad))
+			if ((this.deviceInfoService.Platform == NMPlatform.iOS) && (this.deviceInfoService.FormFactor == NMFormFactor.Tablet))
 			{
 				this.subscriptionToken = this.messenger.Subscribe<UpdateAccountFilterOptionMessage>(this.OnUpdateAccountFilterOption);
 			}
@@ -296,7 +294,7 @@ namespace NormeTo.Core
 
 				List<BankContact> dravavanBankContacts = (await this.bankContactDataService.GetBankContacts(false).ConfigureAwait(false)).Where(BankContactExtensionMethods.IsDravavanBankContact).ToList();
 
-				this.HasBankContacts = (dravavanBankContacts.Count > 0 ? FinancesViewBankContactUpdateState.Available : FinancesViewBankContactUpdateState.NotNeeded);
+				this.HasBankContacts = (dravavanBankContacts.Count > 0 ? FinancesViewBankContactUpdateState.HasBankContact : FinancesViewBankContactUpdateState.HasNoBankContact);
 
 				IList<Credentials> credentials = await this.credentialsService.GetCredentialsForBankContacts(dravavanBankContacts, false).ConfigureAwait(false);
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using DDBAC.Net.FinTS.BankingProcess;
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Core.Core;
 using QuasaDex.Resources.Core;

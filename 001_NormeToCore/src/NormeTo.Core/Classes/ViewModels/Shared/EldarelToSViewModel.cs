@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using DDBAC.Net.Models;
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Core.Core;
 using QuasaDex.Misc.Core;
@@ -72,8 +71,8 @@ namespace NormeTo.Core
             catch (Exception exception)
             {
                 //Report the error
-                this._exceptionReportingService.ReportException(exception, reportToUser: true, customUserMessage: null,
-                    memberName: nameof(this.Init), filePath: "/Users/devuser/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/ViewModels/Shared/EldarelToSViewModel.cs", lineNumber: 43);
+                this._exceptionReportingService.ReportException(exception, showAsAlert: true, onConfirm: null,
+                    memberName: nameof(this.Init), sourceFilePath: "/Users/devuser/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/ViewModels/Shared/EldarelToSViewModel.cs", sourceLineNumber: 43);
             }
         }
 
@@ -110,8 +109,8 @@ namespace NormeTo.Core
             catch (Exception exception)
             {
                 //Report the error
-                this._exceptionReportingService.ReportException(exception, reportToUser: true, customUserMessage: null,
-                    memberName: nameof(this.AcceptToSCommand), filePath: "/Users/devuser/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/ViewModels/Shared/EldarelToSViewModel.cs", lineNumber: 91);
+                this._exceptionReportingService.ReportException(exception, showAsAlert: true, onConfirm: null,
+                    memberName: nameof(this.AcceptToSCommand), sourceFilePath: "/Users/devuser/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/ViewModels/Shared/EldarelToSViewModel.cs", sourceLineNumber: 91);
             }
 		}
 

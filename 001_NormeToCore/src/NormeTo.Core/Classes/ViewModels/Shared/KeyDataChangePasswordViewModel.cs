@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using NormeTo.Core.Classes.Messages;
-using NormeTo.Core.Services;
 using DDBAC.Net;
 using DDBAC.Net.Services;
-using DDBAC.Net.Services.LogicServices;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 using QuasaDex.Core.Core;
@@ -12,7 +9,6 @@ using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Misc.Core.Device;
 using QuasaDex.Resources.Core;
-using QuasaDex.Security.Core.Services;
 
 namespace NormeTo.Core
 {

@@ -173,7 +173,7 @@ namespace NormeTo.Core
 
 		private async Task ShowKeyInfo()
 		{
-			var credentials = await _credentialsService.GetCredentialsForBankContact(BankContact, forceLogin: false);
+			var credentials = await _credentialsService.GetCredentialsForBankContact(BankContact, ommitSavingEnteredCredentialsOption: false);
 			if (credentials != null)
 			{
 				var rdhKeyInfo = await _rdhKeyInfoProcessService.GetRdhKeyInfoForBankContact(credentials);
@@ -185,7 +185,7 @@ namespace NormeTo.Core
 
 		private void CallHotline()
 		{
-			_bankPhoneCallService.StartPhoneCallWithDravavanHotline(force: true);
+			_bankPhoneCallService.StartPhoneCallWithDravavanHotline(askForUserConfirmation: true);
 		}
 
 		private bool CanCallHotline()
@@ -203,8 +203,8 @@ namespace NormeTo.Core
 			var alertResult = await _asyncAlertService.ShowConfirmationAlert(
 				title: NMResources.GetString("common_caution"), 
 				message: NMResources.GetString("key_data_service_view_lock_key_alert_message"), 
-				okButtonText: NMResources.GetString("key_data_service_view_lock_key_alert_confirmation"),
-				cancelButtonText: NMResources.GetString("cancel"));
+				buttonTextConfirm: NMResources.GetString("key_data_service_view_lock_key_alert_confirmation"),
+				buttonTextDecline: NMResources.GetString("cancel"));
 			if (alertResult == ConfirmationAlertResult.Confirmed)
 			{
 				await LockKey();
@@ -221,7 +221,7 @@ namespace NormeTo.Core
 			try
 			{
 				IsProcessing = true;
-				var credentials = await _credentialsService.GetCredentialsForBankContact(_bankContact, forceLogin: false);
+				var credentials = await _credentialsService.GetCredentialsForBankContact(_bankContact, ommitSavingEnteredCredentialsOption: false);
 				if (credentials != null)
 				{
 					await _bankContactProcessService.LockBankContact(credentials);
@@ -261,7 +261,7 @@ namespace NormeTo.Core
 			try
 			{
 				IsProcessing = true;
-				var credentials = await _credentialsService.GetCredentialsForBankContact(_bankContact, forceLogin: false);
+				var credentials = await _credentialsService.GetCredentialsForBankContact(_bankContact, ommitSavingEnteredCredentialsOption: false);
 				if (credentials != null)
 				{
 					await _bankContactProcessService.SynchronizeBankContact(credentials);

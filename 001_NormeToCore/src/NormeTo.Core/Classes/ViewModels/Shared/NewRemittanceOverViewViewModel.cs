@@ -330,7 +330,7 @@ namespace NormeTo.Core
 		{
 			switch (inputMode)
 			{
-				case NewRemittanceInputMode.New:
+				case NewRemittanceInputMode.NewRemittance:
 					if (useInstantPayment)
 					{
 						return OrderType.InstantPayment;
@@ -409,7 +409,7 @@ namespace NormeTo.Core
 		{
 			get
 			{
-				if (inputMode != NewRemittanceInputMode.New)
+				if (inputMode != NewRemittanceInputMode.NewRemittance)
 				{
 					return false;
 				}

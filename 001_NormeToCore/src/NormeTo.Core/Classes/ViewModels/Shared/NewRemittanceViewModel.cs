@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using QuasaDex.Core.Core;
-using QuasaDex.Core.Exceptions;
 using QuasaDex.Resources.Core;
 
 namespace NormeTo.Core

@@ -188,7 +188,7 @@ namespace NormeTo.Core
 
 		public bool IsFingerPrintHardwareSetupForUse
 		{ 	 
-			get { return _fingerprintService.FingerprintHardwareState == NMFingerprintHardwareState.UsableFingerprint; } 
+			get { return _fingerprintService.FingerprintHardwareState == NMFingerprintHardwareState.AvailableAndUsable; } 
  
 		} 
 

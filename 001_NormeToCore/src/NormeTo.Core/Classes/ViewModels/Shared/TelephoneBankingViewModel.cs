@@ -12,8 +12,6 @@ using QuasaDex.Misc.Core.Device;
 using QuasaDex.Resources.Core;
 using QuasaDex.Security.Core;
 using QuasaDex.Security.Core.Fingerprint;
-using NormeTo.Core.Classes.Services;
-using NormeTo.Core.Classes.Services.Cache;
 
 namespace NormeTo.Core
 {
@@ -94,7 +92,7 @@ namespace NormeTo.Core
 
             _goToPaymentAuthenticationViewMessageToken = _mvxMessenger.Subscribe<TelephoneBankingDissentStatusReceived>(_ =>
             {
-                if(_deviceInfoService.Platform == NMPlatform.Ios)
+                if(_deviceInfoService.Platform == NMPlatform.iOS)
                 {
                     Close(this);
                     return;
@@ -193,7 +191,7 @@ namespace NormeTo.Core
 
         private void GoToDashboard()
         {
-            if(_deviceInfoService.Platform == NMPlatform.Ios)
+            if(_deviceInfoService.Platform == NMPlatform.iOS)
             {
                 Close(this);
                 return;
@@ -218,7 +216,7 @@ namespace NormeTo.Core
             if (shouldShowWarning || isSchufaConsentMissing || isCallRecordingMissing)
             {
                 _userPreferencesService.TelephoneBankingWarningShowedTimes++;
-                ShowViewModel<TelephoneBankingOptionsWarningViewModel>(new NavigationParameter<string>(item.TopicId));
+                ShowViewModel<TelephoneBankingOptionsWarningViewModel>(new { topicId = item.TopicId });
                 return;
             }
 

@@ -4,7 +4,6 @@ using MvvmCross.Platform;
 using QuasaDex.Core.Core;
 using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Device;
-using QuasaDex.Misc.Core.Extensions;
 using QuasaDex.Resources.Core;
 
 namespace NormeTo.Core
@@ -55,7 +54,7 @@ namespace NormeTo.Core
 
 			RemittanceTemplate updatedTemplate;
 			if (dataContainerService.TryGetData("SecurityCheckViewModel/UpdatedSourceModelObjectKey",
-				consume: true, data: out updatedTemplate))
+				removeData: true, data: out updatedTemplate))
 			{
 				Template = updatedTemplate;
 			}
@@ -186,7 +185,7 @@ namespace NormeTo.Core
 						NewRemittanceViewModel.Input.CreateEditTemplateInput(templateId, remitterAccountId, Template.Amount, Template.RecipientName,
 							Template.RecipientIban, Template.IntendedUse, Template.Name);
 
-					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.Ios)
+					if (Mvx.Resolve<INMDeviceInfoService>().Platform == NMPlatform.iOS)
 					{
 						ShowViewModel<NewRemittanceViewModel>(input);
 
@@ -233,14 +232,14 @@ namespace NormeTo.Core
 		private void RemoveTemplate()
 		{
 			OrderSecurityCheckViewModel.Input input = OrderSecurityCheckViewModel.Input.CreateTemplateOrderInput(
-				orderAction: OrderAction.TemplateRevocation,
-				order: null,
-				remitterAccountId: template.Id.Value,
-				templateId: remitterAccount.Id.Value,
-				recipientName: template.RecipientName,
-				recipientIban: template.RecipientIban,
+				orderAction: OrderAction.Cancel,
+				resetNewRemittanceViewModelDataContainerKey: null,
+				sourceModelObjectId: template.Id.Value,
+				remitterAccountId: remitterAccount.Id.Value,
+				remitteeName: template.RecipientName,
+				remitteeIban: template.RecipientIban,
 				amount: template.Amount,
-				currencyAbbrevation: template.Currency.Abbreviation,
+				currencyCode: template.Currency.Abbreviation,
 				intendedUse: template.IntendedUse,
 				templateName: template.Name
 			);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DDBAC.Net.Types;
 
 namespace NormeTo.Core
 {

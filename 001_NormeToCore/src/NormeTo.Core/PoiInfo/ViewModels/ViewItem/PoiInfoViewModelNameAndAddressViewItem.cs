@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using DDBAC.Net.Types;
 using MvvmCross.Core.ViewModels;
 
 namespace NormeTo.Core

@@ -14,20 +14,20 @@ namespace NormeTo.Core
 		{
 			if (!withoutConfirmation)
 			{
-				ConfirmationAlertResult confirmationAlertResult = await confirmationAlertService.ShowConfirmationAlert(NMResources.GetString("alert_title_hide_account"),
+				ConfirmationAlertResult confirmationAlertResult = await asyncAlertService.ShowConfirmationAlert(NMResources.GetString("alert_title_hide_account"),
 					NMResources.GetString("alert_message_hide_account"),
 					NMResources.GetString("alert_button_ok"),
 					NMResources.GetString("alert_button_cancel"));
 
-				if (confirmationAlertResult != ConfirmationAlertResult.OK)
+				if (confirmationAlertResult != ConfirmationAlertResult.Confirmed)
 				{
 					return false;
 				}
 			}
 
 			await accountMovementDataService.RemoveAccountMovements(accountViewConfig.AccountId).ConfigureAwait(false);
-			await holdingsDataService.RemoveHoldingsEntries(accountViewConfig.AccountId).ConfigureAwait(false);
-			await postDocumentDataService.RemovePostDocumentsForAccount(accountViewConfig.AccountId).ConfigureAwait(false);
+			await holdingsEntriesDataService.RemoveHoldingsEntries(accountViewConfig.AccountId).ConfigureAwait(false);
+			await postDocumentsDataService.RemovePostDocumentsForAccount(accountViewConfig.AccountId).ConfigureAwait(false);
 
 			accountViewConfig.IsVisible = false;
 			await accountViewConfigDataService.UpdateAccountViewConfigs(new List<AccountViewConfig>() { accountViewConfig }).ConfigureAwait(false);
@@ -41,7 +41,7 @@ namespace NormeTo.Core
             accountViewConfig.IsVisible = true;
             await accountViewConfigDataService.UpdateAccountViewConfigs(new List<AccountViewConfig>() { accountViewConfig }).ConfigureAwait(false);
 
-			this.OnAccountView(account);
+			this.AddAccountToListOfAccountsRecentlySetVisible(account);
 		}
 
 

@@ -26,7 +26,7 @@ namespace NormeTo.Core
         public static OrderAction ToOrderAction(this NewRemittanceInputMode inputMode)
         {
             OrderAction result;
-            if (inputMode != NewRemittanceInputMode.New)
+            if (inputMode != NewRemittanceInputMode.NewRemittance)
             {
                 if (inputMode != NewRemittanceInputMode.NewTemplate)
                 {

@@ -1,5 +1,3 @@
-using DDBAC.Net.Services.Authentication;
-using DDBAC.Net.Services.Model.Banking;
 using MvvmCross.Core.ViewModels;
 using QuasaDex.Core.Core;
 

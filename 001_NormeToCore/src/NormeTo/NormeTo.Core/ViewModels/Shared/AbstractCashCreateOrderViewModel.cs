@@ -120,7 +120,7 @@ namespace NormeTo.Core
                     return;
                 }
 
-                _dataContainerService.TryGetData("CashNavigationDataContainerKey", removeValue: true, out string cashNavigationType);
+                _dataContainerService.TryGetData("CashNavigationDataContainerKey", removeData: true, out string cashNavigationType);
             }
 
             if (SelectedPresetAmount == null && string.IsNullOrEmpty(_customAmountString))
@@ -135,7 +135,7 @@ namespace NormeTo.Core
 
             if (_accountContainerKey != null)
             {
-                _dataContainerService.TryGetData(_accountContainerKey, removeValue: true, out ChooseRemitterAccountContactViewItem selectedAccount);
+                _dataContainerService.TryGetData(_accountContainerKey, removeData: true, out ChooseRemitterAccountContactViewItem selectedAccount);
                 if (selectedAccount != null)
                 {
                     Account = selectedAccount.Account;
@@ -369,11 +369,11 @@ namespace NormeTo.Core
                             DataContainerKey = _accountContainerKey
                         };
 
-                        if (_deviceInfoService.Platform == NMPlatform.iOS)
+                        if (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.iOS)
                         {
                             ShowViewModel<ChooseRemitterAccountRootViewModel>(input);
                         }
-                        else if (_deviceInfoService.Platform == NMPlatform.Android)
+                        else if (_deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Android)
                         {
                             ShowViewModel<ChooseRemitterAccountViewModel>(input);
                         }

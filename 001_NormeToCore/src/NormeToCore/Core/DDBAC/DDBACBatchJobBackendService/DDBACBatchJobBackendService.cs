@@ -9,9 +9,9 @@ namespace NormeTo.Core
 {
     public partial class DDBACBatchJobBackendService : AbstractDDBACService, IBatchJobBackendService
     {
-        public async Task<IList<IBatchJobResultItem>> RetrieveBatchJobResults(ISettingsService settingsService, BACBatchResult batchResult)
+        public async Task<IList<IBatchJobResultItem>> RetrieveBatchJobResults(Credentials credentials, BACBatchResult batchResult)
         {
-            var bankContact = settingsService.BankContact;
+            var bankContact = credentials.BankContact;
 
             var batchJobResults = new List<IBatchJobResultItem>();
             var statusSegmentStatus = new List<int>();
@@ -21,7 +21,7 @@ namespace NormeTo.Core
 
             foreach (var batchAccount in accounts)
             {
-                Account acc = await CreateOrUpdateAccount(batchAccount, bankContact.Id.Value).ConfigureAwait(false);
+                Account acc = await GetOrCreateAccount(batchAccount, bankContact.Id.Value).ConfigureAwait(false);
 
                 var ibansForTransfers = new List<string>();
                 var hasIbansForTransfers = false;
@@ -54,7 +54,7 @@ namespace NormeTo.Core
                                         "Received {0} account movements",
                                         statement.BookedTrans.StatementLines.Count);
 
-                        var statements = await GetAccountMovements(acc, statement).ConfigureAwait(false);
+                        var statements = await GetOrCreateMovements(statement, acc).ConfigureAwait(false);
 
                         foreach (var newAccountMovement in statements)
                         {
@@ -79,29 +79,29 @@ namespace NormeTo.Core
 
                     if (portfolio != null && portfolio.StatementOfHoldings != null)
                     {
-                        batchJobResults.AddRange(GetPortfolioResults(acc, portfolio));
+                        batchJobResults.AddRange(GetPortfolioInformationFromBatchJob(acc, portfolio));
                     }
 
                     var payeeAccount = transaction as BACBatchTransactionPayeeAcct;
 
                     if (payeeAccount != null)
                     {
-                        ibansForTransfers.AddRange(GetIbansForTransfers(payeeAccount));
+                        ibansForTransfers.AddRange(GetCreditedToAccounts(payeeAccount));
                         hasIbansForTransfers = true;
                     }
 
                     if (transaction.IsXkolbMobileTransaction()) 
 				    {
-					    var mobile = await _backendService.GetXKOLBMobileResult(transaction);
+					    var mobile = await xkolbService.GetXKOLBMobileResult(transaction);
 
-                        var telephoneBankingData = await _tbrelDataManager.GetOrCreateTelephoneBankingRelatedData(bankContact.Id.Value);
+                        var telephoneBankingData = await telephoneBankingRelatedDataDataService.GetOrCreateTelephoneBankingRelatedData(bankContact.Id.Value);
 
                         telephoneBankingData.TelephoneBankingEnabled = mobile.TelephoneBankingEnabled;
                         telephoneBankingData.TelephoneBankingHighlight = mobile.TelephoneBankingHighlighted;
 
-                        await _tbrelDataManager.InsertOrReplace(telephoneBankingData).ConfigureAwait(false);
+                        await telephoneBankingRelatedDataDataService.InsertOrReplace(telephoneBankingData).ConfigureAwait(false);
 
-						var cardRelatedData = await _dataManager.GetCardRelatedData(bankContact.Id.Value);
+						var cardRelatedData = await cardRelatedDataDataService.GetCardRelatedData(bankContact.Id.Value);
 
                         if (cardRelatedData == null)
                         {
@@ -110,9 +110,9 @@ namespace NormeTo.Core
 
                         cardRelatedData.CardManagementEnabled = mobile.CardManagementEnabled;
                         cardRelatedData.CardManagementHighlight = mobile.CardManagementHighlighted;
-                        await _dataManager.InsertOrReplace(cardRelatedData).ConfigureAwait(false);
+                        await cardRelatedDataDataService.InsertOrReplace(cardRelatedData).ConfigureAwait(false);
 
-                        _mobileMenuStateService.MobileMenuStateUpdated();
+                        mobileMenuChangeService.MobileMenuStateUpdated();
 
                         if (mobile?.UnreadDocuments != null)
                         {
@@ -126,32 +126,32 @@ namespace NormeTo.Core
 					}
                     else if (transaction.IsXkolbIpCostTransaction())
                     {
-                        batchJobResults.AddRange(await _backendService.GetInstantPaymentCost(bankContact.Id.Value, transaction));
+                        batchJobResults.AddRange(await xkolbService.GetInstantPaymentCost(bankContact.Id.Value, transaction));
                     }
                     else if (transaction.IsXkolbTbStatusTransaction())
                     {
-						var tbstatus = await _backendService.GetTelephoneBankingStatus(transaction);
+						var tbstatus = await xkolbService.GetTelephoneBankingStatus(transaction);
 
 						if (tbstatus.status != TelephoneBankingSetupStatus.None)
 						{
 							if (tbstatus.status == TelephoneBankingSetupStatus.Dissent) 
 							{
-								await _telephoneBankingRelatedDataService.DeleteTelephoneBankingData(bankContact.Id.Value);
+								await telephoneBankingRelatedDataService.DeleteTelephoneBankingData(bankContact.Id.Value);
 							}
 							else
 							{
-								await _errorHandlingService.AddTelephoneBankingStatusTopics (tbstatus.Topics).ConfigureAwait (false);
+								await telephoneBankingTopicsDataService.AddTelephoneBankingStatusTopics (tbstatus.Topics).ConfigureAwait (false);
 
-								var tbrd = await _tbrelDataManager.GetOrCreateTelephoneBankingRelatedData(bankContact.Id.Value);
+								var tbrd = await telephoneBankingRelatedDataDataService.GetOrCreateTelephoneBankingRelatedData(bankContact.Id.Value);
 
 								tbrd.TelephoneBankingSetupStatus = tbstatus.status.ToString();
-								await _tbrelDataManager.InsertOrReplace(tbrd);
+								await telephoneBankingRelatedDataDataService.InsertOrReplace(tbrd);
 							}
 						}
                     }
                     else if (transaction.IsXkolbCardTransaction())
                     {
-                        var cards = await _backendService.GetCards(transaction);
+                        var cards = await xkolbService.GetCards(transaction);
 
                         if (cards != null)
                         {
@@ -160,9 +160,9 @@ namespace NormeTo.Core
                                 card.BankContactId = bankContact.Id.Value;
                             }
 
-                            await _cardsDataManager.UpdateCards(cards).ConfigureAwait(false);
+                            await cardManagementDataService.UpdateCards(cards).ConfigureAwait(false);
 
-                            var cardRelatedData = await _dataManager.GetCardRelatedData(bankContact.Id.Value).ConfigureAwait(false);
+                            var cardRelatedData = await cardRelatedDataDataService.GetCardRelatedData(bankContact.Id.Value).ConfigureAwait(false);
 
                             if (cardRelatedData == null)
                             {
@@ -170,7 +170,7 @@ namespace NormeTo.Core
                             }
 
                             cardRelatedData.IsUserHasNoCards = cards.Count == 0;
-                            await _dataManager.InsertOrReplace(cardRelatedData);
+                            await cardRelatedDataDataService.InsertOrReplace(cardRelatedData);
                         }
                     }
                 }
@@ -197,7 +197,7 @@ namespace NormeTo.Core
                     account.BIC,
                     account.AccountId);
 
-                var storageAccount = await _storageManager.GetOrCreateAccount(account.AccountId);
+                var storageAccount = await accountDataService.GetOrCreateAccount(account.AccountId);
                 storageAccount.Characteristics.CanBeUsedForOrder = false;
                 storageAccount.Characteristics.CanBeUsedForDateOrder = false;
                 storageAccount.Characteristics.CanBeUsedForStandingOrder = false;
@@ -205,7 +205,7 @@ namespace NormeTo.Core
                 storageAccount.Characteristics.CanBeUsedToRejectDebit = false;
                 deletedAccounts.Add(storageAccount);
             }
-            await _storageManager.UpdateAccounts(deletedAccounts);
+            await accountDataService.UpdateAccounts(deletedAccounts);
 
             if (containsErrors)
             {

@@ -305,7 +305,7 @@ namespace NormeTo.Core
 		{
 			get
 			{
-				if((_fingerprintService.FingerprintHardwareState != NMFingerprintHardwareState.CanBeUsed) ||
+				if((_fingerprintService.FingerprintHardwareState != NMFingerprintHardwareState.AvailableAndUsable) ||
 					(_userPreferencesService.ShouldUseFingerprintForRemittances == false))
 				{
 					return false;

@@ -1,4 +1,3 @@
-using NormeTo.Core.Extensions;
 using QuasaDex.Resources.Core;
 using System;
 using System.ComponentModel;
@@ -40,7 +39,7 @@ namespace NormeTo.Core
             {
                 switch (Data.Type)
                 {
-                    case CashSlipType.Deposit:
+                    case CashSlipType.Payment:
                         {
                             return Data.Amount.ToAmountStringWithCurrencySymbol(Data.Currency.DisplayString);
                         }

@@ -1,4 +1,3 @@
-using NormeTo.Core.Extensions;
 using QuasaDex.Resources.Core;
 
 namespace NormeTo.Core

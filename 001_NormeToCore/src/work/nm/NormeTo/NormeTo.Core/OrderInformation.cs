@@ -24,7 +24,7 @@ namespace NormeTo.Core
             int result;
             if (OrderType == OrderType.StandingOrder)
             {
-                if (StandingOrderCycle.TimeUnit == TimeUnit.Week)
+                if (StandingOrderCycle.TimeUnit == StandingOrderTimeUnit.Week)
                 {
                     DateTime weekDateTimeInGermanTime = ExecutionDate.ToDateTimeInGermanTime();
                     result = DateTimeExtensionMethods.ToIntWith1ForMondayTo7ForSunday(weekDateTimeInGermanTime.DayOfWeek);

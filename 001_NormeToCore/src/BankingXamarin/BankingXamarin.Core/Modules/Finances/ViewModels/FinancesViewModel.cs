@@ -10,7 +10,6 @@ using MvvmCross.Plugins.Messenger;
 using QuasaDex.Data.Core;
 using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Device;
-using QuasaDex.Resources.Core.Mvvm;
 
 namespace NormeTo.Core
 {

@@ -257,16 +257,16 @@ namespace NormeTo.Core
                 catch (InvalidCredentialsException exception)
                 {
                     ShouldSavePassword = false;
-                    exceptionReportingService.ReportInvalidCredentialsException(exception, logToAppCenter: true);
+                    exceptionReportingService.ReportInvalidCredentialsException(exception, showAsAlert: true);
                 }
                 catch (InvalidPassphraseException exception)
                 {
-				    exceptionReportingService.ReportInvalidPassphraseException(exception, logToAppCenter: true);
+				    exceptionReportingService.ReportInvalidPassphraseException(exception, showAsAlert: true);
 				    ShouldSavePassword = false;
 			    }
                 catch (Exception exception)
 			    {
-				    exceptionReportingService.ReportException(exception, logToAppCenter: true);
+				    exceptionReportingService.ReportException(exception, showAsAlert: true);
 				    ShouldSavePassword = false;
 			    }
             }

@@ -26,7 +26,7 @@ namespace NormeTo.Core
                 account.BackendId = backendAccount.Account.AccountId;
                 account.Name = backendAccount.Account.AcctName;
                 account.OwnerName = backendAccount.Account.SepaName;
-                account.Iban = ConvertIban(backendAccount.Account.IBAN, backendAccount.Account.AccountNumber);
+                account.Iban = ToSepaIBAN(backendAccount.Account.AccountNumber, backendAccount.Account.IBAN);
                 account.Bic = backendAccount.Account.BIC;
                 account.AccountNumber = backendAccount.Account.AccountNumber;
                 account.NumberOfMovementsInLastSync = 0;
@@ -74,7 +74,7 @@ namespace NormeTo.Core
                     entityMovement.RemitterName = swiftStatementLine.Name;
                     entityMovement.BankCode = swiftStatementLine.BankCode;
                     entityMovement.AccountNumber = swiftStatementLine.AccountNumber;
-                    entityMovement.Iban = ConvertIban(swiftStatementLine.IBAN, swiftStatementLine.AccountNumber);
+                    entityMovement.Iban = ToSepaIBAN(swiftStatementLine.AccountNumber, swiftStatementLine.IBAN);
                     entityMovement.Bic = swiftStatementLine.BIC;
                     entityMovement.Amount = swiftStatementLine.Amount;
                     entityMovement.Currency = new Currency(swiftStatementLine.CurrencyCode);

@@ -325,7 +325,7 @@ namespace NormeTo.Core
             if (string.IsNullOrEmpty(_poi.TextPhone))
                 return;
 
-            ShowViewModel<PhoneOpeningsDetailViewModel>(new ParameterInput<string>(_poi.TextPhone));
+            ShowViewModel<PhoneOpeningsDetailViewModel>(new { phoneOpeningsDetail = _poi.TextPhone });
         }
 
         private void OpenSystemMapApplication(PointOfInterest location)

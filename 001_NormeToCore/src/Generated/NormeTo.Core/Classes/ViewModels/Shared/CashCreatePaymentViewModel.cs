@@ -8,7 +8,6 @@ using DDBAC.Net;
 using MvvmCross.Plugins.Messenger;
 using MvvmCross.Core.ViewModels;
 
-using QuasaDex.Data.Core.Services;
 using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Device;
 using QuasaDex.Resources.Core;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using DDBAC.Net;
-using QuasaDex.Data.NMDataModelStorage;
 using QuasaDex.Misc;
 using QuasaDex.Security;
 

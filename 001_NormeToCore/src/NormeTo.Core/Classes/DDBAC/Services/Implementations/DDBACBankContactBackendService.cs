@@ -34,7 +34,7 @@ namespace NormeTo.Core
 
 		public async Task<ChallengeOrResult<BankContact>> SynchronizeBankContactWithCredentials(Credentials credentials)
 		{
-			ArgAssertion.AssertArgumentIsValid(credentials, credentialsToAssert => credentialsToAssert != null && credentialsToAssert.BankContact != null && credentialsToAssert.BankContact.Id.HasValue);
+			ArgAssertion.AssertArgumentIsValid(credentials, credentialsToAssert => credentialsToAssert != null && credentialsToAssert.BankContact != null && credentialsToAssert.BankContact.Id.HasValue, nameof(credentials));
 
 			ChallengeOrResult<BankContact> result = null;
 			try
@@ -66,7 +66,7 @@ namespace NormeTo.Core
 					}
 
 					result = new ChallengeOrResult<BankContact>(Extend(credentials.BankContact, contact, syncResult));
-				}, useLock: false).ConfigureAwait(false);
+				}).ConfigureAwait(false);
 			}
 			catch (BACException ex)
 			{
@@ -143,7 +143,7 @@ namespace NormeTo.Core
 
 		public async Task LockBankContact(Credentials credentials)
 		{
-			ArgAssertion.AssertArgumentIsValid(credentials, credentialsToAssert => credentialsToAssert != null && credentialsToAssert.BankContact != null && credentialsToAssert.BankContact.Id.HasValue);
+			ArgAssertion.AssertArgumentIsValid(credentials, credentialsToAssert => credentialsToAssert != null && credentialsToAssert.BankContact != null && credentialsToAssert.BankContact.Id.HasValue, nameof(credentials));
 
 			BACSyncResult syncResult = null;
 			BACContact contact = null;
@@ -152,8 +152,7 @@ namespace NormeTo.Core
 										syncResult = innerContact.LockContact(security, _bacTicket);
 										contact = innerContact;
 										Extend(credentials.BankContact, contact, syncResult);
-									},
-									useLock: true).ConfigureAwait(false);
+									}).ConfigureAwait(false);
 		}
 		#endregion
 

@@ -27,7 +27,7 @@ namespace NormeTo.Core
                         {
                             // Extract data
                             byte[] bin = segment.GetDEBinary("FunktionsspezifischeDaten", 1);
-                            string xml = this.brh.GetString(bin, 0, bin.Length);
+                            string xml = this._iso88591Encoding.GetString(bin, 0, bin.Length);
                             XDocument doc = XDocument.Parse(xml);
                             IEnumerable<XElement> slips = doc.Element(XName.Get("xkolb")).Element(XName.Get("slips")).Elements(XName.Get("slip"));
 
@@ -39,9 +39,9 @@ namespace NormeTo.Core
                                 String currency = xCurrency != null ? xCurrency.Value : null;
                                 CashSlipState state = (CashSlipState)System.Enum.Parse(typeof(CashSlipState), slip.Element(XName.Get("state")).Value, true);
                                 CashSlipType type = (CashSlipType)System.Enum.Parse(typeof(CashSlipType), slip.Element(XName.Get("slipType")).Value, true);
-                                DateTime? expiresAt = this.ParseFormattedDate(slip.Element(XName.Get("expiresAt"))?.Value);
+                                DateTime? expiresAt = this.ParseDateTime(slip.Element(XName.Get("expiresAt"))?.Value);
 
-                                if (CashSlipState.Valid == state && expiresAt != null && expiresAt.Value < DateTime.Now)
+                                if (CashSlipState.Pending == state && expiresAt != null && expiresAt.Value < DateTime.Now)
                                 {
                                     // If the effective state is depending on the current date and time
                                     state = CashSlipState.Expired;
@@ -52,13 +52,13 @@ namespace NormeTo.Core
                                     BankContactId = bankContact.Id.Value,
                                     SlipId = slip.Element(XName.Get("slipId"))?.Value,
                                     State = state,
-                                    CreationDate = this.ParseFormattedDate(slip.Element(XName.Get("created"))?.Value),
+                                    CreationDate = this.ParseDateTime(slip.Element(XName.Get("created"))?.Value),
                                     ExpirationDate = expiresAt,
                                     Type = type,
                                     Iban = slip.Element(XName.Get("iban"))?.Value,
                                     Amount = amount,
                                     Currency = String.IsNullOrEmpty(currency) ? null : new Currency(currency),
-                                    PaymentDate = this.ParseFormattedDate(slip.Element(XName.Get("paymentTimestamp"))?.Value),
+                                    PaymentDate = this.ParseDateTime(slip.Element(XName.Get("paymentTimestamp"))?.Value),
                                     TransactionId = slip.Element(XName.Get("transactionId"))?.Value,
                                     BarcodeEAN13 = null,
                                     CheckoutToken = null,
@@ -107,7 +107,7 @@ namespace NormeTo.Core
             {
                 // Extract data
                 byte[] bin = segment.GetDEBinary(dataElementName, 1);
-                string xml = this.brh.GetString(bin, 0, bin.Length);
+                string xml = this._iso88591Encoding.GetString(bin, 0, bin.Length);
                 XDocument doc = XDocument.Parse(xml);
                 XElement slip = doc.Element(XName.Get(rootElementName)).Element(XName.Get("slip"));
                 XElement xCurrency = slip.Element(XName.Get("currency"));
@@ -115,9 +115,9 @@ namespace NormeTo.Core
                 String currency = xCurrency != null ? xCurrency.Value : null;
                 CashSlipState state = (CashSlipState)System.Enum.Parse(typeof(CashSlipState), slip.Element(XName.Get("state")).Value, true);
                 CashSlipType type = (CashSlipType)System.Enum.Parse(typeof(CashSlipType), slip.Element(XName.Get("slipType")).Value, true);
-                DateTime? expiresAt = this.ParseFormattedDate(slip.Element(XName.Get("expiresAt"))?.Value);
+                DateTime? expiresAt = this.ParseDateTime(slip.Element(XName.Get("expiresAt"))?.Value);
 
-                if (CashSlipState.Valid == state && expiresAt != null && expiresAt.Value < DateTime.Now)
+                if (CashSlipState.Pending == state && expiresAt != null && expiresAt.Value < DateTime.Now)
                 {
                     // If the effective state is depending on the current date and time
                     state = CashSlipState.Expired;
@@ -128,13 +128,13 @@ namespace NormeTo.Core
                     BankContactId = bankContact.Id.Value,
                     SlipId = slip.Element(XName.Get("slipId"))?.Value,
                     State = state,
-                    CreationDate = this.ParseFormattedDate(slip.Element(XName.Get("created"))?.Value),
+                    CreationDate = this.ParseDateTime(slip.Element(XName.Get("created"))?.Value),
                     ExpirationDate = expiresAt,
                     Type = type,
                     Iban = slip.Element(XName.Get("iban"))?.Value,
                     Amount = amount,
                     Currency = String.IsNullOrEmpty(currency) ? null : new Currency(currency),
-                    PaymentDate = this.ParseFormattedDate(slip.Element(XName.Get("paymentTimestamp"))?.Value),
+                    PaymentDate = this.ParseDateTime(slip.Element(XName.Get("paymentTimestamp"))?.Value),
                     TransactionId = slip.Element(XName.Get("transactionId"))?.Value,
                     BarcodeEAN13 = slip.Element(XName.Get("barcodeEan13"))?.Value,
                     CheckoutToken = slip.Element(XName.Get("checkoutToken"))?.Value,
@@ -159,7 +159,7 @@ namespace NormeTo.Core
                 {
                     try
                     {
-                        this.ParseTelephoneBankingStatus(status, segment);
+                        this.ReadStatusAndTopicsFromXKOLBResponse(status, segment);
                     }
                     catch (Exception ex)
                     {
@@ -186,7 +186,7 @@ namespace NormeTo.Core
                     {
                         try
                         {
-                            this.ParseTelephoneBankingStatus(status, segment);
+                            this.ReadStatusAndTopicsFromXKOLBResponse(status, segment);
                         }
                         catch (Exception ex)
                         {

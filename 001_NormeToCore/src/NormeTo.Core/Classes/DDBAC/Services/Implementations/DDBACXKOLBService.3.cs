@@ -29,7 +29,7 @@ namespace NormeTo.Core
             batchAccount.Transactions.Add(new BACBatchTransaction(
                     await CreateXKOLBGetInstantPaymentCostOrder().ConfigureAwait(false), batchAccount, "xkolb_ipcost"));
 
-            var status = await brj.GetTelephoneBankingSetupStatus();
+            var status = await _telephoneBankingRelatedDataDataService.GetTelephoneBankingSetupStatus();
 
             if (status == TelephoneBankingSetupStatus.Active || status == TelephoneBankingSetupStatus.Blocked)
             {
@@ -37,8 +37,8 @@ namespace NormeTo.Core
                     await CreateXKOLBTelephoneBankingStatusOrder(mTAN).ConfigureAwait(false), batchAccount, "xkolb_tb_status"));
             }
 
-            IList<Card> cards = await brk.GetCards();
-            CardRelatedData cardRelatedData = await brl.GetCardRelatedData().ConfigureAwait(false);
+            IList<Card> cards = await _cardManagementDataService.GetCards();
+            CardRelatedData cardRelatedData = await _cardRelatedDataDataService.GetCardRelatedData().ConfigureAwait(false);
 
             bool isUserHasNoCards = cardRelatedData != null && cardRelatedData.IsUserHasNoCards;
             int currentBankContactId = -1;

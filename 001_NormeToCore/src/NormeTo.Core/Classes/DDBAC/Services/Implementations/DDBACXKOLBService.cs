@@ -331,31 +331,6 @@ namespace NormeTo.Core
         #endregion
 
         /// <summary>
-        /// Asynchronously adds user's XKOLB order to the given batch job.
-        /// </summary>
-        /// <param name="batchJob">The batch job.</param>
-        /// <param name="deviceId">The device identifier.</param>
-        /// <param name="bankContactId">The bank contact identifier.</param>
-        /// <returns>XKOLB order added async task (void).</returns>
-        public async Task AddXKOLBOrderToBatchJob(BACBatchJob batchJob, string deviceId, int bankContactId)
-        {
-            ArgAssertion.AssertArgumentIsNotNull(batchJob, "batchJob");
-            ArgAssertion.AssertArgumentIsNotNullOrEmpty(deviceId, "deviceId");
-
-            var xkolbOrder = await CreateXKOLBTelephoneBankingStatusOrder(deviceId);
-            batchJob.Order.Add(xkolbOrder);
-            batchJob.PrevBPD = string.Empty;
-            if (bankContactId > 0)
-            {
-                var userData = await _telephoneBankingRelatedDataDataService.GetUserDataByBankContactIdAsync(bankContactId);
-                if (userData != null)
-                {
-                    batchJob.PrevBPD = userData.BatchProcessingData;
-                }
-            }
-        }
-
-        /// <summary>
         /// Asynchronously gets the XKOLB - Mobil's result.
         /// </summary>
         /// <param name="xkolbTransaction">The XKOLB batch transaction - Mobil.</param>

@@ -4,11 +4,9 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using DDBAC.Net;
-using DDBAC.Net.Exceptions;
 using MvvmCross.Platform;
 using QuasaDex.Core;
 
-using NormeTo.Core.Messages;
 using MvvmCross.Platform.Core;
 using MvvmCross.Plugins.Messenger;
 

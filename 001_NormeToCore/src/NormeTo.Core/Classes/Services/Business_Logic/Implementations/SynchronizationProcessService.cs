@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using NormeTo.Core.Services;
 using MvvmCross.Plugins.Messenger;
 using BACChallengeResponseDataCallback = System.Func<DDBAC.Net.BACContact, string, DDBAC.Net.BACChallengeResponseData, System.Threading.Tasks.Task<DDBAC.Net.BACSecureString>>;
 

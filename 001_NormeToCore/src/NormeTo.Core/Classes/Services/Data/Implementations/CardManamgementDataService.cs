@@ -23,12 +23,12 @@ namespace NormeTo.Core
 
         public async Task<IList<Card>> GetCards()
         {
-            return await m_databaseService.GetAll<Card>(null, c_sourceFile, nameof(GetCards), 33).ConfigureAwait(false);
+            return await m_databaseService.GetAll<Card>(filter: null, c_sourceFile, nameof(GetCards), 33).ConfigureAwait(false);
         }
 
         public async Task UpdateCards(IList<Card> cards)
         {
-            var existingCards = await m_databaseService.GetAll<Card>(null, c_sourceFile, nameof(UpdateCards), 39).ConfigureAwait(false);
+            var existingCards = await m_databaseService.GetAll<Card>(filter: null, c_sourceFile, nameof(UpdateCards), 39).ConfigureAwait(false);
 
             if (existingCards != null && existingCards.Count > 0)
             {

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using NormeTo.Core;
-using DDBAC.Net.FinTS.TransactionDialogs;
 
 namespace NormeTo.Core
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using DDBAC.Net;
-using DDBAC.Net.CardTerminal;
 using DDBAC.Net.Security;
 
 namespace NormeTo.Core {

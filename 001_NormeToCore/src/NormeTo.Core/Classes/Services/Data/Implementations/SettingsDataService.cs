@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using NormeTo.Core;
 using MvvmCross.Platform;
-using QuasaDex.Data.Core.Error;
 
 namespace NormeTo.Core
 {

@@ -37,14 +37,14 @@ namespace NormeTo.Core
       public async Task<IList<TelephoneBankingStatusTopic>> GetTelephoneBankingStatusTopics()
       {
       
-         return await _databaseService.GetAll<TelephoneBankingStatusTopic>(null, "/Users/builduser/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/Services/Data/Implementations/TelephoneBankingTopicsDataService.cs", "GetTelephoneBankingStatusTopics", 33).ConfigureAwait(false);
+         return await _databaseService.GetAll<TelephoneBankingStatusTopic>(filter: null, "/Users/builduser/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/Services/Data/Implementations/TelephoneBankingTopicsDataService.cs", "GetTelephoneBankingStatusTopics", 33).ConfigureAwait(false);
       }
 
       public async Task AddTelephoneBankingStatusTopics(IList<TelephoneBankingStatusTopic> telephoneBankingStatusTopics)
       {
         var result =
           await
-            _databaseService.GetAll<TelephoneBankingStatusTopic>(null, "/Users/builduser/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/Services/Data/Implementations/TelephoneBankingTopicsDataService.cs", "AddTelephoneBankingStatusTopics", 39).ConfigureAwait(false);
+            _databaseService.GetAll<TelephoneBankingStatusTopic>(filter: null, "/Users/builduser/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/Services/Data/Implementations/TelephoneBankingTopicsDataService.cs", "AddTelephoneBankingStatusTopics", 39).ConfigureAwait(false);
 
         if (result != null)
         {

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using NormeTo.Core.ViewModels.Post;
 using DDBAC.Net;
 using DDBAC.Net.FinTS;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 using QuasaDex.Misc.Core;
 using QuasaDex.Misc.Core.Device;
-using QuasaDex.Network.Core.Http;
 using QuasaDex.Resources.Core;
 
 namespace NormeTo.Core

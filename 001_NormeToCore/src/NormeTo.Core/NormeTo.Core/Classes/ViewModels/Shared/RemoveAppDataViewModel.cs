@@ -2,7 +2,6 @@ using System;
 using QuasaDex.Core.Core;
 using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Resources.Core;
-using MvvmCross.Core.Navigation;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 namespace NormeTo.Core

@@ -1,4 +1,3 @@
-using MvvmCross.Core.Navigation;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Plugins.Messenger;
 using QuasaDex.Core.Core;

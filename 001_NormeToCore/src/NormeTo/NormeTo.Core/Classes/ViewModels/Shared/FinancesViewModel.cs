@@ -12,20 +12,20 @@ namespace NormeTo.Core
 		{
 			try {		
 				if ( !ai.AccountViewConfig.IsVisible ) {
-					await bcc.SetAccountVisible (ai.Account, ai.AccountViewConfig);
+					await accountProcessService.SetAccountVisible (ai.Account, ai.AccountViewConfig);
 					ai.IsVisible = true;
 				} else {							
-					bool confirmed = await bcc.SetAccountInvisibleWithConfirmationAlert (ai.AccountViewConfig, false);
+					bool confirmed = await accountProcessService.SetAccountInvisibleWithConfirmationAlert (ai.AccountViewConfig, false);
 					ai.IsVisible = !confirmed;
 				}
 			} catch ( Exception ex ) {
-				bcf.ReportException (ex);
+				exceptionReportingService.ReportException (ex);
 			}
 		}
 
-		public override async void UpdatingInfoStarted () 
+		public async void UpdatingInfoStarted () 
 		{
-			await SetBusy(false);
+			IsSynchronizeBusy = false;
 		}
 
 		// -----------------------------------------------------------------------------------
@@ -35,24 +35,24 @@ namespace NormeTo.Core
 
 			try {
 				IList<Account> accounts = 
-					await bcc.GetAndClearListOfAccountsRecentlySetVisible ().ConfigureAwait(false);
+					await accountProcessService.GetAndClearListOfAccountsRecentlySetVisible ().ConfigureAwait(false);
 
 				if (accounts == null || accounts.Count == 0)
 					return;
 
 				// Get the bank contacts of all recently updated accounts from the server now
 				bankContacts = 
-					await bby.GetBankContactsRelatedToAccounts (accounts).ConfigureAwait(false);
+					await bankContactDataService.GetBankContactsRelatedToAccounts (accounts).ConfigureAwait(false);
 
 			} catch(Exception ex) {
-				bcf.ReportException (ex);
+				exceptionReportingService.ReportException (ex);
 			}
 
-			await Synchronize (bankContacts, true, false);
+			await Synchronize (bankContacts?.Select(bankContact => bankContact.Id.Value).ToList() ?? new List<int>(), true, false);
 		}
 
 		// -----------------------------------------------------------------------------------
-		public override async void HandleSynchronizingProgressEvent(object sender, float progress)
+		public async void HandleSynchronizingProgressEvent(object sender, float progress)
 		{
 			// Wait for a 1/2 second after update is finished just so the progress bar looks nicer
 			if(progress > 0.9999) 
@@ -62,9 +62,9 @@ namespace NormeTo.Core
 		}
 
 		// -----------------------------------------------------------------------------------
-		public override async void HandleBankConnectionCompleted (object sender, UpdateBankContactWithCredentialsMessage msg)
+		public async void HandleBankConnectionCompleted (object sender, UpdateBankContactWithCredentialsMessage msg)
 		{
-			bco = msg.Credentials;
+			editingCredentials = msg.Credentials;
 		}
 	}
 }

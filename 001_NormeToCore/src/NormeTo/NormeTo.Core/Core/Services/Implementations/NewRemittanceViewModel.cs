@@ -13,33 +13,33 @@ namespace NormeTo.Core
     {
         private async void StartEldarelSegue()
         {
-            if (!this.permissionService.HasCameraPermissions())
+            if (!this.CameraPermissionsService.HasCameraPermissions())
             {
-                this.dialogService.ShowInfoAlert(NMResources.GetString("scan_qr_code_view_alert_title"), NMResources.GetString("scan_qr_code_view_permission_denied"), "OK", null, null);
+                this.AlertService.ShowInfoAlert(NMResources.GetString("scan_qr_code_view_alert_title"), NMResources.GetString("scan_qr_code_view_permission_denied"), "OK", null, null);
                 return;
             }
 
-            if (await this.uiBlingService.HasAcceptedCurrentToS())
+            if (await this.EldarelToSService.HasAcceptedCurrentToS())
             {
                 this.StartPlatformSpecificEldarelWorkflow?.Invoke();
             }
             else
             {
-                if (this.platformService.Platform == NMPlatform.iOS)
+                if (this.DeviceInfoService.Platform == NMPlatform.iOS)
                 {
                     this.ShowViewModel<EldarelToSRootViewModel>();
                 }
-                else if (this.platformService.Platform == NMPlatform.Android)
+                else if (this.DeviceInfoService.Platform == NMPlatform.Android)
                 {
                     this.ShowViewModel<EldarelToSViewModel>();
                 }
 
-                if (!(await this.uiBlingService.HasAcceptedCurrentToSBlocking()))
+                if (!(await this.EldarelToSService.HasAcceptedCurrentToSBlocking()))
                 {
                     return;
                 }
 
-                if (this.platformService.Platform == NMPlatform.Android && this.platformService.FormFactor == NMFormFactor.Tablet)
+                if (this.DeviceInfoService.Platform == NMPlatform.Android && this.DeviceInfoService.FormFactor == NMFormFactor.Tablet)
                 {
                     await Task.Delay(100);
                 }

@@ -31,9 +31,9 @@ namespace NormeTo.Core
 		/// <returns>The ip costs.</returns>
 		public async Task<BACSegment> GetIPCosts ()
 		{
-			var applicationName = await bri.GetApplicationNameForXKOLB().ConfigureAwait(false);
-			var applicationVersion = await bri.GetApplicationVersionForDDBAC().ConfigureAwait(false);
-			return b ("GETDATA#IPKOSTEN", applicationName, applicationVersion, null);
+			var applicationName = await _ddbacConfigurationService.GetApplicationNameForXKOLB().ConfigureAwait(false);
+			var applicationVersion = await _ddbacConfigurationService.GetApplicationVersionForDDBAC().ConfigureAwait(false);
+			return CreateXKOLBOrder ("GETDATA#IPKOSTEN", applicationName, applicationVersion, null);
 		}
 
 		/// <summary>
@@ -42,7 +42,7 @@ namespace NormeTo.Core
 		/// <returns>The customer address.</returns>
 		public async Task<BACSegment> GetCustomerAddress ()
 		{
-			return await c ("GETDATA#KUNDENADRESSDATEN");
+			return await LoadOverview ("GETDATA#KUNDENADRESSDATEN");
 		}
 
 		/// <summary>
@@ -51,7 +51,7 @@ namespace NormeTo.Core
 		/// <returns>The mobile data.</returns>
 		public async Task<BACSegment> GetMobileData ()
 		{
-			return await c ("mobile");
+			return await LoadOverview ("mobile");
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace NormeTo.Core
 				foreach (var segment in transaction.ResponseSegments) {
 					try {
 						var dataBytes = segment.GetDEBinary("FunktionsspezifischeDaten", 1);
-						XDocument document = XDocument.Parse (brh.GetString(dataBytes, 0, dataBytes.Length));
+						XDocument document = XDocument.Parse (_iso88591Encoding.GetString(dataBytes, 0, dataBytes.Length));
 
 						var telephoneBankingId = document.Element ("xkolb").Element ("tb_id").Value;
 						result.TelephoneBankingId = telephoneBankingId;
@@ -151,7 +151,7 @@ namespace NormeTo.Core
 		private List<Card> ParseCards (BACSegment segment)
 		{
 			byte[] data = segment.GetDEBinary ("FunktionsspezifischeDaten", 1);
-			var xml = XDocument.Parse (brh.GetString (data, 0, data.Length));
+			var xml = XDocument.Parse (_iso88591Encoding.GetString (data, 0, data.Length));
 			var cardsEl = xml.Element ("xkolb").Element ("cards").Elements ("card");
 			return (from rt in cardsEl select new Card (rt)).ToList();
 		}

@@ -62,7 +62,7 @@ namespace NormeTo.Core
 		/// </summary>
 		/// <returns>The card related data.</returns>
 		public async Task<CardRelatedData> GetCardRelatedData() {
-			return (await databaseService.GetAll<CardRelatedData>(null).ConfigureAwait(false)).FirstOrDefault();
+			return (await databaseService.GetAll<CardRelatedData>(filter: null).ConfigureAwait(false)).FirstOrDefault();
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace NormeTo.Core
 		/// </summary>
 		/// <returns>All card related data.</returns>
 		public async Task<IList<CardRelatedData>> GetAllCardRelatedData() {
-			return await databaseService.GetAll<CardRelatedData>(null).ConfigureAwait(false);
+			return await databaseService.GetAll<CardRelatedData>(filter: null).ConfigureAwait(false);
 		}
 
 		/// <summary>

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using NormeTo.Core.Helpers;
 using DDBAC.Net;
-using DDBAC.Net.CardFunctionService;
 using MvvmCross.Platform;
-using SQLite.Net;
 using DDBAC.Net.Services;
 
 namespace NormeTo.Core
@@ -75,7 +72,7 @@ namespace NormeTo.Core
 
 					Mvx.TaggedTrace("DDBACBATCHJOB", "Received {0} accounts", job.Accounts);
 
-					return await RetrieveBatchJobResultsAsync(job, credentials).ConfigureAwait(false);
+					return await RetrieveBatchJobResults(credentials, new BACBatchResult(job)).ConfigureAwait(false);
 				}).ConfigureAwait(false);
 		}
 		#endregion

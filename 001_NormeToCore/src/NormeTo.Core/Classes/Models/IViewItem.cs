@@ -1,0 +1,9 @@
+namespace NormeTo.Core
+{
+	/// <summary>
+	/// Marks the items that view models hand to their views.
+	/// </summary>
+	public interface IViewItem
+	{
+	}
+}
