@@ -22,7 +22,8 @@ namespace NormeTo.Core.Tests
             Assert.False(allHaveSymbols);
 
             var contacts = new List<BankContactItem> { new BankContactItem(null, null, first, true), new BankContactItem(null, null, second, true) };
-            Assert.Equal(7.5m, BalanceCalculator.CalculateTotalSumsGroupedByCurrency(contacts, out _)[new Currency("EUR")]);
+            Assert.Equal(7.5m, BalanceCalculator.CalculateTotalSumsGroupedByCurrency(contacts, out var contactsHaveSymbols)[new Currency("EUR")]);
+            Assert.False(contactsHaveSymbols); // the first contact's XTS has no symbol, though the last contact's EUR has
 
             var culture = CultureInfo.CurrentCulture;
             CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;

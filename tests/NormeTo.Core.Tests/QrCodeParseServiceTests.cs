@@ -78,6 +78,7 @@ namespace NormeTo.Core.Tests
             await Assert.ThrowsAsync<InvalidQrCodeException>(() => _parser.ParseEasySetupQrCode("X+001+37040044"));
             await Assert.ThrowsAsync<InvalidQrCodeException>(() => _parser.ParseEasySetupQrCode("I+001+3704004A"));
             await Assert.ThrowsAsync<InvalidQrCodeException>(() => _parser.ParseEasySetupQrCode("I+001+37040044+u+SHORT"));
+            await Assert.ThrowsAsync<InvalidQrCodeException>(() => _parser.ParseEasySetupQrCode("I+001+37040044+u+ÄBCDEFGHIJKL"));
         }
 
         [Fact]

@@ -72,10 +72,14 @@ namespace NormeTo.Core
             allCurrenciesHaveSymbols = true;
 
             foreach (BankContactItem item in bankContactItems)
+            {
+                bool contactCurrenciesHaveSymbols;
                 SumUpAccountBalancesGroupedByCurrency(
                     item.AccountItems,
                     result,
-                    out allCurrenciesHaveSymbols);
+                    out contactCurrenciesHaveSymbols);
+                allCurrenciesHaveSymbols &= contactCurrenciesHaveSymbols;
+            }
 
 		    return result;
 		}

@@ -380,7 +380,7 @@ namespace NormeTo.Core
             if (easySetupQrCodeArray.Length > 4 && !string.IsNullOrEmpty(easySetupQrCodeArray[4]))
             {
                 if (easySetupQrCodeArray[4].Length != 12) throw new InvalidQrCodeException();
-                if (!StringExtensionMethods.IsAscii(easySetupQrCodeArray[3])) throw new InvalidQrCodeException();
+                if (!StringExtensionMethods.IsAscii(easySetupQrCodeArray[4])) throw new InvalidQrCodeException();
                 easySetupQrCode.KeyData = easySetupQrCodeArray[4];
             }
             if (easySetupQrCodeArray.Length > 5 && easySetupQrCodeArray[5] != null)
@@ -418,7 +418,7 @@ namespace NormeTo.Core
             if (easySetupQrCodeArray.Length > 4 && !string.IsNullOrEmpty(easySetupQrCodeArray[4]))
             {
                 if (easySetupQrCodeArray[4].Length != 12) throw new InvalidQrCodeException();
-                if (!StringExtensionMethods.IsAscii(easySetupQrCodeArray[3])) throw new InvalidQrCodeException();
+                if (!StringExtensionMethods.IsAscii(easySetupQrCodeArray[4])) throw new InvalidQrCodeException();
                 easySetupQrCode.KeyData = easySetupQrCodeArray[4];
             }
             if (easySetupQrCodeArray.Length > 5 && easySetupQrCodeArray[5] != null)

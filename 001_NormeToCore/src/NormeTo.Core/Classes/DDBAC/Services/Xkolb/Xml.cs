@@ -19,7 +19,13 @@ namespace NormeTo.Core
 			{
 				ArgAssertion.AssertArgumentIsNotNull(xml, nameof(xml));
 
-				XElement root = XElement.Parse(xml);
+				// like XmlSerializer, only the root element is read (callers may pass trailing end tags after it)
+				XElement root;
+				using (var reader = System.Xml.XmlReader.Create(new System.IO.StringReader(xml), new System.Xml.XmlReaderSettings { ConformanceLevel = System.Xml.ConformanceLevel.Fragment }))
+				{
+					reader.MoveToContent();
+					root = (XElement)XNode.ReadFrom(reader);
+				}
 				var result = new T();
 
 				foreach (PropertyInfo property in typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanWrite))
