@@ -1,0 +1,93 @@
+using System;
+using System.IO;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Threading.Tasks;
+using Xunit;
+
+// one app at a time: the IoC container of the MvvmCross stand-in is static
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace NormeTo.Console.Tests
+{
+    /// <summary>
+    /// A fresh data folder (with its own copy of the stand-in bank) on which the program's start runs, on a thread
+    /// of its own that plays the UI thread.
+    /// </summary>
+    internal sealed class FreshStart : IDisposable
+    {
+        private FreshStart()
+        {
+            DataFolder = Path.Combine(Path.GetTempPath(), "normeto-test-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("DDBAC_BANK_DATA", Path.Combine(DataFolder, "bank.json"));
+        }
+
+        public string DataFolder { get; }
+
+        /// <summary>The screens and alerts written by the last launch.</summary>
+        public StringWriter Output { get; private set; }
+
+        public ConsoleStart Start { get; private set; }
+
+        public static void Run(Action<FreshStart> test)
+        {
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                using (var fresh = new FreshStart())
+                {
+                    try
+                    {
+                        test(fresh);
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                }
+            });
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+
+        /// <summary>Starts the program (again) on the data folder and types the lines of <paramref name="input"/>.</summary>
+        public void Launch(string input = "")
+        {
+            Output = new StringWriter();
+            Start = new ConsoleStart(DataFolder, TextWriter.Synchronized(Output), TextWriter.Null);
+            var launch = Start.Launch();
+            var loop = new ConsoleLoop(Start, new StringReader(input), true);
+            if (input.Length > 0)
+                loop.Run(launch);
+            else
+                loop.Settle(launch);
+        }
+
+        /// <summary>Waits for the task while the UI thread's work goes on.</summary>
+        public T Await<T>(Task<T> task)
+        {
+            while (!task.IsCompleted)
+                Start.Ui.RunPending(TimeSpan.FromMilliseconds(20));
+            return task.GetAwaiter().GetResult();
+        }
+
+        public void Await(Task task)
+        {
+            Await(task.ContinueWith(t => { t.GetAwaiter().GetResult(); return true; }, TaskScheduler.Default));
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("DDBAC_BANK_DATA", null);
+            try
+            {
+                Directory.Delete(DataFolder, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
