@@ -1,6 +1,5 @@
-using System;
 using MvvmCross.Platform;
-using MvvmCross.Platform.Plugins;
+using QuasaDex.Core.Core;
 using QuasaDex.Data.Sqlite;
 
 namespace QuasaDex.Data
@@ -8,41 +7,12 @@ namespace QuasaDex.Data
     /// <summary>
     /// Loads the QuasaDex Data plugin: registers the portable <see cref="INMDatabaseService"/> and loads the platform's
     /// Data plugin (the one that registers INMUserPreferencesService, INMDatabaseHelperService and INMDatabaseFileService).
-    /// The platform hands its plugin over with <see cref="RegisterPlatformPlugin"/> before the plugin bootstrap runs.
     /// </summary>
-    public class PluginLoader : IMvxPluginLoader
+    public class PluginLoader : NMPluginLoader<PluginLoader>
     {
-        private static readonly object LoadLock = new object();
-        private static IMvxPlugin _platformPlugin;
-        private static bool _isLoaded;
-
-        public static void RegisterPlatformPlugin(IMvxPlugin platformPlugin)
+        protected override void RegisterPortableServices()
         {
-            lock (LoadLock)
-            {
-                _platformPlugin = platformPlugin;
-            }
-        }
-
-        public void EnsureLoaded()
-        {
-            lock (LoadLock)
-            {
-                if (_isLoaded)
-                {
-                    return;
-                }
-
-                if (_platformPlugin == null)
-                {
-                    throw new InvalidOperationException("No platform plugin is registered for QuasaDex.Data");
-                }
-
-                Mvx.LazyConstructAndRegisterSingleton<INMDatabaseService, NMDatabaseService>();
-
-                _platformPlugin.Load();
-                _isLoaded = true;
-            }
+            Mvx.LazyConstructAndRegisterSingleton<INMDatabaseService, NMDatabaseService>();
         }
     }
 }
