@@ -387,9 +387,12 @@ namespace NormeTo.Core
             }
             
             // XKOLB call result with mapped properties from XML documents.
+            var cashElement = outputDoc.Xkolb.Element("cash");
             return new XKOLBMobileResult
             {
-                CustomerElementsSummary = customerElementsSummary
+                CustomerElementsSummary = customerElementsSummary,
+                CashPayoutIbans = cashElement?.Element("payout")?.Elements("iban").Select(e => e.Value).ToList(),
+                CashPaymentIbans = cashElement?.Element("payment")?.Elements("iban").Select(e => e.Value).ToList()
             };
         }
 
