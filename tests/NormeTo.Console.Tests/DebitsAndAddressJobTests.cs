@@ -1,0 +1,50 @@
+using NormeTo.Core;
+using Xunit;
+
+namespace NormeTo.Console.Tests
+{
+    /// <summary>Issue 18: reject a direct debit and change the customer address, each with a TAN, typed into the start.</summary>
+    public class DebitsAndAddressJobTests
+    {
+        [Fact]
+        public void RejectedDebit_IsReportedRejectedByTheBank()
+        {
+            FreshStart.Run(start =>
+            {
+                start.Launch(CashOrdersJobTests.DravavanContactWithSavedPin + "SelectItem 1.3\nFilterString = gas\nShowDebitDetailsViewModel 1\n" +
+                    "RejectDebit\nChallengeResponseString = 135790\nSendOrder\n");
+
+                Assert.Contains("CreditorName=Online Shop", start.Output.ToString());
+                Assert.Contains("ein für: HKDSW", start.Output.ToString());
+
+                start.Launch(CashOrdersJobTests.Unlock + "SelectItem 1.3\nShowDebitDetailsViewModel 2\n");
+
+                var details = Assert.IsType<DebitDetailsViewModel>(start.Start.Presenter.Visible);
+                Assert.Equal("Stadtwerke", details.CreditorName);
+                Assert.True(details.IsRevoked);
+                Assert.False(details.RejectDebitCommand.CanExecute(null));
+            });
+        }
+
+        [Fact]
+        public void ChangedAddress_IsSentWithTan_AfterEmptyPostcodeWasRefused_AndReadBackChanged()
+        {
+            FreshStart.Run(start =>
+            {
+                start.Launch(CashOrdersJobTests.DravavanContactWithSavedPin + "SelectItem 3.5\nEditPostalCode\nName = \nClose\nChangeAddress\n" +
+                    "EditPostalCode\nName = 10117\nClose\nEditStreet\nName = Lindenallee\nClose\nEditEmail\nName = erika@example.com\nClose\n" +
+                    "ChangeAddress\nChallengeResponseString = 135790\nSendOrder\n");
+
+                Assert.Contains("(ChangeAddressCommand cannot run now)", start.Output.ToString());
+                Assert.Contains("ein für: HKADR", start.Output.ToString());
+
+                start.Launch(CashOrdersJobTests.Unlock + "SelectItem 3.5\n");
+
+                var details = Assert.IsType<AddressDetailsViewModel>(start.Start.Presenter.Visible);
+                Assert.Equal("Lindenallee", details.Street);
+                Assert.Equal("10117", details.PostalCode);
+                Assert.Equal("erika@example.com", details.Email);
+            });
+        }
+    }
+}
