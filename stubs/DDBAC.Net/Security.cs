@@ -67,7 +67,7 @@ namespace DDBAC.Net.Security
     /// <summary>RDH-10 key file: an RSA key pair with key number and version, stored AES-GCM encrypted under a PBKDF2 key of the passphrase.</summary>
     internal class KeyfileSecurity : IBACSecurityKeyfile
     {
-        private const string Magic = "DDBACKEY1";
+        private const string Magic = "DDBACKEY2";
         private const int Iterations = 10000;
 
         private class KeyData
@@ -131,6 +131,7 @@ namespace DDBAC.Net.Security
             {
                 if (reader.ReadString() != Magic)
                     throw new BACException("The key file is damaged.");
+                reader.ReadString(); reader.ReadString(); reader.ReadString(); // bank code, user id, customer id in plain
                 byte[] salt = reader.ReadBytes(reader.ReadInt32());
                 byte[] sealedKey = reader.ReadBytes(reader.ReadInt32());
                 byte[] plain = Crypto.DecryptKeyWithPassword(passphrase, salt, Iterations, sealedKey);
@@ -151,6 +152,7 @@ namespace DDBAC.Net.Security
             using (var writer = new BinaryWriter(stream, Encoding.UTF8, true))
             {
                 writer.Write(Magic);
+                writer.Write(BankCode ?? string.Empty); writer.Write(UserId ?? string.Empty); writer.Write(string.Empty);
                 writer.Write(salt.Length);
                 writer.Write(salt);
                 writer.Write(sealedKey.Length);
