@@ -211,7 +211,7 @@ namespace NormeTo.Core
 					score += 1;
 				}
 
-				return score >= 3;
+				return score >= 4;
 			}
 		}
 
