@@ -29,6 +29,8 @@ namespace NormeTo.Console.Tests
                 WriteLegacyTable(connection, new LegacyAccount { Id = 1, BankContactId = 1, Name = "Altes Girokonto", DisplayName = "Altes Girokonto", Iban = "DE56280200500471100001", Saldo = 815.5m, Currency = new Currency("EUR"), DateOfLastSync = DateTime.UtcNow });
                 WriteLegacyTable(connection, new LegacyAccountMovement { Id = 1, AccountId = 1, Amount = -42m, Currency = new Currency("EUR"), RemitterName = "Hausverwaltung", IntendedUse = "Miete" });
                 WriteLegacyTable(connection, new LegacyRemittanceTemplate { Id = 1, BankContactId = 1, RemitterAccountId = 1, Name = "Miete", RecipientName = "Vermieter", RecipientIban = "DE02120300000000202051", Amount = 500m, Currency = new Currency("EUR") });
+                WriteLegacyTable(connection, new LegacyPendingOrder { Id = 1, BankContactId = 1, RemitterAccountId = 1, RemitteeName = "Vermieter", Amount = 500m, Currency = new Currency("EUR"), Cycle = new StandingOrderCycle() });
+                WriteLegacyTable(connection, new LegacyPostDocument { Id = 1, BankContactId = 1, AccountId = 1, Name = "Kontoauszug 1/2026", Date = DateTime.UtcNow });
                 connection.Execute("update KeyData set EncryptionVersion = null");
             });
             Mvx.Resolve<IUserPreferencesService>().IsAppSetupComplete = true;
@@ -54,16 +56,23 @@ namespace NormeTo.Console.Tests
             {
                 CreateLegacyDatabase(start);
 
-                start.Launch($"PasswordInput = {AppPassword}\nValidatePassword\n");
-                var upgrade = Assert.IsType<UpgradeDatabaseViewModel>(start.Start.Presenter.Visible);
-                Assert.True(upgrade.FinishedUpgrade);
-                Assert.Equal(1f, upgrade.Progress);
-                start.Launch($"PasswordInput = {AppPassword}\nValidatePassword\nShowFinancesViewModel\n");
+                start.Launch($"PasswordInput = {AppPassword}\nValidatePassword\nDone\n");
 
+                Assert.Contains("Progress: 1", start.Output.ToString());
+                Assert.Contains("FinishedUpgrade: True", start.Output.ToString());
                 Assert.IsType<FinancesViewModel>(start.Start.Presenter.Visible);
                 Assert.Contains("Altes Girokonto", start.Output.ToString());
                 Assert.Equal(2, start.Await(Mvx.Resolve<IMasterKeyService>().GetKeyData()).EncryptionVersion);
-                Assert.Equal("Miete", start.Await(Mvx.Resolve<IDatabaseService>().GetAll<RemittanceTemplate>()).Single().Name);
+                var database = Mvx.Resolve<IDatabaseService>();
+                Assert.Equal("Hausverwaltung", start.Await(database.GetAll<AccountMovement>()).Single().RemitterName);
+                Assert.Equal("Miete", start.Await(database.GetAll<RemittanceTemplate>()).Single().Name);
+                Assert.Equal("Vermieter", start.Await(database.GetAll<PendingOrder>()).Single().RemitteeName);
+                Assert.Equal("Kontoauszug 1/2026", start.Await(database.GetAll<PostDocument>()).Single().Name);
+
+                // the master key is of the current version now: the next unlock skips the upgrade and goes on
+                start.Launch($"PasswordInput = {AppPassword}\nValidatePassword\n");
+                Assert.IsType<FinancesViewModel>(start.Start.Presenter.Visible);
+                Assert.DoesNotContain("UpgradeDatabaseViewModel", start.Output.ToString());
             });
         }
 
