@@ -64,7 +64,7 @@ namespace DDBAC.Net.Security
         }
     }
 
-    /// <summary>RDH-10 key file: an RSA key pair with key number and version, stored AES-GCM encrypted under a PBKDF2 key of the passphrase.</summary>
+    /// <summary>RDH-10 key file: an RSA key pair with key number and version, stored AES-GCM encrypted under a PBKDF2 key of the passphrase, behind the bank code, user id and customer id in plain.</summary>
     internal class KeyfileSecurity : IBACSecurityKeyfile
     {
         private const string Magic = "DDBACKEY2";
