@@ -250,10 +250,10 @@ namespace NormeTo.Console.Platform
         }
     }
 
-    /// <summary>This machine has no camera.</summary>
+    /// <summary>This machine has no camera: the scan screen takes the code's text as typed (QrCodeText, then Close).</summary>
     public class ConsoleCameraPermissionsService : ICameraPermissionsService
     {
-        public bool HasCameraPermissions() => false;
+        public bool HasCameraPermissions() => true;
     }
 
     /// <summary>Opening the map application prints the route's target.</summary>

@@ -28,6 +28,15 @@ namespace NormeTo.Core
                 return;
             }
 
+            if (ViewModelState == FinancesViewModelState.Edit)
+            {
+                if (item.BankContact.Characteristics.SecurityMethod.IsPinSecurityMethod())
+                    ShowViewModel<BankContactPinTanMethodDetailViewModel>(new { bankContactId = item.BankContact.Id.Value });
+                else
+                    ShowViewModel<BankContactKeyDataMethodDetailViewModel>(new { bankContactId = item.BankContact.Id.Value });
+                return;
+            }
+
             if (item.IsApproved && !item.IsBlocked)
             {
                 await Synchronize(new List<int> { item.BankContact.Id.Value }, false, true);

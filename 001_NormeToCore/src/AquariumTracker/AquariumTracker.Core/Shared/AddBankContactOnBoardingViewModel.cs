@@ -628,7 +628,7 @@ namespace NormeTo.Core
 			{
 				scanQrCodeToken = Guid.NewGuid().ToString();
 				//Show the ScanQrCodeViewModel with the token
-				ShowViewModel <ScanQrCodeViewModel>(new { Token = scanQrCodeToken });
+				ShowViewModel <ScanQrCodeViewModel>(new { dataContainerQrCodeTextReferenceKey = scanQrCodeToken });
 			}
 			else
 			{

@@ -402,7 +402,7 @@ namespace NormeTo.Core
 					requestChallengeDataKey = Guid.NewGuid().ToString();
 
 					int? bankContactId = this.BankContact.Id;
-					ShowViewModel<BankContactChooseTanMethodViewModel>(new { bankContactId = bankContactId.Value, selectedTanMethodIndex = selectedTANMethodDisplayStringIndex, tanMethodDataContainerKey = requestChallengeDataKey });
+					ShowViewModel<BankContactChooseTanMethodViewModel>(new { bankContactId = bankContactId.Value, selectedTanMethodId = selectedTANMethodDisplayStringIndex, tanMethodDataContainerKey = requestChallengeDataKey });
 				});
 			}
 		}
