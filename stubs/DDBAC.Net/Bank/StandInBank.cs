@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using DDBAC.Net.Security;
@@ -269,7 +270,7 @@ namespace DDBAC.Net.Bank
                     string userId = codeOrUser.Substring(prefix.Length);
                     bankCode = data.Users.FirstOrDefault(u => u.DravavanUserId == userId || (u.UserId == userId && FindBank(data, u.BankCode)?.Name.Contains("DRAVAVAN") == true))?.BankCode;
                 }
-                BankEntry bank = FindBank(data, bankCode);
+                BankEntry bank = FindBank(data, bankCode) ?? data.Banks.FirstOrDefault(b => b.Bic == bankCode);
                 if (bank == null)
                     return null;
                 return new BACBankInfo
@@ -308,6 +309,10 @@ namespace DDBAC.Net.Bank
                     return BACIniLetterFailReason.Failed;
                 if (user.KeyState == "sent")
                     user.KeyState = "letter";
+                // the service mails the letter to the recipient: it lands in the mailbox folder "shared" beside the data file
+                string mailbox = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(m_Path)), "shared");
+                Directory.CreateDirectory(mailbox);
+                File.WriteAllText(Path.Combine(mailbox, "ini-letter-" + user.UserId + ".html"), "To: " + recipient + "\n\n" + body);
                 return BACIniLetterFailReason.Ok;
             }, save: true);
         }
