@@ -37,11 +37,11 @@ namespace NormeTo.Console.Tests
                 Assert.Equal(AddBankContactOnBoardingViewModel.BankCodeValidation.FormallyIncorrect, onBoarding.BankCodeValidationState);
                 Assert.Contains("ShowCustomBankCodeCommand cannot run now", start.Output.ToString());
 
-                start.Launch(Unlock + "ShowAddBankContactRootViewModel\nSwitchToCustomBankCodeEntry\nBankCode = BEISDEX1XXX\nShowCustomBankCode\n" +
+                start.Launch(Unlock + "ShowAddBankContactRootViewModel\nSwitchToCustomBankCodeEntry\nBankCode = 79990000\nShowCustomBankCode\n" +
                     "UserID = muster\nPin = 12345\nSendUserData\nShowFinancesViewModel\n");
 
                 var contact = Assert.IsType<FinancesViewModel>(start.Start.Presenter.Visible).BankContactItems.Single();
-                Assert.Equal("99901000", contact.BankContact.BankCode);
+                Assert.Equal("79990000", contact.BankContact.BankCode);
                 Assert.Equal(2, contact.AccountItems.Count);
             });
         }
