@@ -250,17 +250,29 @@ namespace NormeTo.Console
         /// <summary>Applies a change of the screens; the screen that stops being visible leaves, the new one shows.</summary>
         private void Change(Action change)
         {
+            var hostsBefore = Hosts();
             change();
             var now = VisibleStack()?.LastOrDefault()?.ViewModel;
-            if (ReferenceEquals(now, _visible))
+            var hosts = Hosts();
+            if (ReferenceEquals(now, _visible) && hosts.SequenceEqual(hostsBefore))
                 return;
             var before = _visible;
-            Disappear(before);
+            if (!ReferenceEquals(now, before))
+                Disappear(before);
+            // a tab host shows while one of its tabs is visible
+            foreach (var host in hostsBefore.Except(hosts))
+                Disappear(host);
+            foreach (var host in hosts.Except(hostsBefore))
+                Appear(host);
+            if (ReferenceEquals(now, before))
+                return;
             _visible = now;
             Version++;
             Appear(now);
             VisibleChanged?.Invoke(before, now);
         }
+
+        private List<IMvxViewModel> Hosts() => PathScreens().Where(p => p.screen.Tabs != null).Select(p => p.screen.ViewModel).ToList();
 
         private static void Appear(IMvxViewModel viewModel)
         {

@@ -96,6 +96,13 @@ namespace NormeTo.Core
             await holdingsEntriesDataService.ReplaceAllHoldingsEntriesForAccounts(allAccounts, allHoldingsEntries).ConfigureAwait(false);
             messenger.Publish<UpdateHoldingsEntriesMessage>(new UpdateHoldingsEntriesMessage(this));
 
+            // a job for some of the contact's accounts keeps the orders and templates of its other accounts
+            foreach (OrderType orderType in System.Enum.GetValues(typeof(OrderType)))
+                foreach (var kept in (await pendingOrdersDataService.GetPendingOrders(orderType).ConfigureAwait(false)).Where(o => o.BankContactId == bankContact.Id && !allAccounts.Any(a => a.Id == o.RemitterAccountId)))
+                    allPendingOrders.Add(kept);
+            foreach (var kept in (await remittanceTemplateDataService.GetTemplates().ConfigureAwait(false)).Where(t => t.BankContactId == bankContact.Id && !allAccounts.Any(a => a.Id == t.RemitterAccountId)))
+                allRemittanceTemplates.Add(kept);
+
             await pendingOrdersDataService.ReplaceAllPendingOrdersForBankContact(bankContact, allPendingOrders).ConfigureAwait(false);
             messenger.Publish<UpdatePendingOrdersMessage>(new UpdatePendingOrdersMessage(this));
 
@@ -107,7 +114,8 @@ namespace NormeTo.Core
 
             // Save bank contact's unread post document count
             var totalUnreadPostDocumentsCount = allOpenCounts.Sum((unread) => unread.NumberOfUnreadPostDocuments);
-            await unreadPostDocumentsDataService.SetNumberOfUnreadPostDocuments(totalUnreadPostDocumentsCount, bankContact.Id.Value).ConfigureAwait(false);
+            if (allOpenCounts.Count > 0)
+                await unreadPostDocumentsDataService.SetNumberOfUnreadPostDocuments(totalUnreadPostDocumentsCount, bankContact.Id.Value).ConfigureAwait(false);
         }
 
         #endregion

@@ -563,8 +563,8 @@ namespace NormeTo.Core
 				{
 					ShowViewModel<AccountMovementDetailViewModel>(
 						new {
-							AccountId = accountMovementItem.AccountMovement.AccountId,
-							AccountMovementId = accountMovementItem.AccountMovement.Id.Value
+							accountId = accountMovementItem.AccountMovement.AccountId,
+							accountMovementId = accountMovementItem.AccountMovement.Id.Value
 						}
 					);
 				});
@@ -598,7 +598,7 @@ namespace NormeTo.Core
 					{
 						if (Account != null)
 						{
-							ShowViewModel<AccountDetailViewModel>(new { AccountId = Account.Id.Value });
+							ShowViewModel<AccountDetailViewModel>(new { accountId = Account.Id.Value });
 						}
 					}
 				); 

@@ -268,6 +268,7 @@ namespace NormeTo.Core
 			
             // Replace all existing for the bank-contact
             await _postDocumentDataService.ReplaceAllPostDocumentsForBankContact(credentials.BankContact.Id.Value, postDocuments).ConfigureAwait(false);
+            await _unreadPostDocumentsDataService.SetNumberOfUnreadPostDocuments(postDocuments.Count(d => d.IsUnread), credentials.BankContact.Id.Value).ConfigureAwait(false);
         }
 
         private void NotifyPostDocumentsUpdatingStateChanged()
