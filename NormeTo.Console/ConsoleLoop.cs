@@ -140,7 +140,8 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             var text = "== " + viewModel.GetType().Name + " ==" + Environment.NewLine
                 + "  (screens: " + string.Join(" > ", Presenter.Path.Select(vm => vm.GetType().Name)) + ")" + Environment.NewLine
                 + (tabs.Count > 0 ? "  (tabs: " + string.Join("  ", tabs.Select((t, i) => (i == activeTab ? "*" : "") + (i + 1) + " " + t.GetType().Name)) + ")" + Environment.NewLine : "")
-                + body.TrimEnd();
+                + body.TrimEnd()
+                + string.Concat(Presenter.VisibleHosts.Select(h => Environment.NewLine + "  (" + h.GetType().Name + ": " + string.Join(", ", ScreenText.Commands(h).Select(c => c.Name)) + ")"));
             _start.Print(text);
             lock (_shownLock)
                 _shown = simpleValues;
@@ -238,6 +239,14 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
         private void RunCommand(IMvxViewModel viewModel, string name, string argumentText)
         {
             var property = ScreenText.Named(ScreenText.Commands(viewModel), name);
+            // the tab hosts that show with the screen take their commands too; what they open shows over the screen
+            var owner = viewModel;
+            var host = property == null ? Presenter.VisibleHosts.LastOrDefault(h => ScreenText.Named(ScreenText.Commands(h), name) != null) : null;
+            if (host != null)
+            {
+                viewModel = host;
+                property = ScreenText.Named(ScreenText.Commands(host), name);
+            }
             if (property == null)
             {
                 _start.Print("(" + viewModel.GetType().Name + " has no command " + name + "; help shows what can be typed)");
@@ -264,7 +273,7 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 _start.Print("(" + property.Name + " cannot run now)");
                 return;
             }
-            Try(property.Name, () => ConsolePresenter.RunAs(viewModel, () => command.Execute(argument)));
+            Try(property.Name, () => ConsolePresenter.RunAs(owner, () => command.Execute(argument)));
         }
 
         /// <summary>Shows the dialog and takes the user's answer from the next line(s); false at the end of the input.</summary>

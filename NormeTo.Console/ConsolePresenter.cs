@@ -259,7 +259,7 @@ namespace NormeTo.Console
             var before = _visible;
             if (!ReferenceEquals(now, before))
                 Disappear(before);
-            // a tab host shows while one of its tabs is visible
+            // a tab host shows while the first screen of one of its tabs is visible
             foreach (var host in hostsBefore.Except(hosts))
                 Disappear(host);
             foreach (var host in hosts.Except(hostsBefore))
@@ -272,7 +272,25 @@ namespace NormeTo.Console
             VisibleChanged?.Invoke(before, now);
         }
 
-        private List<IMvxViewModel> Hosts() => PathScreens().Where(p => p.screen.Tabs != null).Select(p => p.screen.ViewModel).ToList();
+        /// <summary>The tab hosts that show with the visible screen, outermost first.</summary>
+        public IList<IMvxViewModel> VisibleHosts => Hosts();
+
+        private List<IMvxViewModel> Hosts()
+        {
+            var hosts = new List<IMvxViewModel>();
+            var stack = _screens;
+            while (stack.Count > 0 && stack[stack.Count - 1].Tabs != null)
+            {
+                // a screen opened over the first screen of a tab covers the hosts around it
+                if (stack != _screens && stack.Count > 1)
+                    hosts.Clear();
+                hosts.Add(stack[stack.Count - 1].ViewModel);
+                stack = stack[stack.Count - 1].Tabs[stack[stack.Count - 1].ActiveTab];
+            }
+            if (stack != _screens && stack.Count > 1)
+                hosts.Clear();
+            return hosts;
+        }
 
         private static void Appear(IMvxViewModel viewModel)
         {

@@ -174,7 +174,7 @@ namespace NormeTo.Console
         private static bool IsFrameworkMember(PropertyInfo property)
         {
             var assembly = property.DeclaringType.Assembly.GetName().Name;
-            return assembly == "MvvmCross" || assembly == "QuasaDex";
+            return (assembly == "MvvmCross" || assembly == "QuasaDex") && typeof(System.ComponentModel.INotifyPropertyChanged).IsAssignableFrom(property.DeclaringType);
         }
 
         private static string CommandHint(PropertyInfo property, object viewModel)

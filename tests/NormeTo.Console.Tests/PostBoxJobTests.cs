@@ -11,7 +11,7 @@ namespace NormeTo.Console.Tests
     public class PostBoxJobTests
     {
         [Fact]
-        public void PostBox_ListsDocuments_OpensAndSharesPdf_MarksReadAndLowersBadge()
+        public void PostBox_ListsDocuments_OpensAndSharesPdf_AccountFilterNarrows_MarksReadAndLowersBadge()
         {
             FreshStart.Run(start =>
             {
@@ -26,9 +26,14 @@ namespace NormeTo.Console.Tests
                 Type(start, "ShowDocument 1\n");
                 var viewer = Assert.IsType<PostViewerViewModel>(start.Start.Presenter.Visible);
                 WaitFor(start, () => viewer.PostDocumentUri != null);
-                Type(start, "Share\nClose\ntab 2\n");
+                Type(start, "Share\nClose\n");
                 var pdf = Directory.GetFiles(Path.Combine(start.DataFolder, "shared")).Single();
                 Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+                WaitFor(start, () => !all.Items[0].IsUnread);
+
+                Type(start, "ShowPostFilter\nSelectViewItem 2.2\n");
+                WaitFor(start, () => all.Items.Count == 0);
+                Type(start, "ShowPostFilter\nSelectViewItem 2.1\ntab 2\n");
 
                 var unread = Assert.IsType<UnreadPostViewModel>(start.Start.Presenter.Visible);
                 var information = unread.Items.Single(i => i.Name == "Information");
