@@ -22,7 +22,8 @@ namespace NormeTo.Console
         public const string Help =
 @"Typed lines:
   Name = value      sets the property Name (a list item property takes the item's number, e.g. 2 or 1.3)
-  Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number
+  Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number;
+                    a command of the screen that hosts the tabs (its side menu) runs from every tab
   back              closes the screen (the phone's back button)
   tab N             shows tab N of the screen that hosts tabs
   bg / fg           the app goes to the background / comes back to the foreground
@@ -237,7 +238,9 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
 
         private void RunCommand(IMvxViewModel viewModel, string name, string argumentText)
         {
-            var property = ScreenText.Named(ScreenText.Commands(viewModel), name);
+            // a command of the screen that hosts the tabs (its side menu) opens its screen on top of the visible one
+            var commands = Presenter.Host != null && ScreenText.Named(ScreenText.Commands(viewModel), name) == null ? Presenter.Host : viewModel;
+            var property = ScreenText.Named(ScreenText.Commands(commands), name);
             if (property == null)
             {
                 _start.Print("(" + viewModel.GetType().Name + " has no command " + name + "; help shows what can be typed)");
@@ -245,7 +248,7 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             }
 
             ICommand command = null;
-            Try(property.Name, () => command = (ICommand)property.GetValue(viewModel));
+            Try(property.Name, () => command = (ICommand)property.GetValue(commands));
             if (command == null)
                 return;
             object argument = null;

@@ -71,6 +71,9 @@ namespace NormeTo.Console
             return host?.Tabs.Select(t => t[0].ViewModel).ToList() ?? new List<IMvxViewModel>();
         }
 
+        /// <summary>The screen that hosts the tabs of the visible screen (its side menu is at hand on every tab), or null.</summary>
+        public IMvxViewModel Host => HostOfVisible()?.ViewModel;
+
         /// <summary>Runs <paramref name="action"/> as code of <paramref name="viewModel"/>.</summary>
         public static void RunAs(IMvxViewModel viewModel, Action action)
         {

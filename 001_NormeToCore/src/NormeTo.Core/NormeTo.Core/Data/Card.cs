@@ -39,6 +39,8 @@ namespace NormeTo.Core
             _disposition = (string)card.Element("disposition");
             _cardType = (string)card.Element("type");
             _mobilePaymentsSupported = (bool?)card.Element("mobilePaymentsSupported") ?? false;
+            _imageResource = (string)card.Element("imageResource");
+            _fallbackImageResource = (string)card.Element("fallbackImageResource");
         }
 
         [PrimaryKey]

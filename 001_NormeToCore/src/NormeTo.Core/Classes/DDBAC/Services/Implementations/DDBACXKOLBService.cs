@@ -387,9 +387,15 @@ namespace NormeTo.Core
             }
             
             // XKOLB call result with mapped properties from XML documents.
+            var telephoneBankingElement = outputDoc.Xkolb.Element("telephoneBanking");
+            var cardManagementElement = outputDoc.Xkolb.Element("cardManagement");
             return new XKOLBMobileResult
             {
-                CustomerElementsSummary = customerElementsSummary
+                CustomerElementsSummary = customerElementsSummary,
+                TelephoneBankingEnabled = Convert.ToBoolean(telephoneBankingElement?.GetAttributeValueOrDefault("enabled")),
+                TelephoneBankingHighlighted = Convert.ToBoolean(telephoneBankingElement?.GetAttributeValueOrDefault("highlighted")),
+                CardManagementEnabled = Convert.ToBoolean(cardManagementElement?.GetAttributeValueOrDefault("enabled")),
+                CardManagementHighlighted = Convert.ToBoolean(cardManagementElement?.GetAttributeValueOrDefault("highlighted"))
             };
         }
 
