@@ -65,6 +65,24 @@ namespace NormeTo.Console.Tests
                 loop.Settle(launch);
         }
 
+        /// <summary>Types the lines of <paramref name="input"/> into the program that runs since the last launch.</summary>
+        public void Type(string input)
+        {
+            new ConsoleLoop(Start, new StringReader(input), true).Run(Start.Ui.StartBatch());
+        }
+
+        /// <summary>Lets the UI thread's work go on until <paramref name="condition"/> holds (at most a minute).</summary>
+        public void Until(Func<bool> condition)
+        {
+            var end = DateTime.UtcNow.AddMinutes(1);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > end)
+                    throw new TimeoutException("The screen did not come: " + Output);
+                Start.Ui.RunPending(TimeSpan.FromMilliseconds(20));
+            }
+        }
+
         /// <summary>Waits for the task while the UI thread's work goes on.</summary>
         public T Await<T>(Task<T> task)
         {
