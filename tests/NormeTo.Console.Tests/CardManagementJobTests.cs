@@ -1,4 +1,4 @@
-using System.Linq;
+using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
 
@@ -12,14 +12,19 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
+                start.Launch(TelephoneBankingJobTests.OnBoarding);
+                start.Launch(TelephoneBankingJobTests.UnlockAndAddDravavanContact);
+                // back in the foreground, the app loads the bank's web-service resources, the card images among them
+                start.Type("bg\nfg\n");
+                start.Until(() => start.Await(Mvx.Resolve<ICardImageDataService>().CountCardImages()) > 0);
                 TelephoneBankingJobTests.OpenWithPin(start, "ShowCardManagementViewModel");
                 start.Until(() => (start.Start.Presenter.Visible as CardManagementViewModel)?.Items?.Count == 2);
                 var cards = (CardManagementViewModel)start.Start.Presenter.Visible;
                 var debit = cards.Items[0];
                 Assert.Equal("XXXX XXXX XXXX 1234", debit.CardNumber);
                 Assert.Equal("XX/XX", debit.CardExpiry);
-                Assert.Equal("card_debit_dravavan", debit.ImageName);
-                Assert.Null(cards.Items[1].ImageName);
+                Assert.Equal("card_debit_dravavan", debit.Image.Name);
+                Assert.Null(cards.Items[1].Image);
 
                 // a wrong app password leaves the card masked and says so
                 start.Type("MaskUnmaskCard 1\nFalsch-2026\n1\n");

@@ -23,8 +23,6 @@ namespace NormeTo.Console.Tests
         /// <summary>Runs a side-menu command of the DRAVAVAN contact's user and answers the PIN prompt (PIN kept).</summary>
         internal static void OpenWithPin(FreshStart start, string command)
         {
-            start.Launch(OnBoarding);
-            start.Launch(UnlockAndAddDravavanContact);
             start.Type("tab 5\n" + command + "\n");
             start.Until(() => start.Start.Dialogs.AnyOpen);
             start.Type("24680\n2\n");
@@ -35,6 +33,8 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
+                start.Launch(OnBoarding);
+                start.Launch(UnlockAndAddDravavanContact);
                 OpenWithPin(start, "ShowTelephoneBankingView");
                 start.Until(() => (start.Start.Presenter.Visible as TelephoneBankingViewModel)?.Items?.Count == 2);
 
@@ -76,6 +76,8 @@ namespace NormeTo.Console.Tests
                 Directory.CreateDirectory(start.DataFolder);
                 File.WriteAllText(Path.Combine(start.DataFolder, "bank.json"), shipped.Replace("<status>Active</status>", "<status>Blocked</status>"));
 
+                start.Launch(OnBoarding);
+                start.Launch(UnlockAndAddDravavanContact);
                 OpenWithPin(start, "ShowTelephoneBankingView");
                 start.Until(() => start.Start.Presenter.Visible is TelephoneBankingBlockedViewModel);
 
