@@ -22,8 +22,7 @@ namespace NormeTo.Console
         public const string Help =
 @"Typed lines:
   Name = value      sets the property Name (a list item property takes the item's number, e.g. 2 or 1.3)
-  Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number;
-                    a command of the screen that hosts the tabs (its side menu) runs from every tab
+  Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number
   back              closes the screen (the phone's back button)
   tab N             shows tab N of the screen that hosts tabs
   bg / fg           the app goes to the background / comes back to the foreground
@@ -141,7 +140,8 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             var text = "== " + viewModel.GetType().Name + " ==" + Environment.NewLine
                 + "  (screens: " + string.Join(" > ", Presenter.Path.Select(vm => vm.GetType().Name)) + ")" + Environment.NewLine
                 + (tabs.Count > 0 ? "  (tabs: " + string.Join("  ", tabs.Select((t, i) => (i == activeTab ? "*" : "") + (i + 1) + " " + t.GetType().Name)) + ")" + Environment.NewLine : "")
-                + body.TrimEnd();
+                + body.TrimEnd()
+                + string.Concat(Presenter.VisibleHosts.Select(h => Environment.NewLine + "  (" + h.GetType().Name + ": " + string.Join(", ", ScreenText.Commands(h).Select(c => c.Name)) + ")"));
             _start.Print(text);
             lock (_shownLock)
                 _shown = simpleValues;
@@ -238,9 +238,15 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
 
         private void RunCommand(IMvxViewModel viewModel, string name, string argumentText)
         {
-            // a command of the screen that hosts the tabs (its side menu) opens its screen on top of the visible one
-            var commands = Presenter.Host != null && ScreenText.Named(ScreenText.Commands(viewModel), name) == null ? Presenter.Host : viewModel;
-            var property = ScreenText.Named(ScreenText.Commands(commands), name);
+            var property = ScreenText.Named(ScreenText.Commands(viewModel), name);
+            // the tab hosts that show with the screen take their commands too; what they open shows over the screen
+            var owner = viewModel;
+            var host = property == null ? Presenter.VisibleHosts.LastOrDefault(h => ScreenText.Named(ScreenText.Commands(h), name) != null) : null;
+            if (host != null)
+            {
+                viewModel = host;
+                property = ScreenText.Named(ScreenText.Commands(host), name);
+            }
             if (property == null)
             {
                 _start.Print("(" + viewModel.GetType().Name + " has no command " + name + "; help shows what can be typed)");
@@ -248,7 +254,7 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             }
 
             ICommand command = null;
-            Try(property.Name, () => command = (ICommand)property.GetValue(commands));
+            Try(property.Name, () => command = (ICommand)property.GetValue(viewModel));
             if (command == null)
                 return;
             object argument = null;
@@ -267,7 +273,7 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 _start.Print("(" + property.Name + " cannot run now)");
                 return;
             }
-            Try(property.Name, () => ConsolePresenter.RunAs(viewModel, () => command.Execute(argument)));
+            Try(property.Name, () => ConsolePresenter.RunAs(owner, () => command.Execute(argument)));
         }
 
         /// <summary>Shows the dialog and takes the user's answer from the next line(s); false at the end of the input.</summary>

@@ -71,9 +71,6 @@ namespace NormeTo.Console
             return host?.Tabs.Select(t => t[0].ViewModel).ToList() ?? new List<IMvxViewModel>();
         }
 
-        /// <summary>The screen that hosts the tabs of the visible screen (its side menu is at hand on every tab), or null.</summary>
-        public IMvxViewModel Host => HostOfVisible()?.ViewModel;
-
         /// <summary>Runs <paramref name="action"/> as code of <paramref name="viewModel"/>.</summary>
         public static void RunAs(IMvxViewModel viewModel, Action action)
         {
@@ -253,16 +250,46 @@ namespace NormeTo.Console
         /// <summary>Applies a change of the screens; the screen that stops being visible leaves, the new one shows.</summary>
         private void Change(Action change)
         {
+            var hostsBefore = Hosts();
             change();
             var now = VisibleStack()?.LastOrDefault()?.ViewModel;
-            if (ReferenceEquals(now, _visible))
+            var hosts = Hosts();
+            if (ReferenceEquals(now, _visible) && hosts.SequenceEqual(hostsBefore))
                 return;
             var before = _visible;
-            Disappear(before);
+            if (!ReferenceEquals(now, before))
+                Disappear(before);
+            // a tab host shows while the first screen of one of its tabs is visible
+            foreach (var host in hostsBefore.Except(hosts))
+                Disappear(host);
+            foreach (var host in hosts.Except(hostsBefore))
+                Appear(host);
+            if (ReferenceEquals(now, before))
+                return;
             _visible = now;
             Version++;
             Appear(now);
             VisibleChanged?.Invoke(before, now);
+        }
+
+        /// <summary>The tab hosts that show with the visible screen, outermost first.</summary>
+        public IList<IMvxViewModel> VisibleHosts => Hosts();
+
+        private List<IMvxViewModel> Hosts()
+        {
+            var hosts = new List<IMvxViewModel>();
+            var stack = _screens;
+            while (stack.Count > 0 && stack[stack.Count - 1].Tabs != null)
+            {
+                // a screen opened over the first screen of a tab covers the hosts around it
+                if (stack != _screens && stack.Count > 1)
+                    hosts.Clear();
+                hosts.Add(stack[stack.Count - 1].ViewModel);
+                stack = stack[stack.Count - 1].Tabs[stack[stack.Count - 1].ActiveTab];
+            }
+            if (stack != _screens && stack.Count > 1)
+                hosts.Clear();
+            return hosts;
         }
 
         private static void Appear(IMvxViewModel viewModel)
