@@ -388,11 +388,17 @@ namespace NormeTo.Core
             
             // XKOLB call result with mapped properties from XML documents.
             var cashElement = outputDoc.Xkolb.Element("cash");
+            var telephoneBankingElement = outputDoc.Xkolb.Element("telephoneBanking");
+            var cardManagementElement = outputDoc.Xkolb.Element("cardManagement");
             return new XKOLBMobileResult
             {
                 CustomerElementsSummary = customerElementsSummary,
                 CashPayoutIbans = cashElement?.Element("payout")?.Elements("iban").Select(e => e.Value).ToList(),
-                CashPaymentIbans = cashElement?.Element("payment")?.Elements("iban").Select(e => e.Value).ToList()
+                CashPaymentIbans = cashElement?.Element("payment")?.Elements("iban").Select(e => e.Value).ToList(),
+                TelephoneBankingEnabled = Convert.ToBoolean(telephoneBankingElement?.GetAttributeValueOrDefault("enabled")),
+                TelephoneBankingHighlighted = Convert.ToBoolean(telephoneBankingElement?.GetAttributeValueOrDefault("highlighted")),
+                CardManagementEnabled = Convert.ToBoolean(cardManagementElement?.GetAttributeValueOrDefault("enabled")),
+                CardManagementHighlighted = Convert.ToBoolean(cardManagementElement?.GetAttributeValueOrDefault("highlighted"))
             };
         }
 
