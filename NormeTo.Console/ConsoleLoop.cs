@@ -22,10 +22,12 @@ namespace NormeTo.Console
         public const string Help =
 @"Typed lines:
   Name = value      sets the property Name (a list item property takes the item's number, e.g. 2 or 1.3)
+  1.2.Name = value  sets the property Name of list item 1.2 (or of the object a property shows: Amount.ValueString = 12,50)
   Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number
   back              closes the screen (the phone's back button)
   tab N             shows tab N of the screen that hosts tabs
   bg / fg           the app goes to the background / comes back to the foreground
+  qr TEXT           a remittance QR code (e.g. a GiroCode, ""BCD"" lines joined by |) is held to the camera
   (empty line)      shows the screen again
   help              this text
   quit              ends the program
@@ -182,6 +184,10 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                     _start.App.AppWillEnterForeground();
                     Presenter.VisibleWillAppear();
                     return true;
+                case "qr":
+                    // the camera's scan: the platform hands the code's text to the new-remittance screen
+                    MvvmCross.Platform.Mvx.Resolve<MvvmCross.Plugins.Messenger.IMvxMessenger>().Publish(new NormeTo.Core.RemittanceQrCodeParseMessage(this, words.Length == 2 ? words[1].Replace("|", "\n") : ""));
+                    return true;
                 case "tab":
                     int tab;
                     if (words.Length == 2 && int.TryParse(words[1], out tab))
@@ -203,7 +209,7 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             ScreenText.Render(viewModel, _items, new Dictionary<string, string>());
 
             var equals = line.IndexOf('=');
-            if (equals > 0 && line.Substring(0, equals).Trim().All(c => char.IsLetterOrDigit(c) || c == '_'))
+            if (equals > 0 && line.Substring(0, equals).Trim().All(c => char.IsLetterOrDigit(c) || c == '_' || c == '.'))
             {
                 // the changes are shown as they happen
                 _showScreen = false;
@@ -214,10 +220,24 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             return true;
         }
 
-        private void SetProperty(IMvxViewModel viewModel, string name, string text)
+        private void SetProperty(object viewModel, string name, string text)
         {
             if (text.StartsWith(" "))
                 text = text.Substring(1);
+            var dot = name.LastIndexOf('.');
+            if (dot > 0)
+            {
+                // a property of a shown list item or of the object a property of the screen shows
+                var owner = name.Substring(0, dot);
+                object target;
+                if (!_items.TryGetValue(owner, out target))
+                    target = ScreenText.Named(ScreenText.Properties(viewModel), owner)?.GetValue(viewModel);
+                if (target == null)
+                    _start.Print("(" + owner + " is not shown)");
+                else
+                    SetProperty(target, name.Substring(dot + 1), text);
+                return;
+            }
             var property = ScreenText.Named(ScreenText.Properties(viewModel), name);
             if (property == null || !property.CanWrite || !property.SetMethod.IsPublic)
             {
@@ -232,7 +252,7 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 return;
             }
 
-            Try(property.Name, () => ConsolePresenter.RunAs(viewModel, () => property.SetValue(viewModel, value)));
+            Try(property.Name, () => ConsolePresenter.RunAs(Presenter.Visible, () => property.SetValue(viewModel, value)));
         }
 
         private void RunCommand(IMvxViewModel viewModel, string name, string argumentText)

@@ -752,5 +752,61 @@ namespace NormeTo.Core
         }
 
         #endregion
+
+        #region Commands (bound by the views to the interactions above)
+
+        public IMvxCommand OpenSearchCommand => new MvxCommand(PrepareForSearchMode);
+        public IMvxCommand AbortRemitteeSearchCommand => new MvxCommand(PrepareForEditMode);
+        public IMvxCommand SelectFilterCommand => new MvxCommand<RemitteeSearchFilterOptionItem>(OnFilterChangeInteraction);
+        public IMvxCommand SelectNewRemitteeInSearchCommand => new MvxCommand(() => { RemitteeSearchResultItem.DisplayName = FilterString; PrepareForEditMode(); OnModifyTemplateInteraction(); });
+        public IMvxCommand SelectRemitteeInSearchCommand => new MvxCommand<RemitteeSearchResultItem>(OnSelectRemitteeInteraction);
+        public IMvxCommand ShowChooseRemitterAccountViewModelCommand => new MvxCommand(OnShowKnowCustomerViewModelInteraction);
+        public IMvxCommand ShowQrCodeScannerViewModelCommand => new MvxCommand(OnShowQrCodeScannerInteraction);
+        public IMvxCommand ShowIBanCalculatorViewModelCommand => new MvxCommand(OnShowInstantPaymentHintInteraction);
+        public IMvxCommand ShowPendingRemittancesViewModelCommand => new MvxCommand(OnShowPendingRemittancesViewModelInteraction);
+        public IMvxCommand ShowTemplateDetailViewModelCommand => new MvxCommand<RemitteeSearchResultItem>(OnShowTemplateDetailViewModelInteraction);
+        public IMvxCommand FormatIbanCommand => new MvxCommand(UpdateRemitteeIbanFormattingInput);
+        public IMvxCommand AmountFocusLostCommand => new MvxCommand(UpdateAmountFormattingInput);
+        public IMvxCommand ResetUserInputCommand => new MvxCommand(OnCloseInteraction);
+        public IMvxCommand SendRemittanceCommand => new MvxCommand(OnSendRemittanceInteraction, () => CanMakeRemittance);
+        public IMvxCommand StartEldarelWorkflowCommand => new MvxCommand(StartEldarelSegue);
+
+        private void OnSelectRemitteeInteraction(RemitteeSearchResultItem item)
+        {
+            SelectedRemittee = item.Remittee;
+            _RemitteeStyle = NewRemittanceRemitteeStyle.Combined;
+            RemitteeItem.DisplayName = item.Remittee.DisplayName;
+            RemitteeItem.Name = item.Remittee.Name;
+            RemitteeItem.Iban = item.Remittee.Iban;
+            PrepareForEditMode();
+            BuildItems();
+        }
+
+        private void OnSendRemittanceInteraction()
+        {
+            _ResetDataContainerKey = Guid.NewGuid().ToString();
+            var input = new NewRemittanceOverViewViewModel.Input(_InputMode, _ResetDataContainerKey, _SourceModelObjectId, RemitterAccount.Id.Value, Amount.Value.Value, RemitterAccount.Currency.DisplayString, RemitterAccount.Currency.Abbreviation,
+                RemitterAccount.OwnerName, RemitterAccount.Iban, GetUnpurifiedRemitteeName(), GetRemitteeIban(), IntendedUseItem.Value, DateOfOrderItem.Value, InstantPaymentItem.Value,
+                StandingOrderItem.Value || _InputMode == NewRemittanceInputMode.EditStandingOrder ? StandingOrderCycleItem.Cycle : null, StandingOrderLastExecutionItem.Value, TemplateNameItem.Value, SelectedRemittee?.RemitteeType == RemitteeType.Transfer);
+            ShowViewModel<NewRemittanceOverViewViewModel>(input);
+        }
+
+        // what the screens shown from here left in the data container: the chosen remitter account, a reset after a sent order
+        public override void OnViewModelWillAppear()
+        {
+            base.OnViewModelWillAppear();
+            ChooseRemitterAccountContactViewItem accountItem;
+            if (_RemitterAccountDataContainerKey != null && DataContainerService.TryGetData(_RemitterAccountDataContainerKey, true, out accountItem))
+            {
+                RemitterAccount = accountItem.Account;
+            }
+            bool reset;
+            if (_ResetDataContainerKey != null && DataContainerService.TryGetData(_ResetDataContainerKey, true, out reset) && reset)
+            {
+                OnCloseInteraction();
+            }
+        }
+
+        #endregion
     }
 }
