@@ -1,5 +1,6 @@
 using QuasaDex.Core.Core;
 using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
 using DDBAC.Net.Services;
 
 
@@ -29,6 +30,7 @@ namespace NormeTo.Core
 					this.CanResetInput = true;
 
 				RaisePropertyChanged(() => AccountNumber);
+				UpdateCalculatedIBan();
 			}
 		}
 
@@ -45,6 +47,7 @@ namespace NormeTo.Core
 					this.CanResetInput = true;
 				
 				RaisePropertyChanged(() => BankCode);
+				UpdateCalculatedIBan();
 			}
 		}
 
@@ -96,6 +99,19 @@ namespace NormeTo.Core
 
 		#endregion
 
+
+		private void UpdateCalculatedIBan()
+		{
+			try
+			{
+				if (!string.IsNullOrEmpty(_BankCode) && !string.IsNullOrEmpty(_AccountNumber))
+					CalculatedIBan = Mvx.Resolve<IIBANCalculatorService>().ConvertToStandardGermanIban(_BankCode, _AccountNumber);
+			}
+			catch (System.ArgumentException)
+			{
+				CalculatedIBan = string.Empty;
+			}
+		}
 
 		private void ClearInput()
 		{
