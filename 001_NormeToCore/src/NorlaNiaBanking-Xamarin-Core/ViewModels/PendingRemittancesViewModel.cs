@@ -103,7 +103,7 @@ namespace NormeTo.Core
             {
                 return new MvxCommand<OrderItem>((item) =>
                 {
-                    base.ShowViewModel<PendingOrderDetailViewModel>(new { PendingOrderId = item.PendingOrder.Id.Value, RemitterAccountId = item.RemitterAccount.Id.Value });    
+                    base.ShowViewModel<PendingOrderDetailViewModel>(new { pendingOrderId = item.PendingOrder.Id.Value, accountId = item.RemitterAccount.Id.Value });    
                 });
             }
         }

@@ -204,6 +204,7 @@ namespace NormeTo.Core
             if (input != null)
             {
                 ApplyInput(input);
+                InitRemitteeStyle(input);
 
                 if (input.HasRemitterAccountId)
                 {
