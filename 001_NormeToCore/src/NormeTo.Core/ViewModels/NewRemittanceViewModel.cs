@@ -785,6 +785,16 @@ namespace NormeTo.Core
 
         private void OnSendRemittanceInteraction()
         {
+            if (_InputMode == NewRemittanceInputMode.NewRemittance && StandingOrderItem.Value && StandingOrderCycleItem.Cycle != null)
+            {
+                // the first execution must be a day the bank allows for the cycle
+                var nextValidDate = new StandingOrderCalculator(RemitterAccount.Characteristics.StandingOrderOptions).GetNextValidDateForDate(DateOfOrderItem.Value.Date, DateTime.UtcNow.Date, StandingOrderCycleItem.Cycle.TimeUnit);
+                if (nextValidDate != DateTime.MinValue && nextValidDate.Date != DateOfOrderItem.Value.Date)
+                {
+                    DateOfOrderItem.Value = nextValidDate;
+                    AlertService.ShowInfoAlert(NMResources.GetString("alert_title_executiondate_adjusted"), NMResources.GetString("alert_message_executiondate_cycle_adjusted"), "OK", null, null);
+                }
+            }
             _ResetDataContainerKey = Guid.NewGuid().ToString();
             var input = new NewRemittanceOverViewViewModel.Input(_InputMode, _ResetDataContainerKey, _SourceModelObjectId, RemitterAccount.Id.Value, Amount.Value.Value, RemitterAccount.Currency.DisplayString, RemitterAccount.Currency.Abbreviation,
                 RemitterAccount.OwnerName, RemitterAccount.Iban, GetUnpurifiedRemitteeName(), GetRemitteeIban(), IntendedUseItem.Value, DateOfOrderItem.Value, InstantPaymentItem.Value,
