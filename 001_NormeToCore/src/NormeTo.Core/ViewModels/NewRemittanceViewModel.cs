@@ -772,7 +772,7 @@ namespace NormeTo.Core
         public IMvxCommand SendRemittanceCommand => new MvxCommand(OnSendRemittanceInteraction, () => CanMakeRemittance);
         public IMvxCommand StartEldarelWorkflowCommand => new MvxCommand(StartEldarelSegue);
 
-        private void OnSelectRemitteeInteraction(RemitteeSearchResultItem item)
+        private async void OnSelectRemitteeInteraction(RemitteeSearchResultItem item)
         {
             SelectedRemittee = item.Remittee;
             _RemitteeStyle = NewRemittanceRemitteeStyle.Combined;
@@ -781,6 +781,13 @@ namespace NormeTo.Core
             RemitteeItem.Iban = item.Remittee.Iban;
             PrepareForEditMode();
             BuildItems();
+            if (item.Remittee.RemitteeType == RemitteeType.Template)
+            {
+                // a template fills the whole remittance
+                var template = await RemittanceTemplatesDataService.GetTemplateById(item.Remittee.SourceModelObjectId);
+                Amount.Value = template.Amount;
+                IntendedUseItem.Value = template.IntendedUse;
+            }
         }
 
         private void OnSendRemittanceInteraction()
