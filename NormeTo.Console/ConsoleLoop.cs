@@ -22,7 +22,7 @@ namespace NormeTo.Console
         public const string Help =
 @"Typed lines:
   Name = value      sets the property Name (a list item property takes the item's number, e.g. 2 or 1.3)
-  1.2.Name = value  sets the property Name of list item 1.2 (or of the object a property shows: Amount.ValueString = 12,50)
+  1.2.Name = value  sets the property Name of list item 1.2 (or of the object a property shows: Amount.Value = 12.50)
   Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number
   back              closes the screen (the phone's back button)
   tab N             shows tab N of the screen that hosts tabs
