@@ -164,7 +164,7 @@ namespace NormeTo.Console
             try
             {
                 Current.Value = starting;
-                viewModel = new MvxViewModelLoader().LoadViewModel(request);
+                viewModel = request.ViewModelType == typeof(MapFilterMenuViewModel) ? FilterMenu(request) : new MvxViewModelLoader().LoadViewModel(request);
             }
             catch (Exception e)
             {
@@ -179,6 +179,15 @@ namespace NormeTo.Console
             starting.ViewModel = viewModel;
 
             Change(() => Place(new Screen { ViewModel = viewModel }, request, owner));
+        }
+
+        /// <summary>The map's filter menu is a popup that its view builds with the filter the map hands on.</summary>
+        private static IMvxViewModel FilterMenu(MvxViewModelRequest request)
+        {
+            var viewModel = new MapFilterMenuViewModel((MapFilterType)Enum.Parse(typeof(MapFilterType), request.ParameterValues["Value"]));
+            viewModel.RequestedBy = request.RequestedBy;
+            viewModel.Start();
+            return viewModel;
         }
 
         private void Place(Screen screen, MvxViewModelRequest request, Owner owner)

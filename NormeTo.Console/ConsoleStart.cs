@@ -39,6 +39,7 @@ namespace NormeTo.Console
             Ui = new UiThread(e => Print("(unhandled " + e.GetType().Name + ": " + e.Message + ")"));
             Dialogs = new Dialogs(Ui);
             Presenter = new ConsolePresenter(Ui, Print);
+            Presenter.VisibleChanged += (before, now) => ShowPosition(now);
         }
 
         /// <summary>The data folder: the setting NORMETO_DATA, else the folder .normeto in the user's home.</summary>
@@ -135,6 +136,34 @@ namespace NormeTo.Console
             new QuasaDex.Security.Droid.Plugin().Load();
         }
 
+        /// <summary>
+        /// The map's view: it shows the position of the setting NORMETO_LOCATION and centres the map on it; a search
+        /// that finds places centres the map on the first one.
+        /// </summary>
+        private static async void ShowPosition(IMvxViewModel viewModel)
+        {
+            var location = Mvx.Resolve<ILocationService>() as ConsoleLocationService;
+            if (!(viewModel is PointOfInterestMapViewModel map))
+                return;
+            map.PropertyChanged -= ShowSearchedPlace;
+            map.PropertyChanged += ShowSearchedPlace;
+            if (location == null || !location.HasPosition)
+                return;
+            map.UpdateForShowingUserLocation();
+            await map.UpdateCurrentLocation(location.GetCurrentLocationLatitude(), location.GetCurrentLocationLongitude());
+            await map.UpdateMapViewRegion(location.GetCurrentLocationLatitude(), location.GetCurrentLocationLongitude());
+        }
+
+        private static async void ShowSearchedPlace(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            var map = (PointOfInterestMapViewModel)sender;
+            var place = e.PropertyName == nameof(map.GeolocationSearchResults) ? map.GeolocationSearchResults.FirstOrDefault() : null;
+            if (place == null)
+                return;
+            map.UpdateForShowingSearchedGeoLocation();
+            await map.UpdateMapViewRegion(place.Latitude, place.Longitude);
+        }
+
         /// <summary>The platform services NormeTo.Core asks for but does not implement.</summary>
         private void RegisterPlatformServices()
         {
@@ -153,8 +182,9 @@ namespace NormeTo.Console
             Mvx.RegisterSingleton<ITextInputAlertService>(new ConsoleTextInputAlertService(Dialogs));
             Mvx.RegisterSingleton<ITimeZoneInfoService>(new ConsoleTimeZoneInfoService());
             Mvx.RegisterSingleton<IViewCacheService>(new ConsoleViewCacheService());
-            Mvx.RegisterSingleton<IReverseGeocoderService>(new ConsoleReverseGeocoderService());
+            Mvx.RegisterSingleton<IReverseGeocoderService>(new ConsoleReverseGeocoderService(Print));
             Mvx.RegisterSingleton<ICameraPermissionsService>(new ConsoleCameraPermissionsService());
+            Mvx.RegisterSingleton<ICashLogoService>(() => new CashLogoService(new System.Net.Http.HttpClientHandler()));
             Mvx.RegisterSingleton<IOpenMapApplicationService>(new ConsoleOpenMapApplicationService(Print));
             Mvx.RegisterSingleton<IExternalProgramService>(new ConsoleExternalProgramService(Print));
             Mvx.RegisterSingleton<IRDHKeyFileManager>(new ConsoleRDHKeyFileManager(DataFolder));

@@ -209,7 +209,7 @@ namespace NormeTo.Console
                         continue;
                     // the items of all lists of an item are numbered on: 1.1, 1.2, ...
                     var innerCounter = 0;
-                    foreach (var property in Readable(item.GetType()).Where(p => typeof(IEnumerable).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(string)))
+                    foreach (var property in Readable(item.GetType()).Where(p => typeof(IEnumerable).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(string) && p.PropertyType != typeof(byte[])))
                     {
                         object value;
                         string error;

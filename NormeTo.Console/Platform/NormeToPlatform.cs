@@ -7,6 +7,7 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading.Tasks;
+using MvvmCross.Platform;
 using MvvmCross.Plugins.PhoneCall;
 using NormeTo.Core;
 using QuasaDex.Misc.Core.Alerts;
@@ -48,10 +49,10 @@ namespace NormeTo.Console.Platform
         public override bool SupportsPhoneCalls() => true;
     }
 
-    /// <summary>The current position comes from the setting NORMETO_LOCATION ("latitude,longitude"); distances on a sphere.</summary>
+    /// <summary>The current position comes from the setting NORMETO_LOCATION ("latitude,longitude"); distances on a sphere, in metres (as the map's distance text takes them).</summary>
     public class ConsoleLocationService : AbstractLocationService
     {
-        private const double EarthRadiusInKm = 6371.0;
+        private const double EarthRadiusInMetres = 6371000.0;
 
         public ConsoleLocationService(string location)
         {
@@ -62,8 +63,12 @@ namespace NormeTo.Console.Platform
                 && double.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out longitude))
             {
                 SetCurrentLocation(latitude, longitude);
+                HasPosition = true;
             }
         }
+
+        /// <summary>Whether the setting gave a position (a phone without a position fix gives none).</summary>
+        public bool HasPosition { get; }
 
         public override double CalculateDistanceBetween(double firstLatitude, double firstLongitude, double secondLatitude, double secondLongitude)
         {
@@ -72,7 +77,7 @@ namespace NormeTo.Console.Platform
             var dLongitude = Radians(secondLongitude - firstLongitude);
             var a = Math.Sin(dLatitude / 2) * Math.Sin(dLatitude / 2)
                 + Math.Cos(Radians(firstLatitude)) * Math.Cos(Radians(secondLatitude)) * Math.Sin(dLongitude / 2) * Math.Sin(dLongitude / 2);
-            return EarthRadiusInKm * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
+            return EarthRadiusInMetres * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
         }
     }
 
@@ -241,12 +246,24 @@ namespace NormeTo.Console.Platform
         }
     }
 
-    /// <summary>This machine has no geocoder: a search finds no places.</summary>
+    /// <summary>This machine has no geocoder: a search finds the addresses the app knows (its points of interest); none found is said.</summary>
     public class ConsoleReverseGeocoderService : IReverseGeocoderService
     {
-        public Task<IList<Geolocation>> FindGeolocationsForSearchString(string searchString, double centerLatitude, double centerLongitude, double latitudeDelta, double longitudeDelta)
+        private readonly Action<string> _print;
+
+        public ConsoleReverseGeocoderService(Action<string> print)
         {
-            return Task.FromResult<IList<Geolocation>>(new List<Geolocation>());
+            _print = print;
+        }
+
+        public async Task<IList<Geolocation>> FindGeolocationsForSearchString(string searchString, double centerLatitude, double centerLongitude, double latitudeDelta, double longitudeDelta)
+        {
+            var known = await Mvx.Resolve<IPointOfInterestDataService>().GetPointsOfInterest();
+            IList<Geolocation> found = known.Where(p => p.Address != null && p.Address.IndexOf(searchString, StringComparison.OrdinalIgnoreCase) >= 0)
+                .Select(p => new Geolocation { Title = p.Address, Latitude = p.Latitude, Longitude = p.Longitude }).ToList();
+            if (found.Count == 0)
+                _print("(no place found for \"" + searchString + "\")");
+            return found;
         }
     }
 

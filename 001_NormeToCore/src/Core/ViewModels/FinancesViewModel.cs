@@ -828,6 +828,16 @@ namespace NormeTo.Core
             }
 
             await SyncAsync();
+
+            // the background tasks the unlock asked for (web service resources, points of interest)
+            try
+            {
+                await automatedTasksService.ExecuteApplicableTasks(null, false);
+            }
+            catch (AutomatedTaskException e)
+            {
+                exceptionReportingService.ReportException(e.InnerException);
+            }
         }
 
         /// <summary>

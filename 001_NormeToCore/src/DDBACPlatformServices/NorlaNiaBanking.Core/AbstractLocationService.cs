@@ -25,7 +25,7 @@ namespace NormeTo.Core
             // 6	Summe der quadrierten Werte aus 5 bilden	
 
             double diffLats = firstLatitude - secondLatitude;
-            double diffLongs = (firstLongitude - secondLongitude) * Math.Cos(secondLatitude);
+            double diffLongs = (firstLongitude - secondLongitude) * Math.Cos(secondLatitude * Math.PI / 180);
 
             return ONE_DEGREE_INT_KM * (diffLats * diffLats + diffLongs * diffLongs);
         }
