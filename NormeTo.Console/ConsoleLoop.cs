@@ -25,6 +25,7 @@ namespace NormeTo.Console
   Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number
   back              closes the screen (the phone's back button)
   tab N             shows tab N of the screen that hosts tabs
+  menu              shows the screen that hosts the tabs (the side menu); its commands can be typed on every tab
   bg / fg           the app goes to the background / comes back to the foreground
   (empty line)      shows the screen again
   help              this text
@@ -182,6 +183,13 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                     _start.App.AppWillEnterForeground();
                     Presenter.VisibleWillAppear();
                     return true;
+                case "menu":
+                    if (Presenter.Host == null)
+                        _start.Print("(no screen hosts tabs)");
+                    else
+                        _start.Print("== " + Presenter.Host.GetType().Name + " (menu) ==" + Environment.NewLine + ScreenText.Render(Presenter.Host, _items, new Dictionary<string, string>()).TrimEnd());
+                    _showScreen = false;
+                    return true;
                 case "tab":
                     int tab;
                     if (words.Length == 2 && int.TryParse(words[1], out tab))
@@ -238,6 +246,12 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
         private void RunCommand(IMvxViewModel viewModel, string name, string argumentText)
         {
             var property = ScreenText.Named(ScreenText.Commands(viewModel), name);
+            // the side menu of the screen that hosts the tabs is at hand on every tab
+            if (property == null && Presenter.Host != null && ScreenText.Named(ScreenText.Commands(Presenter.Host), name) != null)
+            {
+                viewModel = Presenter.Host;
+                property = ScreenText.Named(ScreenText.Commands(viewModel), name);
+            }
             if (property == null)
             {
                 _start.Print("(" + viewModel.GetType().Name + " has no command " + name + "; help shows what can be typed)");
@@ -264,7 +278,8 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 _start.Print("(" + property.Name + " cannot run now)");
                 return;
             }
-            Try(property.Name, () => ConsolePresenter.RunAs(viewModel, () => command.Execute(argument)));
+            var owner = new ConsolePresenter.Owner { ViewModel = viewModel, FromMenu = ReferenceEquals(viewModel, Presenter.Host) };
+            Try(property.Name, () => ConsolePresenter.RunAs(owner, () => command.Execute(argument)));
         }
 
         /// <summary>Shows the dialog and takes the user's answer from the next line(s); false at the end of the input.</summary>

@@ -27,6 +27,7 @@ namespace NormeTo.Console
         {
             public IMvxViewModel ViewModel;
             public volatile bool Starting;
+            public bool FromMenu;
         }
 
         private sealed class Screen
@@ -70,6 +71,9 @@ namespace NormeTo.Console
             active = host?.ActiveTab ?? -1;
             return host?.Tabs.Select(t => t[0].ViewModel).ToList() ?? new List<IMvxViewModel>();
         }
+
+        /// <summary>The screen that hosts the tabs of the visible screen (on the phone: with the side menu), or null.</summary>
+        public IMvxViewModel Host => HostOfVisible()?.ViewModel;
 
         /// <summary>Runs <paramref name="action"/> as code of <paramref name="viewModel"/>.</summary>
         public static void RunAs(IMvxViewModel viewModel, Action action)
@@ -198,6 +202,17 @@ namespace NormeTo.Console
                 host.IsContainer = true;
 
             var switchTab = PresentationParameters.IsSwitchTabPresentationRequest(request) ? PresentationParameters.GetTabIndex(request) : -1;
+
+            // a choice in the side menu of the tab host: the tab of that screen, else the screen opens on the active tab
+            if (host != null && host.Tabs != null && owner.FromMenu && switchTab < 0)
+            {
+                var tabOfScreen = host.Tabs.FindIndex(t => t[0].ViewModel.GetType() == screen.ViewModel.GetType());
+                if (tabOfScreen >= 0)
+                    host.ActiveTab = tabOfScreen;
+                else
+                    host.Tabs[host.ActiveTab].Add(screen);
+                return;
+            }
 
             if (host != null && (host.Tabs != null || found.stack.IndexOf(host) < found.stack.Count - 1))
             {

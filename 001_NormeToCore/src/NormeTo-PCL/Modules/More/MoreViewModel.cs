@@ -157,6 +157,7 @@ namespace NormeTo.Core
                 || this.isCardMoreOptionActive != isCardManagementEnabled)
             {
                 this.isCashMoreOptionActive = hasCashAccount;
+                this.isTelephoneBankingActive = isTelephoneBankingEnabled;
                 Items = await GetItems(this.isCashMoreOptionActive);
 
                 if (this.deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Android && this.showTemplateListView)

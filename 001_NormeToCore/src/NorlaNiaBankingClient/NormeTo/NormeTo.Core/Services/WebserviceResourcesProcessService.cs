@@ -194,8 +194,12 @@ namespace NormeTo.Core
             where T : IWebServiceUpdatableResource
         {
             // Download the content
-            await webserviceResourcesBackendService.GetContent(webserviceResource.Name).ConfigureAwait(false);
-            resourcesToUpdate.Add(convertCallback(webserviceResource));
+            string content = await webserviceResourcesBackendService.GetContent(webserviceResource.Name).ConfigureAwait(false);
+            T resource = convertCallback(webserviceResource);
+            // an info text keeps its text: the legal screen and the terms of service read it
+            if (resource is InfoText infoText)
+                infoText.Content = content;
+            resourcesToUpdate.Add(resource);
         }
     }
 }
