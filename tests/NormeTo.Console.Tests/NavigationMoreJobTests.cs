@@ -1,0 +1,58 @@
+using System.IO;
+using System.Linq;
+using NormeTo.Core;
+using Xunit;
+
+namespace NormeTo.Console.Tests
+{
+    /// <summary>Issue 22: the side menu, the "More" screen, support and the legal texts, typed into the program's start.</summary>
+    public class NavigationMoreJobTests
+    {
+        private const string OnBoarding =
+            "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\n";
+
+        private static void Unlocked(FreshStart start, string input)
+        {
+            start.Launch(OnBoarding);
+            start.Launch("PasswordInput = Geheim-2026\nValidatePassword\n" + input);
+        }
+
+        [Fact]
+        public void SideMenu_OpensScreensAndTabs_SupportHandsHotlineAndMailToThePlatform()
+        {
+            FreshStart.Run(start =>
+            {
+                Unlocked(start, "ShowPointOfInterestMapViewModel\nShowSupportViewModel\nItemSelected 1\n1\nItemSelected 3\n");
+
+                Assert.IsType<SupportViewModel>(start.Start.Presenter.Visible);
+                Assert.IsType<PointOfInterestMapViewModel>(start.Start.Presenter.Path[start.Start.Presenter.Path.Count - 2]);
+                var output = start.Output.ToString();
+                Assert.Contains("(call +490000000000)", output);
+                var mail = Directory.GetFiles(Path.Combine(start.DataFolder, "shared"), "mail-*").Single();
+                Assert.StartsWith("To: support@examplebank.example", File.ReadAllText(mail));
+            });
+        }
+
+        [Fact]
+        public void Legal_ShowsTheBanksTexts_AndTheBundledTextForOneTheBankDoesNotKnow()
+        {
+            FreshStart.Run(start =>
+            {
+                Unlocked(start, "tab 5\nSelectItem 2.4\n");
+
+                var legal = Assert.IsType<LegalViewModel>(start.Start.Presenter.Visible);
+                Assert.Contains(legal.Items, i => i.Name == "Impressum" && i.Content.Contains("DRAVAVAN Bank (Stand-in)"));
+                Assert.Contains(legal.Items, i => i.Name == "Nutzungsbedingungen" && i.Content.Contains("content=\"2\""));
+                // the bank serves no cash terms: the bundled text stands in
+                Assert.Contains(legal.Items, i => i.Name == "Nutzungsbedingungen Bargeld" && i.Content.Contains("content=\"1\""));
+
+                var cashTerms = legal.Items.Select((item, index) => (item, index)).Single(p => p.item.Name == "Nutzungsbedingungen Bargeld").index + 1;
+                start.Launch("PasswordInput = Geheim-2026\nValidatePassword\ntab 5\nSelectItem 2.4\nShowAbstractWebViewViewModel " + cashTerms + "\n");
+
+                var webView = Assert.IsType<WebViewViewModel>(start.Start.Presenter.Visible);
+                Assert.Equal("Nutzungsbedingungen Bargeld", webView.Title);
+                Assert.Contains("Zahlschein", webView.Content);
+            });
+        }
+    }
+}
