@@ -1,5 +1,8 @@
+using System;
 using System.IO;
 using System.Linq;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
 
@@ -52,6 +55,30 @@ namespace NormeTo.Console.Tests
                 var webView = Assert.IsType<WebViewViewModel>(start.Start.Presenter.Visible);
                 Assert.Equal("Nutzungsbedingungen Bargeld", webView.Title);
                 Assert.Contains("Zahlschein", webView.Content);
+            });
+        }
+
+        [Fact]
+        public void EldarelTerms_ShowTheBanksVersion_AndTheirAcceptanceIsKept()
+        {
+            FreshStart.Run(start =>
+            {
+                Unlocked(start, "tab 2\n");
+                // the photo remittance opens the terms; on this machine it stops earlier (no camera), so they are opened as it does
+                var remittance = Assert.IsType<NewRemittanceViewModel>(start.Start.Presenter.Visible);
+                ConsolePresenter.RunAs(remittance, () => start.Start.Presenter.Show(new MvxViewModelRequest(typeof(EldarelToSViewModel), null, null, null)));
+                var service = Mvx.Resolve<IEldarelToSService>();
+                Assert.False(start.Await(service.HasAcceptedCurrentToS()));
+                for (var i = 0; i < 200 && !(start.Start.Presenter.Visible is EldarelToSViewModel shown && shown.Content != null); i++)
+                    start.Start.Ui.RunPending(TimeSpan.FromMilliseconds(50));
+
+                var eldarelTerms = Assert.IsType<EldarelToSViewModel>(start.Start.Presenter.Visible);
+                Assert.Contains("Fassung 2 der DRAVAVAN Bank", eldarelTerms.Content);
+                eldarelTerms.AcceptToSCommand.Execute(null);
+                for (var i = 0; i < 100 && !start.Await(service.HasAcceptedCurrentToS()); i++)
+                    start.Start.Ui.RunPending(TimeSpan.FromMilliseconds(50));
+
+                Assert.True(start.Await(service.HasAcceptedCurrentToS()));
             });
         }
     }
