@@ -221,6 +221,8 @@ namespace NormeTo.Console
                     var index = found.stack.IndexOf(host);
                     host.Tabs = new List<List<Screen>> { found.stack.Skip(index + 1).ToList() };
                     found.stack.RemoveRange(index + 1, found.stack.Count - index - 1);
+                    // the host shows again, as the frame (side menu, tab bar) around its tabs
+                    Appear(host.ViewModel);
                 }
                 if (switchTab >= 0 && switchTab < host.Tabs.Count)
                 {

@@ -81,5 +81,24 @@ namespace NormeTo.Console.Tests
                 Assert.True(start.Await(service.HasAcceptedCurrentToS()));
             });
         }
+
+        [Fact]
+        public void MoreBadge_CountsTheTelephoneBankingHighlight_AndMoreOffersTelephoneBanking()
+        {
+            FreshStart.Run(start =>
+            {
+                Unlocked(start, "");
+                // what a synchronisation keeps from the bank's XKOLB "mobil" answer
+                start.Await(Mvx.Resolve<ITelephoneBankingRelatedDataDataService>().InsertOrReplace(
+                    new TelephoneBankingRelatedData { BankContactId = 1, TelephoneBankingEnabled = true, TelephoneBankingHighlight = true }));
+
+                start.Launch("PasswordInput = Geheim-2026\nValidatePassword\ntab 5\n");
+
+                var more = Assert.IsType<MoreViewModel>(start.Start.Presenter.Visible);
+                Assert.Contains(more.Items.SelectMany(section => section.MoreItems), item => item.Title == "Telefonbanking");
+                Assert.True(((RootViewModel)start.Start.Presenter.Host).IsNewMenuItemAvailable);
+                Assert.Equal(1, start.Await(Mvx.Resolve<IMobileMenuChangeService>().GetMoreBadgeValue()));
+            });
+        }
     }
 }
