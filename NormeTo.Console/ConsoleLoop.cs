@@ -25,7 +25,7 @@ namespace NormeTo.Console
   Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number
   back              closes the screen (the phone's back button)
   tab N             shows tab N of the screen that hosts tabs
-  menu              shows the screen that hosts the tabs (the side menu); its commands can be typed on every tab
+  menu              shows the screens that host the tabs (the side menu); their commands can be typed on every tab
   bg / fg           the app goes to the background / comes back to the foreground
   (empty line)      shows the screen again
   help              this text
@@ -184,10 +184,10 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                     Presenter.VisibleWillAppear();
                     return true;
                 case "menu":
-                    if (Presenter.Host == null)
+                    if (Presenter.Hosts.Count == 0)
                         _start.Print("(no screen hosts tabs)");
-                    else
-                        _start.Print("== " + Presenter.Host.GetType().Name + " (menu) ==" + Environment.NewLine + ScreenText.Render(Presenter.Host, _items, new Dictionary<string, string>()).TrimEnd());
+                    foreach (var host in Presenter.Hosts)
+                        _start.Print("== " + host.GetType().Name + " (menu) ==" + Environment.NewLine + ScreenText.Render(host, _items, new Dictionary<string, string>()).TrimEnd());
                     _showScreen = false;
                     return true;
                 case "tab":
@@ -246,10 +246,11 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
         private void RunCommand(IMvxViewModel viewModel, string name, string argumentText)
         {
             var property = ScreenText.Named(ScreenText.Commands(viewModel), name);
-            // the side menu of the screen that hosts the tabs is at hand on every tab
-            if (property == null && Presenter.Host != null && ScreenText.Named(ScreenText.Commands(Presenter.Host), name) != null)
+            // the side menu of the screens that host the tabs is at hand on every tab
+            var host = property == null ? Presenter.Hosts.FirstOrDefault(h => ScreenText.Named(ScreenText.Commands(h), name) != null) : null;
+            if (host != null)
             {
-                viewModel = Presenter.Host;
+                viewModel = host;
                 property = ScreenText.Named(ScreenText.Commands(viewModel), name);
             }
             if (property == null)
@@ -278,7 +279,7 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 _start.Print("(" + property.Name + " cannot run now)");
                 return;
             }
-            var owner = new ConsolePresenter.Owner { ViewModel = viewModel, FromMenu = ReferenceEquals(viewModel, Presenter.Host) };
+            var owner = new ConsolePresenter.Owner { ViewModel = viewModel, FromMenu = Presenter.Hosts.Contains(viewModel) };
             Try(property.Name, () => ConsolePresenter.RunAs(owner, () => command.Execute(argument)));
         }
 

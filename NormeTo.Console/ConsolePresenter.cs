@@ -72,8 +72,8 @@ namespace NormeTo.Console
             return host?.Tabs.Select(t => t[0].ViewModel).ToList() ?? new List<IMvxViewModel>();
         }
 
-        /// <summary>The screen that hosts the tabs of the visible screen (on the phone: with the side menu), or null.</summary>
-        public IMvxViewModel Host => HostOfVisible()?.ViewModel;
+        /// <summary>The screens that host the tabs around the visible screen (on the phone: with the side menu), innermost first.</summary>
+        public IList<IMvxViewModel> Hosts => PathScreens().Where(p => p.screen.Tabs != null).Select(p => p.screen.ViewModel).Reverse().ToList();
 
         /// <summary>Runs <paramref name="action"/> as code of <paramref name="viewModel"/>.</summary>
         public static void RunAs(IMvxViewModel viewModel, Action action)
@@ -221,8 +221,9 @@ namespace NormeTo.Console
                     var index = found.stack.IndexOf(host);
                     host.Tabs = new List<List<Screen>> { found.stack.Skip(index + 1).ToList() };
                     found.stack.RemoveRange(index + 1, found.stack.Count - index - 1);
-                    // the host shows again, as the frame (side menu, tab bar) around its tabs
-                    Appear(host.ViewModel);
+                    // a shown host shows again, as the frame (side menu, tab bar) around its tabs
+                    if (PathScreens().Any(p => p.screen == host))
+                        Appear(host.ViewModel);
                 }
                 if (switchTab >= 0 && switchTab < host.Tabs.Count)
                 {

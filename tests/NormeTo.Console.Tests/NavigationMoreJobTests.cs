@@ -96,7 +96,7 @@ namespace NormeTo.Console.Tests
 
                 var more = Assert.IsType<MoreViewModel>(start.Start.Presenter.Visible);
                 Assert.Contains(more.Items.SelectMany(section => section.MoreItems), item => item.Title == "Telefonbanking");
-                Assert.True(((RootViewModel)start.Start.Presenter.Host).IsNewMenuItemAvailable);
+                Assert.True(((RootViewModel)start.Start.Presenter.Hosts.Last()).IsNewMenuItemAvailable);
                 Assert.Equal(1, start.Await(Mvx.Resolve<IMobileMenuChangeService>().GetMoreBadgeValue()));
             });
         }
