@@ -25,7 +25,6 @@ namespace NormeTo.Console
   Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number
   back              closes the screen (the phone's back button)
   tab N             shows tab N of the screen that hosts tabs
-  menu              shows the screens that host the tabs (the side menu); their commands can be typed on every tab
   bg / fg           the app goes to the background / comes back to the foreground
   (empty line)      shows the screen again
   help              this text
@@ -141,7 +140,8 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             var text = "== " + viewModel.GetType().Name + " ==" + Environment.NewLine
                 + "  (screens: " + string.Join(" > ", Presenter.Path.Select(vm => vm.GetType().Name)) + ")" + Environment.NewLine
                 + (tabs.Count > 0 ? "  (tabs: " + string.Join("  ", tabs.Select((t, i) => (i == activeTab ? "*" : "") + (i + 1) + " " + t.GetType().Name)) + ")" + Environment.NewLine : "")
-                + body.TrimEnd();
+                + body.TrimEnd()
+                + string.Concat(Presenter.VisibleHosts.Select(h => Environment.NewLine + "  (" + h.GetType().Name + ": " + string.Join(", ", ScreenText.Commands(h).Select(c => c.Name)) + ")"));
             _start.Print(text);
             lock (_shownLock)
                 _shown = simpleValues;
@@ -182,13 +182,6 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 case "fg":
                     _start.App.AppWillEnterForeground();
                     Presenter.VisibleWillAppear();
-                    return true;
-                case "menu":
-                    if (Presenter.Hosts.Count == 0)
-                        _start.Print("(no screen hosts tabs)");
-                    foreach (var host in Presenter.Hosts)
-                        _start.Print("== " + host.GetType().Name + " (menu) ==" + Environment.NewLine + ScreenText.Render(host, _items, new Dictionary<string, string>()).TrimEnd());
-                    _showScreen = false;
                     return true;
                 case "tab":
                     int tab;
@@ -246,12 +239,13 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
         private void RunCommand(IMvxViewModel viewModel, string name, string argumentText)
         {
             var property = ScreenText.Named(ScreenText.Commands(viewModel), name);
-            // the side menu of the screens that host the tabs is at hand on every tab
-            var host = property == null ? Presenter.Hosts.FirstOrDefault(h => ScreenText.Named(ScreenText.Commands(h), name) != null) : null;
+            // the tab hosts that show with the screen take their commands too; what they open shows over the screen
+            var owner = viewModel;
+            var host = property == null ? Presenter.VisibleHosts.LastOrDefault(h => ScreenText.Named(ScreenText.Commands(h), name) != null) : null;
             if (host != null)
             {
                 viewModel = host;
-                property = ScreenText.Named(ScreenText.Commands(viewModel), name);
+                property = ScreenText.Named(ScreenText.Commands(host), name);
             }
             if (property == null)
             {
@@ -279,7 +273,6 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 _start.Print("(" + property.Name + " cannot run now)");
                 return;
             }
-            var owner = new ConsolePresenter.Owner { ViewModel = viewModel, FromMenu = Presenter.Hosts.Contains(viewModel) };
             Try(property.Name, () => ConsolePresenter.RunAs(owner, () => command.Execute(argument)));
         }
 

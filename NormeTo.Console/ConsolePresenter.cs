@@ -27,7 +27,6 @@ namespace NormeTo.Console
         {
             public IMvxViewModel ViewModel;
             public volatile bool Starting;
-            public bool FromMenu;
         }
 
         private sealed class Screen
@@ -71,9 +70,6 @@ namespace NormeTo.Console
             active = host?.ActiveTab ?? -1;
             return host?.Tabs.Select(t => t[0].ViewModel).ToList() ?? new List<IMvxViewModel>();
         }
-
-        /// <summary>The screens that host the tabs around the visible screen (on the phone: with the side menu), innermost first.</summary>
-        public IList<IMvxViewModel> Hosts => PathScreens().Where(p => p.screen.Tabs != null).Select(p => p.screen.ViewModel).Reverse().ToList();
 
         /// <summary>Runs <paramref name="action"/> as code of <paramref name="viewModel"/>.</summary>
         public static void RunAs(IMvxViewModel viewModel, Action action)
@@ -203,17 +199,6 @@ namespace NormeTo.Console
 
             var switchTab = PresentationParameters.IsSwitchTabPresentationRequest(request) ? PresentationParameters.GetTabIndex(request) : -1;
 
-            // a choice in the side menu of the tab host: the tab of that screen, else the screen opens on the active tab
-            if (host != null && host.Tabs != null && owner.FromMenu && switchTab < 0)
-            {
-                var tabOfScreen = host.Tabs.FindIndex(t => t[0].ViewModel.GetType() == screen.ViewModel.GetType());
-                if (tabOfScreen >= 0)
-                    host.ActiveTab = tabOfScreen;
-                else
-                    host.Tabs[host.ActiveTab].Add(screen);
-                return;
-            }
-
             if (host != null && (host.Tabs != null || found.stack.IndexOf(host) < found.stack.Count - 1))
             {
                 if (host.Tabs == null)
@@ -221,9 +206,6 @@ namespace NormeTo.Console
                     var index = found.stack.IndexOf(host);
                     host.Tabs = new List<List<Screen>> { found.stack.Skip(index + 1).ToList() };
                     found.stack.RemoveRange(index + 1, found.stack.Count - index - 1);
-                    // a shown host shows again, as the frame (side menu, tab bar) around its tabs
-                    if (PathScreens().Any(p => p.screen == host))
-                        Appear(host.ViewModel);
                 }
                 if (switchTab >= 0 && switchTab < host.Tabs.Count)
                 {
@@ -277,16 +259,46 @@ namespace NormeTo.Console
         /// <summary>Applies a change of the screens; the screen that stops being visible leaves, the new one shows.</summary>
         private void Change(Action change)
         {
+            var hostsBefore = Hosts();
             change();
             var now = VisibleStack()?.LastOrDefault()?.ViewModel;
-            if (ReferenceEquals(now, _visible))
+            var hosts = Hosts();
+            if (ReferenceEquals(now, _visible) && hosts.SequenceEqual(hostsBefore))
                 return;
             var before = _visible;
-            Disappear(before);
+            if (!ReferenceEquals(now, before))
+                Disappear(before);
+            // a tab host shows while the first screen of one of its tabs is visible
+            foreach (var host in hostsBefore.Except(hosts))
+                Disappear(host);
+            foreach (var host in hosts.Except(hostsBefore))
+                Appear(host);
+            if (ReferenceEquals(now, before))
+                return;
             _visible = now;
             Version++;
             Appear(now);
             VisibleChanged?.Invoke(before, now);
+        }
+
+        /// <summary>The tab hosts that show with the visible screen, outermost first.</summary>
+        public IList<IMvxViewModel> VisibleHosts => Hosts();
+
+        private List<IMvxViewModel> Hosts()
+        {
+            var hosts = new List<IMvxViewModel>();
+            var stack = _screens;
+            while (stack.Count > 0 && stack[stack.Count - 1].Tabs != null)
+            {
+                // a screen opened over the first screen of a tab covers the hosts around it
+                if (stack != _screens && stack.Count > 1)
+                    hosts.Clear();
+                hosts.Add(stack[stack.Count - 1].ViewModel);
+                stack = stack[stack.Count - 1].Tabs[stack[stack.Count - 1].ActiveTab];
+            }
+            if (stack != _screens && stack.Count > 1)
+                hosts.Clear();
+            return hosts;
         }
 
         private static void Appear(IMvxViewModel viewModel)

@@ -21,11 +21,11 @@ namespace NormeTo.Console.Tests
         }
 
         [Fact]
-        public void SideMenu_OpensScreensAndTabs_SupportHandsHotlineAndMailToThePlatform()
+        public void SideMenu_OpensSupportOverTheTab_SupportHandsHotlineAndMailToThePlatform()
         {
             FreshStart.Run(start =>
             {
-                Unlocked(start, "ShowPointOfInterestMapViewModel\nShowSupportViewModel\nItemSelected 1\n1\nItemSelected 3\n");
+                Unlocked(start, "tab 3\nShowSupportViewModel\nItemSelected 1\n1\nItemSelected 3\n");
 
                 Assert.IsType<SupportViewModel>(start.Start.Presenter.Visible);
                 Assert.IsType<PointOfInterestMapViewModel>(start.Start.Presenter.Path[start.Start.Presenter.Path.Count - 2]);
@@ -96,7 +96,7 @@ namespace NormeTo.Console.Tests
 
                 var more = Assert.IsType<MoreViewModel>(start.Start.Presenter.Visible);
                 Assert.Contains(more.Items.SelectMany(section => section.MoreItems), item => item.Title == "Telefonbanking");
-                Assert.True(((RootViewModel)start.Start.Presenter.Hosts.Last()).IsNewMenuItemAvailable);
+                Assert.True(((RootViewModel)start.Start.Presenter.VisibleHosts.First()).IsNewMenuItemAvailable);
                 Assert.Equal(1, start.Await(Mvx.Resolve<IMobileMenuChangeService>().GetMoreBadgeValue()));
             });
         }
