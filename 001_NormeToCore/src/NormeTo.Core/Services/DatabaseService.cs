@@ -32,6 +32,7 @@ namespace NormeTo.Core
         private readonly ICryptoService              cryptoService;
         private readonly JsonSerializerSettings      jsonSerializerSettings;
         private readonly Random                      random = new Random();
+        private readonly object                      encryptionLock = new object();
         private readonly byte[]                      protoMasterKEK = Convert.FromBase64String("AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAA=");
 
         public DatabaseService(IConfigurationService configurationService, INMDatabaseHelperService databaseHelperService, INMDatabaseFileService databaseFileService, IMasterKeyService masterKeyService, ICryptoService cryptoService)
@@ -531,6 +532,8 @@ namespace NormeTo.Core
 
         protected void ProcessEncryption<S>(S obj, Action<S> dbAction) where S : BaseDatabaseObject
         {
+            // the encrypted data lives on the object until it is written: two writes of one object must not interleave
+            lock (this.encryptionLock)
             try
             {
                 this.EncryptData(obj);
@@ -545,6 +548,8 @@ namespace NormeTo.Core
 
         protected void ProcessEncryption<S>(IEnumerable<S> objs, Action<IEnumerable<S>> dbAction) where S : BaseDatabaseObject
         {
+            // the encrypted data lives on the object until it is written: two writes of one object must not interleave
+            lock (this.encryptionLock)
             try
             {
                 foreach (var obj in objs)
