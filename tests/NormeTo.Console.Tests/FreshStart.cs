@@ -3,6 +3,8 @@ using System.IO;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
+using MvvmCross.Platform;
+using NormeTo.Core;
 using Xunit;
 
 // one app at a time: the IoC container of the MvvmCross stand-in is static
@@ -56,6 +58,7 @@ namespace NormeTo.Console.Tests
         public void Launch(string input = "")
         {
             Output = new StringWriter();
+            StopLockTimer();
             Start = new ConsoleStart(DataFolder, TextWriter.Synchronized(Output), TextWriter.Null);
             var launch = Start.Launch();
             var loop = new ConsoleLoop(Start, new StringReader(input), true);
@@ -96,8 +99,16 @@ namespace NormeTo.Console.Tests
             Await(task.ContinueWith(t => { t.GetAwaiter().GetResult(); return true; }, TaskScheduler.Default));
         }
 
+        /// <summary>The app that ran before must not lock the next one: its inactivity timer would show the unlock screen there.</summary>
+        private void StopLockTimer()
+        {
+            if (Start != null)
+                Mvx.Resolve<IAppLockService>().PauseInactivityTimer();
+        }
+
         public void Dispose()
         {
+            StopLockTimer();
             Environment.SetEnvironmentVariable("DDBAC_BANK_DATA", null);
             try
             {
