@@ -4,16 +4,13 @@ using System.Linq;
 using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
     /// <summary>Issue 13: account movements, movement and account details, depot, typed into the program's start.</summary>
     public class AccountMovementsJobTests
     {
-        internal const string SetUp =
-            "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\n";
-
-        internal const string Unlock = "PasswordInput = Geheim-2026\nValidatePassword\n";
 
         internal const string AddDravavanContact =
             "ShowAddBankContactRootViewModel\nDravavanUserId = 4711000001\nShowDravavanUserId\nShowPinTanMethodViewModel\n" +
@@ -39,7 +36,7 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
-                start.Launch(SetUp);
+                start.Launch(OnBoarding);
                 start.Launch(Unlock + AddDravavanContact + "SelectAccount 1.2\n");
                 var list = Assert.IsType<AccountMovementListViewModel>(start.Start.Presenter.Visible);
                 Assert.Equal(new[] { "Bestellung 0815", "Abschlag Gas", "Miete", "Gehalt" }, list.AccountMovementItems.Select(m => m.IntendedUse));
@@ -64,7 +61,7 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
-                start.Launch(SetUp);
+                start.Launch(OnBoarding);
                 start.Launch(Unlock + AddDravavanContact +
                     "SelectAccount 1.2\nShowAccountDetail\nEditName\nName = Haushalt\nClose\nShareAccountDetail\nClose\nback\n" +
                     "SelectAccount 1.3\nShowAccountDetail\nToggleAccountVisibility\n1\nClose\nback\n");
@@ -85,7 +82,7 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
-                start.Launch(SetUp);
+                start.Launch(OnBoarding);
                 start.Launch(Unlock + AddDravavanContact + "SelectAccount 1.4\n");
                 var depot = Assert.IsType<DepotListViewModel>(start.Start.Presenter.Visible);
                 Assert.Equal(new[] { "iShares Core MSCI World", "Bundesanleihe 2024/2034" }, depot.DepotItems.Select(d => d.StockName));

@@ -4,16 +4,13 @@ using MvvmCross.Platform;
 using NormeTo.Core;
 using QuasaDex.Data.Sqlite;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
     /// <summary>Issue 11: adding a bank contact (easy-setup code, ordinary bank) and administering a PIN/TAN contact.</summary>
     public class BankContactJobTests
     {
-        private const string OnBoarding =
-            "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\n";
-
-        private const string Unlock = "PasswordInput = Geheim-2026\nValidatePassword\n";
 
         private const string AddDravavanPinTanContact =
             Unlock + "ShowAddBankContactRootViewModel\nDravavanUserId = 4711000001\nShowDravavanUserId\nShowPinTanMethodViewModel\n" +

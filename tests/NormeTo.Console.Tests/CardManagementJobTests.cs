@@ -1,6 +1,7 @@
 using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
@@ -12,7 +13,7 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
-                start.Launch(TelephoneBankingJobTests.OnBoarding);
+                start.Launch(OnBoarding);
                 start.Launch(TelephoneBankingJobTests.UnlockAndAddDravavanContact);
                 // back in the foreground, the app loads the bank's web-service resources, the card images among them
                 start.Type("bg\nfg\n");

@@ -24,6 +24,12 @@ namespace NormeTo.Console.Tests
             Environment.SetEnvironmentVariable("DDBAC_BANK_DATA", Path.Combine(DataFolder, "bank.json"));
         }
 
+        /// <summary>Sets the app password Geheim-2026 at onboarding.</summary>
+        internal const string OnBoarding = "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\n";
+
+        /// <summary>Unlocks the app with that password.</summary>
+        internal const string Unlock = "PasswordInput = Geheim-2026\nValidatePassword\n";
+
         public string DataFolder { get; }
 
         /// <summary>The screens and alerts written by the last launch.</summary>

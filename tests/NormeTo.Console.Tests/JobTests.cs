@@ -2,17 +2,13 @@ using System.Linq;
 using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
     /// <summary>The first jobs, typed into the program's start as a user would.</summary>
     public class JobTests
     {
-        private const string OnBoarding =
-            "ShowOnBoardingEnterAppPasswordViewModel\n" +
-            "NewPassword = Geheim-2026\n" +
-            "NewPasswordValidation = Geheim-2026\n" +
-            "SetAppPassword\n";
 
         private const string UnlockAndAddDravavanContact =
             "PasswordInput = Geheim-2026\n" +

@@ -4,16 +4,13 @@ using DDBAC.Net;
 using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
     /// <summary>Issue 12 (and the blocked contact of issue 11): the key-file contact of the DRAVAVAN user 4711000002.</summary>
     public class KeyFileContactJobTests
     {
-        private const string OnBoarding =
-            "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\n";
-
-        private const string Unlock = "PasswordInput = Geheim-2026\nValidatePassword\n";
 
         // the easy-setup code hands bank code and user id in; the bank key's fingerprint is confirmed with 1
         private const string SubmitKeyFromEasySetupCode =

@@ -5,14 +5,13 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
     /// <summary>Issue 22: the side menu, the "More" screen, support and the legal texts, typed into the program's start.</summary>
     public class NavigationMoreJobTests
     {
-        private const string OnBoarding =
-            "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\n";
 
         private static void Unlocked(FreshStart start, string input)
         {

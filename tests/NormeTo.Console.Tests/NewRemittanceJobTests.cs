@@ -2,6 +2,7 @@ using System.Linq;
 using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
@@ -11,8 +12,6 @@ namespace NormeTo.Console.Tests
         private const string OnBoardingAndDravavanContact =
             "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\nDone\n" +
             "ShowAddBankContactRootViewModel\nDravavanUserId = 4711000001\nShowDravavanUserId\nShowPinTanMethodViewModel\nPin = 24680\nSendUserData\n";
-
-        private const string Unlock = "PasswordInput = Geheim-2026\nValidatePassword\n";
 
         // remittee typed in the search, then IBAN (item 1.2), amount and purpose (item 1.3)
         private static string Typed(string iban, string amount) =>

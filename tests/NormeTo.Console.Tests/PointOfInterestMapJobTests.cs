@@ -2,14 +2,13 @@ using System;
 using System.Linq;
 using NormeTo.Core;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
     /// <summary>Issue 19: the ATM and branch map, typed into the program's start at a position in Berlin.</summary>
     public class PointOfInterestMapJobTests
     {
-        private const string OnBoarding =
-            "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\n";
 
         private static void InBerlin(FreshStart start, string input)
         {

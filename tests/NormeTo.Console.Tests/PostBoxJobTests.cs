@@ -4,6 +4,7 @@ using Newtonsoft.Json.Linq;
 using NormeTo.Core;
 using Xunit;
 using static NormeTo.Console.Tests.AccountMovementsJobTests;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
@@ -15,7 +16,7 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
-                start.Launch(SetUp);
+                start.Launch(OnBoarding);
                 start.Launch(Unlock + AddDravavanContact + "tab 4\n24680\n2\n");
                 var all = Assert.IsType<AllPostViewModel>(start.Start.Presenter.Visible);
                 WaitFor(start, () => all.Items.Count == 3);
@@ -50,7 +51,7 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
-                start.Launch(SetUp);
+                start.Launch(OnBoarding);
                 start.Launch(Unlock + AddDravavanContact);
                 var bank = JObject.Parse(File.ReadAllText(Path.Combine(start.DataFolder, "bank.json")));
                 foreach (var account in bank["Accounts"])

@@ -2,14 +2,13 @@ using System.Linq;
 using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
     /// <summary>Issue 10: security settings (app password, lock time, fingerprint switches) and removing all app data.</summary>
     public class SecuritySettingsJobTests
     {
-        private const string OnBoarding =
-            "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\n";
 
         [Fact]
         public void ChangeAppPassword_NewUnlocks_OldNoLonger_StoredDataStillDecrypts()

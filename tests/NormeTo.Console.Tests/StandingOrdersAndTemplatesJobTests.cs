@@ -4,6 +4,7 @@ using System.Linq;
 using MvvmCross.Platform;
 using NormeTo.Core;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
@@ -13,8 +14,6 @@ namespace NormeTo.Console.Tests
         private const string OnBoardingAndDravavanContact =
             "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\nDone\n" +
             "ShowAddBankContactRootViewModel\nDravavanUserId = 4711000001\nShowDravavanUserId\nShowPinTanMethodViewModel\nPin = 24680\nSendUserData\n";
-
-        private const string Unlock = "PasswordInput = Geheim-2026\nValidatePassword\n";
 
         private const string Pin = "24680\n1\n";
 

@@ -7,14 +7,13 @@ using MvvmCross.Platform;
 using NormeTo.Core;
 using SecureMessaging.Crypto;
 using Xunit;
+using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
     /// <summary>Issue 20: telephone banking on the stand-in bank's XKOLB data of the DRAVAVAN PIN/TAN user.</summary>
     public class TelephoneBankingJobTests
     {
-        internal const string OnBoarding =
-            "ShowOnBoardingEnterAppPasswordViewModel\nNewPassword = Geheim-2026\nNewPasswordValidation = Geheim-2026\nSetAppPassword\n";
 
         internal const string UnlockAndAddDravavanContact =
             "PasswordInput = Geheim-2026\nValidatePassword\nShowAddBankContactRootViewModel\nDravavanUserId = 4711000001\nShowDravavanUserId\n" +
