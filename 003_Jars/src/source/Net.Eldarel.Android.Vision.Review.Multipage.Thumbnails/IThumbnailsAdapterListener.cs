@@ -11,15 +11,15 @@ namespace Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails
 	{
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.review.multipage.thumbnails']/interface[@name='ThumbnailsAdapterListener']/method[@name='onPlusButtonClicked' and count(parameter)=0]"
-		[Register ("onPlusButtonClicked", "()V", "GetOnPlusButtonClickedHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsAdapterListenerInvoker, GVLXamarinAndroid")]
+		[Register ("onPlusButtonClicked", "()V", "GetOnPlusButtonClickedHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsAdapterListenerInvoker, Net.Eldarel.Android.Vision")]
 		void OnPlusButtonClicked ();
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.review.multipage.thumbnails']/interface[@name='ThumbnailsAdapterListener']/method[@name='onThumbnailMoved' and count(parameter)=0]"
-		[Register ("onThumbnailMoved", "()V", "GetOnThumbnailMovedHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsAdapterListenerInvoker, GVLXamarinAndroid")]
+		[Register ("onThumbnailMoved", "()V", "GetOnThumbnailMovedHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsAdapterListenerInvoker, Net.Eldarel.Android.Vision")]
 		void OnThumbnailMoved ();
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.review.multipage.thumbnails']/interface[@name='ThumbnailsAdapterListener']/method[@name='onThumbnailSelected' and count(parameter)=1 and parameter[1][@type='int']]"
-		[Register ("onThumbnailSelected", "(I)V", "GetOnThumbnailSelected_IHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsAdapterListenerInvoker, GVLXamarinAndroid")]
+		[Register ("onThumbnailSelected", "(I)V", "GetOnThumbnailSelected_IHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsAdapterListenerInvoker, Net.Eldarel.Android.Vision")]
 		void OnThumbnailSelected (int p0);
 
 	}

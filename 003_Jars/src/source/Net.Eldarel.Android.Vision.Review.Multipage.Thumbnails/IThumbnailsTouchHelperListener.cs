@@ -12,11 +12,11 @@ namespace Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails
 	{
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.review.multipage.thumbnails']/interface[@name='ThumbnailsTouchHelperListener']/method[@name='onDragFinished' and count(parameter)=0]"
-		[Register ("onDragFinished", "()V", "GetOnDragFinishedHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsTouchHelperListenerInvoker, GVLXamarinAndroid")]
+		[Register ("onDragFinished", "()V", "GetOnDragFinishedHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsTouchHelperListenerInvoker, Net.Eldarel.Android.Vision")]
 		void OnDragFinished ();
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.review.multipage.thumbnails']/interface[@name='ThumbnailsTouchHelperListener']/method[@name='onItemMove' and count(parameter)=4 and parameter[1][@type='android.support.v7.widget.RecyclerView.ViewHolder'] and parameter[2][@type='int'] and parameter[3][@type='android.support.v7.widget.RecyclerView.ViewHolder'] and parameter[4][@type='int']]"
-		[Register ("onItemMove", "(Landroid/support/v7/widget/RecyclerView$ViewHolder;ILandroid/support/v7/widget/RecyclerView$ViewHolder;I)Z", "GetOnItemMove_Landroid_support_v7_widget_RecyclerView_ViewHolder_ILandroid_support_v7_widget_RecyclerView_ViewHolder_IHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsTouchHelperListenerInvoker, GVLXamarinAndroid")]
+		[Register ("onItemMove", "(Landroid/support/v7/widget/RecyclerView$ViewHolder;ILandroid/support/v7/widget/RecyclerView$ViewHolder;I)Z", "GetOnItemMove_Landroid_support_v7_widget_RecyclerView_ViewHolder_ILandroid_support_v7_widget_RecyclerView_ViewHolder_IHandler:Net.Eldarel.Android.Vision.Review.Multipage.Thumbnails.IThumbnailsTouchHelperListenerInvoker, Net.Eldarel.Android.Vision")]
 		bool OnItemMove (RecyclerView.ViewHolder? p0, int p1, RecyclerView.ViewHolder? p2, int p3);
 
 	}

@@ -14,7 +14,7 @@ namespace Net.Eldarel.Android.Requests
 
        @return RetryPolicy
     */
-        [RegisterAttribute("newRetryPolicy", "()Lcom/android/volley/RetryPolicy;", "GetNewRetryPolicyHandler:Net.Eldarel.Android.Requests.IRetryPolicyFactoryInvoker, AlmeNix")]
+        [RegisterAttribute("newRetryPolicy", "()Lcom/android/volley/RetryPolicy;", "GetNewRetryPolicyHandler:Net.Eldarel.Android.Requests.IRetryPolicyFactoryInvoker, Net.Eldarel.Android")]
         Volley.IRetryPolicy NewRetryPolicy();
     }
 }
@@ -24,16 +24,16 @@ namespace Net.Eldarel.Android.Authorization
     [global::Android.Runtime.Register("net/eldarel/android/authorization/CredentialsStore", "", "Net.Eldarel.Android.Authorization.ICredentialsStoreInvoker")]
     public interface ICredentialsStore : global::Android.Runtime.IJavaObject, global::System.IDisposable, global::Java.Interop.IJavaPeerable
     {
-        [RegisterAttribute("storeUserCredentials", "(Lnet/eldarel/android/authorization/UserCredentials;)Z", "GetStoreUserCredentials_Lnet_eldarel_android_authorization_UserCredentials_Handler:Net.Eldarel.Android.Authorization.ICredentialsStoreInvoker, AlmeNix")]
+        [RegisterAttribute("storeUserCredentials", "(Lnet/eldarel/android/authorization/UserCredentials;)Z", "GetStoreUserCredentials_Lnet_eldarel_android_authorization_UserCredentials_Handler:Net.Eldarel.Android.Authorization.ICredentialsStoreInvoker, Net.Eldarel.Android")]
         bool StoreUserCredentials(global::Net.Eldarel.Android.Authorization.UserCredentials p0);
 
         Net.Eldarel.Android.Authorization.UserCredentials UserCredentials
         {
-            [RegisterAttribute("getUserCredentials", "()Lnet/eldarel/android/authorization/UserCredentials;", "GetGetUserCredentialsHandler:Net.Eldarel.Android.Authorization.ICredentialsStoreInvoker, AlmeNix")]
+            [RegisterAttribute("getUserCredentials", "()Lnet/eldarel/android/authorization/UserCredentials;", "GetGetUserCredentialsHandler:Net.Eldarel.Android.Authorization.ICredentialsStoreInvoker, Net.Eldarel.Android")]
             get;
         }
 
-        [RegisterAttribute("deleteUserCredentials", "()Z", "GetDeleteUserCredentialsHandler:Net.Eldarel.Android.Authorization.ICredentialsStoreInvoker, AlmeNix")]
+        [RegisterAttribute("deleteUserCredentials", "()Z", "GetDeleteUserCredentialsHandler:Net.Eldarel.Android.Authorization.ICredentialsStoreInvoker, Net.Eldarel.Android")]
         bool DeleteUserCredentials();
     }
 }
@@ -45,7 +45,7 @@ namespace Net.Eldarel.Android.Authorization
     {
         global::Bolts.Task Session
         {
-            [RegisterAttribute("getSession", "()Lbolts/Task;", "GetGetSessionHandler:Net.Eldarel.Android.Authorization.ISessionManagerInvoker, AlmeNix")]
+            [RegisterAttribute("getSession", "()Lbolts/Task;", "GetGetSessionHandler:Net.Eldarel.Android.Authorization.ISessionManagerInvoker, Net.Eldarel.Android")]
             get;
         }
     }
@@ -59,7 +59,7 @@ namespace Bolts
     [global::Android.Runtime.Register("bolts/AppLinkResolver", "", "Bolts.IAppLinkResolverInvoker")]
     public interface IAppLinkResolver : global::Android.Runtime.IJavaObject, global::System.IDisposable, global::Java.Interop.IJavaPeerable
     {
-        [Android.Runtime.Register("getAppLinkFromUrlInBackground", "(Landroid/net/Uri;)Lbolts/Task;", "GetGetAppLinkFromUrlInBackground_Landroid_net_Uri_Handler:Bolts.IAppLinkResolverInvoker, AlmeNix")]
+        [Android.Runtime.Register("getAppLinkFromUrlInBackground", "(Landroid/net/Uri;)Lbolts/Task;", "GetGetAppLinkFromUrlInBackground_Landroid_net_Uri_Handler:Bolts.IAppLinkResolverInvoker, Net.Eldarel.Android")]
         global::Bolts.Task GetAppLinkFromUrlInBackground(global::Android.Net.Uri p0);
     }
 
@@ -74,7 +74,7 @@ namespace Bolts
     public interface IContinuation : global::Android.Runtime.IJavaObject, global::System.IDisposable, global::Java.Interop.IJavaPeerable
     {
 
-        [Android.Runtime.Register("then", "(Lbolts/Task;)Ljava/lang/Object;", "GetThen_Lbolts_Task_Handler:Bolts.IContinuationInvoker, AlmeNix")]
+        [Android.Runtime.Register("then", "(Lbolts/Task;)Ljava/lang/Object;", "GetThen_Lbolts_Task_Handler:Bolts.IContinuationInvoker, Net.Eldarel.Android")]
         global::Java.Lang.Object Then(global::Bolts.Task p0);
     }
 }

@@ -10,11 +10,11 @@ namespace Net.Eldarel.Android.Vision.Network
 	public interface IEldarelVisionNetworkApi : global::Android.Runtime.IJavaObject
 	{
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.network']/interface[@name='EldarelVisionNetworkApi']/method[@name='deleteEldarelUserCredentials' and count(parameter)=0]"
-		[Register ("deleteEldarelUserCredentials", "()V", "GetDeleteEldarelUserCredentialsHandler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkApiInvoker, DraroTia")]
+		[Register ("deleteEldarelUserCredentials", "()V", "GetDeleteEldarelUserCredentialsHandler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkApiInvoker, Net.Eldarel.Android.Vision")]
 		void DeleteEldarelUserCredentials ();
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.network']/interface[@name='EldarelVisionNetworkApi']/method[@name='sendFeedback' and count(parameter)=2 and parameter[1][@type='java.util.Map&lt;java.lang.String, net.eldarel.android.vision.network.model.EldarelVisionSpecificExtraction&gt;'] and parameter[2][@type='net.eldarel.android.vision.network.EldarelVisionNetworkCallback&lt;java.lang.Void, net.eldarel.android.vision.network.Error&gt;']]"
-		[Register ("sendFeedback", "(Ljava/util/Map;Lnet/eldarel/android/vision/network/EldarelVisionNetworkCallback;)V", "GetSendFeedback_Ljava_util_Map_Lnet_eldarel_android_vision_network_EldarelVisionNetworkCallback_Handler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkApiInvoker, DraroTia")]
+		[Register ("sendFeedback", "(Ljava/util/Map;Lnet/eldarel/android/vision/network/EldarelVisionNetworkCallback;)V", "GetSendFeedback_Ljava_util_Map_Lnet_eldarel_android_vision_network_EldarelVisionNetworkCallback_Handler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkApiInvoker, Net.Eldarel.Android.Vision")]
 		void SendFeedback (global::System.Collections.Generic.IDictionary<string, global::Net.Eldarel.Android.Vision.Network.Model.EldarelVisionSpecificExtraction> p0, global::Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkCallback p1);
 	}
 

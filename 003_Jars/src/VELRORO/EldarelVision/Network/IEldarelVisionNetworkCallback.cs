@@ -10,15 +10,15 @@ namespace Net.Eldarel.Android.Vision.Network
 	{
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.network']/interface[@name='EldarelVisionNetworkCallback']/method[@name='cancelled' and count(parameter)=0]"
-		[Register ("cancelled", "()V", "GetCancelledHandler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkCallbackInvoker, DraroTia")]
+		[Register ("cancelled", "()V", "GetCancelledHandler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkCallbackInvoker, Net.Eldarel.Android.Vision")]
 		void Cancelled ();
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.network']/interface[@name='EldarelVisionNetworkCallback']/method[@name='failure' and count(parameter)=1 and parameter[1][@type='java.lang.Object']]"
-		[Register ("failure", "(Ljava/lang/Object;)V", "GetFailure_Ljava_lang_Object_Handler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkCallbackInvoker, DraroTia")]
+		[Register ("failure", "(Ljava/lang/Object;)V", "GetFailure_Ljava_lang_Object_Handler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkCallbackInvoker, Net.Eldarel.Android.Vision")]
 		void Failure (global::Java.Lang.Object p0);
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.network']/interface[@name='EldarelVisionNetworkCallback']/method[@name='success' and count(parameter)=1 and parameter[1][@type='java.lang.Object']]"
-		[Register ("success", "(Ljava/lang/Object;)V", "GetSuccess_Ljava_lang_Object_Handler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkCallbackInvoker, DraroTia")]
+		[Register ("success", "(Ljava/lang/Object;)V", "GetSuccess_Ljava_lang_Object_Handler:Net.Eldarel.Android.Vision.Network.IEldarelVisionNetworkCallbackInvoker, Net.Eldarel.Android.Vision")]
 		void Success (global::Java.Lang.Object p0);
 	}
 

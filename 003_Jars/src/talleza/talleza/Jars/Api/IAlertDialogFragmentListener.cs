@@ -6,10 +6,10 @@ namespace Net.Eldarel.Android.Vision.Internal.UI {
 	[Register ("net/eldarel/android/vision/internal/ui/AlertDialogFragmentListener", "", "Net.Eldarel.Android.Vision.Internal.UI.IAlertDialogFragmentListenerInvoker")]
 	internal partial interface IAlertDialogFragmentListener : IJavaObject {
 		
-		[Register ("onNegativeButtonClicked", "(Landroid/content/DialogInterface;I)V", "GetOnNegativeButtonClicked_Landroid_content_DialogInterface_IHandler:Net.Eldarel.Android.Vision.Internal.UI.IAlertDialogFragmentListenerInvoker, DraroTia")]
+		[Register ("onNegativeButtonClicked", "(Landroid/content/DialogInterface;I)V", "GetOnNegativeButtonClicked_Landroid_content_DialogInterface_IHandler:Net.Eldarel.Android.Vision.Internal.UI.IAlertDialogFragmentListenerInvoker, Net.Eldarel.Android.Vision")]
 		void OnNegativeButtonClicked (global::Android.Content.IDialogInterface p0, int p1);
 		
-		[Register ("onPositiveButtonClicked", "(Landroid/content/DialogInterface;I)V", "GetOnPositiveButtonClicked_Landroid_content_DialogInterface_IHandler:Net.Eldarel.Android.Vision.Internal.UI.IAlertDialogFragmentListenerInvoker, DraroTia")]
+		[Register ("onPositiveButtonClicked", "(Landroid/content/DialogInterface;I)V", "GetOnPositiveButtonClicked_Landroid_content_DialogInterface_IHandler:Net.Eldarel.Android.Vision.Internal.UI.IAlertDialogFragmentListenerInvoker, Net.Eldarel.Android.Vision")]
 		void OnPositiveButtonClicked (global::Android.Content.IDialogInterface p0, int p1);
 	}
 

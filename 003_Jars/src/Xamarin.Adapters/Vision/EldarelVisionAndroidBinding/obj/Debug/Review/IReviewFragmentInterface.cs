@@ -14,7 +14,7 @@ namespace Net.Eldarel.Android.Vision.Review
 		void OnNoExtractionsFound ();
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.review']/interface[@name='ReviewFragmentInterface']/method[@name='setListener' and count(parameter)=1 and parameter[1][@type='net.eldarel.android.vision.review.ReviewFragmentListener']]"
-		[Register ("setListener", "(Lnet/eldarel/android/vision/review/ReviewFragmentListener;)V", "GetSetListener_Lnet_eldarel_android_vision_review_ReviewFragmentListener_Handler:Net.Eldarel.Android.Vision.Review.IReviewFragmentInterfaceInvoker, DraroTia")]
+		[Register ("setListener", "(Lnet/eldarel/android/vision/review/ReviewFragmentListener;)V", "GetSetListener_Lnet_eldarel_android_vision_review_ReviewFragmentListener_Handler:Net.Eldarel.Android.Vision.Review.IReviewFragmentInterfaceInvoker, Net.Eldarel.Android.Vision")]
 		void SetListener (global::Net.Eldarel.Android.Vision.Review.IReviewFragmentListener p0);
 	}
 }
