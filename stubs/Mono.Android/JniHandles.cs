@@ -191,13 +191,14 @@ namespace Android.Runtime
 			return requested;
 		}
 
-		static Type FindType (Type near, string name)
+		// A connector's type: with its assembly when it names one ("Type, Assembly"), as the host
+		// resolves it (a wrong assembly name throws), else in the assembly of near or any loaded one.
+		internal static Type FindType (Type near, string name)
 		{
 			if (string.IsNullOrEmpty (name))
 				return null;
-			var comma = name.IndexOf (',');
-			if (comma >= 0)
-				name = name.Substring (0, comma).Trim ();
+			if (name.IndexOf (',') >= 0)
+				return Type.GetType (name, throwOnError: true);
 			var t = near.Assembly.GetType (name);
 			if (t != null)
 				return t;

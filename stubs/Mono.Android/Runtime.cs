@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using Java.Interop;
 
 namespace Android.Runtime
@@ -143,6 +144,28 @@ namespace Android.Runtime
 		public static int CallIntMethod (IntPtr jobject, IntPtr jmethod) => 0;
 		public static unsafe int CallIntMethod (IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
 		public static int CallIntMethod (IntPtr jobject, IntPtr jmethod, JValue[] parms) => 0;
+
+		// What the host registers when Java first uses the class of a managed peer: for each Java method of
+		// the binding interfaces the type implements, the callback its connector names
+		// ("GetXHandler:Invoker.Type, Assembly", nested types written Outer/Inner; without a type the peer's
+		// own), keyed "name.(sig)ret". The connector's type is resolved with its assembly, so a connector
+		// naming an assembly that doesn't exist fails here.
+		public static IDictionary<string, Delegate> RegisterJniNatives (Type type)
+		{
+			var natives = new Dictionary<string, Delegate> ();
+			foreach (var face in type.GetInterfaces ())
+				foreach (var method in face.GetMethods ()) {
+					var r = method.GetCustomAttribute<RegisterAttribute> (false);
+					if (string.IsNullOrEmpty (r?.Connector))
+						continue;
+					var parts = r.Connector.Split (new[] { ':' }, 2);
+					var declaring = parts.Length > 1 ? JniHandles.FindType (face, parts [1].Replace ('/', '+')) ?? throw new TypeLoadException (parts [1]) : type;
+					var handler = declaring.GetMethod (parts [0], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)
+						?? throw new MissingMethodException (r.Connector);
+					natives [r.Name + "." + r.Signature] = (Delegate) handler.Invoke (null, null);
+				}
+			return natives;
+		}
 
 		// Peers made on the managed side (the mono/…Implementor classes and managed subclasses).
 		public static IntPtr StartCreateInstance (string jniClassName, string jniCtorSignature, params JValue[] constructorParameters)

@@ -1,13 +1,13 @@
 using System;
-using System.Reflection;
 using Android.Runtime;
 using Net.Eldarel.Android.Authorization;
+using Net.Eldarel.Android.Requests;
 using Xunit;
 
 namespace Net.Eldarel.Android.Tests
 {
-	// The SDK calls a credentials store the app implements in C#; the binding's connectors carry
-	// those Java-side calls to the managed store and its answers back.
+	// The SDK calls a credentials store and a retry-policy factory the app implements in C#; the binding's
+	// connectors carry those Java-side calls to the managed objects and their answers back.
 	public class CredentialsStoreCallbackTests
 	{
 		sealed class MemoryCredentialsStore : Java.Lang.Object, ICredentialsStore
@@ -25,16 +25,19 @@ namespace Net.Eldarel.Android.Tests
 			public bool DeleteUserCredentials () => false;
 		}
 
-		// What the runtime registers for a Java method: the handler named in the interface's [Register] connector.
-		static Delegate JavaCallback (string member)
+		sealed class RetryPolicy : Java.Lang.Object, Volley.IRetryPolicy
 		{
-			var attribute = typeof (ICredentialsStore).GetMember (member) [0] is PropertyInfo property
-				? property.GetMethod.GetCustomAttribute<RegisterAttribute> ()
-				: typeof (ICredentialsStore).GetMethod (member).GetCustomAttribute<RegisterAttribute> ();
-			var parts = attribute.Connector.Split (':');
-			var invoker = typeof (ICredentialsStore).Assembly.GetType (parts [1].Split (',') [0]);
-			return (Delegate) invoker.GetMethod (parts [0], BindingFlags.Static | BindingFlags.NonPublic).Invoke (null, null);
 		}
+
+		sealed class FixedRetryPolicyFactory : Java.Lang.Object, IRetryPolicyFactory
+		{
+			public readonly RetryPolicy Policy = new RetryPolicy ();
+
+			public Volley.IRetryPolicy NewRetryPolicy () => Policy;
+		}
+
+		// What the runtime registers for a Java method of a managed peer: the handler named in the interface's [Register] connector.
+		static Delegate JavaCallback<T> (string javaMethod) => JNIEnv.RegisterJniNatives (typeof (T)) [javaMethod];
 
 		[Fact]
 		public void StoreCallFromJavaReachesTheManagedStoreWithItsCredentials ()
@@ -42,7 +45,7 @@ namespace Net.Eldarel.Android.Tests
 			var store = new MemoryCredentialsStore ();
 			var credentials = new UserCredentials ("anonymous@example.com", "secret");
 
-			var stored = (bool) JavaCallback (nameof (ICredentialsStore.StoreUserCredentials)).DynamicInvoke (IntPtr.Zero, store.Handle, credentials.Handle);
+			var stored = (bool) JavaCallback<MemoryCredentialsStore> ("storeUserCredentials.(Lnet/eldarel/android/authorization/UserCredentials;)Z").DynamicInvoke (IntPtr.Zero, store.Handle, credentials.Handle);
 
 			Assert.True (stored);
 			Assert.Same (credentials, store.Stored);
@@ -54,9 +57,20 @@ namespace Net.Eldarel.Android.Tests
 			var credentials = new UserCredentials ("anonymous@example.com", "secret");
 			var store = new MemoryCredentialsStore { Stored = credentials };
 
-			var answer = (IntPtr) JavaCallback (nameof (ICredentialsStore.UserCredentials)).DynamicInvoke (IntPtr.Zero, store.Handle);
+			var answer = (IntPtr) JavaCallback<MemoryCredentialsStore> ("getUserCredentials.()Lnet/eldarel/android/authorization/UserCredentials;").DynamicInvoke (IntPtr.Zero, store.Handle);
 
 			Assert.Equal (credentials.Handle, answer);
+		}
+
+		// The SDK asks the app's factory (handed to ApiCommunicator) for the retry policy of each request.
+		[Fact]
+		public void RetryPolicyCallFromJavaAnswersWithTheHandleOfTheFactorysPolicy ()
+		{
+			var factory = new FixedRetryPolicyFactory ();
+
+			var answer = (IntPtr) JavaCallback<FixedRetryPolicyFactory> ("newRetryPolicy.()Lcom/android/volley/RetryPolicy;").DynamicInvoke (IntPtr.Zero, factory.Handle);
+
+			Assert.Equal (factory.Policy.Handle, answer);
 		}
 	}
 }

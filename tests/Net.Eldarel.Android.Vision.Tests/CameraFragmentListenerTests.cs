@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using Android.Runtime;
 using Net.Eldarel.Android.Vision;
 using Net.Eldarel.Android.Vision.Camera;
@@ -41,9 +40,7 @@ namespace Net.Eldarel.Android.Vision.Tests
 			listener.OnDocumentAvailableHandler += (s, e) => raised = e;
 			var javaDocument = JNIEnv.StartCreateInstance ("net/eldarel/android/vision/document/ImageDocument", "()V");
 			// What the runtime registers for onDocumentAvailable: the handler named in the interface's [Register] connector.
-			var connector = typeof (ICameraFragmentListener).GetMethod (nameof (ICameraFragmentListener.OnDocumentAvailable)).GetCustomAttribute<RegisterAttribute> ().Connector.Split (':');
-			var invoker = typeof (ICameraFragmentListener).Assembly.GetType (connector [1].Split (',') [0]);
-			var javaCall = (Delegate) invoker.GetMethod (connector [0], BindingFlags.Static | BindingFlags.NonPublic).Invoke (null, null);
+			var javaCall = JNIEnv.RegisterJniNatives (typeof (ICameraFragmentListenerImplementor)) ["onDocumentAvailable.(Lnet/eldarel/android/vision/Document;)V"];
 
 			javaCall.DynamicInvoke (IntPtr.Zero, listener.Handle, javaDocument);
 
