@@ -1,5 +1,7 @@
 using MvvmCross.Platform;
 using MvvmCross.Platform.IoC;
+using QuasaDex.Data.Core.UserPreferences;
+using QuasaDex.Security.Core.SecureStorage;
 using QuasaDex.Security.Droid.Encryption;
 using QuasaDex.Security.Droid.SecureStorage;
 using Xunit;
@@ -28,15 +30,17 @@ namespace QuasaDex.Security.Droid.Tests
             Assert.Equal("1234", new NMSecureUserPreferencesService(_preferences).GetString("pin"));
         }
 
+        // The service is registered per resolve; this machine's Android host has no keystore.
         [Fact]
-        public void PutString_WithoutKeystore_FallsBackToPlainPreferences()
+        public void PutString_WithoutAndroidKeystore_IsReadBackThroughTheNextResolvedInstance()
         {
-            var service = new NMSecureUserPreferencesService(_preferences);
+            Mvx.RegisterSingleton<INMUserPreferencesService>(_preferences);
+            new Plugin().Load();
 
-            service.PutString("pin", "1234");
+            Mvx.Resolve<INMSecureUserPreferencesService>().PutString("pin", "1234");
 
+            Assert.Equal("1234", Mvx.Resolve<INMSecureUserPreferencesService>().GetString("pin"));
             Assert.Equal("1234", _preferences.GetString("pin"));
-            Assert.Equal("1234", service.GetString("pin"));
         }
     }
 }

@@ -4,7 +4,6 @@ using Android.Security.Keystore;
 using Java.Security;
 using Javax.Crypto;
 using Javax.Crypto.Spec;
-using MvvmCross.Platform;
 
 namespace QuasaDex.Security.Droid.Encryption
 {
@@ -36,7 +35,7 @@ namespace QuasaDex.Security.Droid.Encryption
 			}
 			catch (Exception e)
 			{
-				Mvx.Warning("Android keystore is not available: {0}", e);
+				throw new NMKeystoreException("The Android keystore is not available", e);
 			}
 		}
 

@@ -75,21 +75,38 @@ namespace MvvmCross.Platform.IoC
                 return _resolvers.ContainsKey(type);
         }
 
+        /// <summary>False when the type is not registered or cannot be constructed.</summary>
         public bool TryResolve(Type type, out object resolved)
         {
-            IResolver resolver;
-            lock (_lock)
-                _resolvers.TryGetValue(type, out resolver);
-            resolved = resolver?.Resolve();
-            return resolver != null;
+            resolved = null;
+            var resolver = ResolverOf(type);
+            if (resolver == null)
+                return false;
+            try
+            {
+                resolved = resolver.Resolve();
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            return true;
         }
 
         public object Resolve(Type type)
         {
-            object resolved;
-            if (!TryResolve(type, out resolved))
+            var resolver = ResolverOf(type);
+            if (resolver == null)
                 throw new MvxIoCResolveException("Failed to resolve type " + type.FullName);
-            return resolved;
+            return resolver.Resolve();
+        }
+
+        IResolver ResolverOf(Type type)
+        {
+            IResolver resolver;
+            lock (_lock)
+                _resolvers.TryGetValue(type, out resolver);
+            return resolver;
         }
 
         public void RegisterType(Type interfaceType, Type constructType)
