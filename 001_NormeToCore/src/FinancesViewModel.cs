@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using NormeTo.Core.Exceptions;
 using DDBAC.Net;
 
 namespace NormeTo.Core
 {
 	public partial class FinancesViewModel : BaseTanChallengeViewModel
 	{
+		bool Recursion;
+
 		protected async Task Synchronize(List<int> bankContactIds, bool forceReload, bool fast)
 		{
 			try
@@ -25,7 +28,15 @@ namespace NormeTo.Core
 				}
 				catch (SynchronizationException ex)
 				{
-					exceptionReportingService.ReportException(ex, true);
+					if (ex.InnerExceptions.Any(iex => iex is OptigemP2rStepAuthException))
+					{
+						userPreferencesService.HasLeftApplicationOnP2RTanChallenge = true;
+						userPreferencesService.P2RTanChallengeBankContactIds = bankContactIds;
+					}
+					else
+					{
+						exceptionReportingService.ReportException(ex, true);
+					}
 				}
 				catch (Exception ex)
 				{
@@ -49,7 +60,15 @@ namespace NormeTo.Core
 			}
 			catch (SynchronizationException ex)
 			{
-				exceptionReportingService.ReportException(ex, true);
+				if (ex.InnerExceptions.Any(iex => iex is OptigemP2rStepAuthException))
+				{
+					userPreferencesService.HasLeftApplicationOnP2RTanChallenge = true;
+					userPreferencesService.P2RTanChallengeBankContactIds = new List<int>() { credentials.BankContact.Id.Value };
+				}
+				else
+				{
+					exceptionReportingService.ReportException(ex, true);
+				}
 			}
 			catch (Exception ex)
 			{
@@ -59,14 +78,14 @@ namespace NormeTo.Core
 
 		async void SynchronizeAllBankContacts()
 		{
-			if (IsSynchronizeBusy)
+			if (Recursion)
 			{
 				return;
 			}
 
-			IsSynchronizeBusy = true;
+			Recursion = true;
 
-			List<BankContact> bankContacts = BankContactItems.Select(bankContactItem => bankContactItem.BankContact).ToList();
+			List<BankContact> bankContacts = GetBankContactsForSynchronization();
 
 			List<Task> tasks = new List<Task>();
 			foreach (var bankContact in bankContacts)
@@ -82,7 +101,12 @@ namespace NormeTo.Core
 			}
 			await Task.WhenAll(repeatTasks);
 
-			IsSynchronizeBusy = false;
+			Recursion = false;
+		}
+
+		List<BankContact> GetBankContactsForSynchronization()
+		{
+			return BankContactItems.Where(item => item.IsApproved && !item.IsBlocked).Select(item => item.BankContact).ToList();
 		}
 	}
 }

@@ -1,6 +1,10 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using QuasaDex.Core.Core.Extensions;
+using QuasaDex.Core.Core.Messaging;
+using QuasaDex.Data.Core.Services;
+using QuasaDex.Misc.Core.Extensions;
 
 namespace NormeTo.Core
 {

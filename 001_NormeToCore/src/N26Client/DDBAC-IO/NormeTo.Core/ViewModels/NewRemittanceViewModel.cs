@@ -6,14 +6,20 @@ using System.Threading;
 using System.Threading.Tasks;
 using QuasaDex.Core.Core;
 using DDBAC.Net;
+using QuasaDex.Core.Core.Platform;
 using DDBAC.Net.Services;
 using TinyIoC;
+using QuasaDex.Core.Core.Commanding;
 using QuasaDex.Core.Core;
 using QuasaDex.Data.Core;
 using QuasaDex.Misc.Core;
+using QuasaDex.Data.Core.Binding;
 using DDBAC.Net;
+using DDBAC.Net.Protocols.FinTS;
 using QuasaDex.Resources.Core;
+using QuasaDex.Core.Core.Messaging;
 using MvvmCross.Plugins.Messenger;
+using DDBAC.Net.Services.Contracts;
 using QuasaDex.Security.Core;
 
 namespace NormeTo.Core

@@ -1,0 +1,8 @@
+using System;
+
+namespace NormeTo.Core.Exceptions
+{
+    public class OptigemP2rStepAuthException : Exception
+    {
+    }
+}
