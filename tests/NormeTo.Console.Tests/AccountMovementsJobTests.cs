@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using MvvmCross.Platform;
+using Newtonsoft.Json.Linq;
 using NormeTo.Core;
 using Xunit;
 using static NormeTo.Console.Tests.FreshStart;
@@ -53,6 +54,33 @@ namespace NormeTo.Console.Tests
                 Assert.Equal("Muster AG", detail.RemitterName);
                 Assert.Equal("Gehalt", detail.IntendedUse);
                 Assert.True(detail.IsAmountPositive);
+            });
+        }
+
+        /// <summary>Issue 27: the balance before a sync that brought new bookings stays for the trend, whichever sync follows.</summary>
+        [Fact]
+        public void Synchronization_ThatBringsNewBookings_KeepsThePreviousBalanceAndTheCountForTheTrend()
+        {
+            FreshStart.Run(start =>
+            {
+                start.Launch(OnBoarding);
+                start.Launch(Unlock + AddDravavanContact.Replace("SendUserData", "ShouldSavePin = true\n2\nSendUserData"));
+
+                // the bank books 100 € on the Girokonto; the stand-in bank reads a data file of a new name
+                var data = JObject.Parse(File.ReadAllText(Path.Combine(start.DataFolder, "bank.json")));
+                var girokonto = data["Accounts"].First(a => (string)a["AccountId"] == "0471100001");
+                girokonto["Balance"] = 1620.40m;
+                ((JArray)girokonto["Bookings"]).Add(JObject.FromObject(new { Hash = "DR-0100", EntryDate = DateTime.Today, ValueDate = DateTime.Today, Amount = 100m, Name = "Max Mustermann", Purpose = "Rückzahlung" }));
+                File.WriteAllText(Path.Combine(start.DataFolder, "bank-2.json"), data.ToString());
+                Environment.SetEnvironmentVariable("DDBAC_BANK_DATA", Path.Combine(start.DataFolder, "bank-2.json"));
+
+                start.Launch(Unlock + "SynchronizeAllBankContacts\n");
+                Assert.Equal(AccountBalanceTrend.Up, Assert.IsType<FinancesViewModel>(start.Start.Presenter.Visible).BankContactItems[0].AccountItems[0].BalanceTrend);
+
+                start.Launch(Unlock + "SelectAccount 1.2\nSynchronizeAccount\n");
+                var account = Assert.IsType<AccountMovementListViewModel>(start.Start.Presenter.Visible).Account;
+                Assert.Equal(1520.40m, account.LastSaldo);
+                Assert.Equal(1, account.NumberOfMovementsInLastSync);
             });
         }
 

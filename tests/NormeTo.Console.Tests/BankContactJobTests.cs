@@ -18,6 +18,20 @@ namespace NormeTo.Console.Tests
 
         private const string EditFirstContact = "ShowFinancesViewModel\nEdit\nSelectBankContact 1\n";
 
+        /// <summary>The stand-in bank asks for a TAN when the DRAVAVAN PIN/TAN user synchronises.</summary>
+        private static void AskTanOnSync(FreshStart start)
+        {
+            Directory.CreateDirectory(start.DataFolder);
+            using (var shipped = typeof(DDBAC.Net.BACSecureString).Assembly.GetManifestResourceStream("DDBAC.Net.Bank.bank.json"))
+            using (var reader = new StreamReader(shipped))
+            {
+                var data = reader.ReadToEnd();
+                var user = data.IndexOf("\"UserId\": \"4711000001\"");
+                var tanOnSync = data.IndexOf("\"TanOnSync\": false", user);
+                File.WriteAllText(Path.Combine(start.DataFolder, "bank.json"), data.Remove(tanOnSync, 18).Insert(tanOnSync, "\"TanOnSync\": true"));
+            }
+        }
+
         [Fact]
         public void AddContact_RefusesBrokenEasySetupCodeAndMalformedBankCode_ThenAddsOrdinaryBankByItsBic()
         {
@@ -48,16 +62,7 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
-                // the stand-in bank asks for a TAN when this user synchronises
-                Directory.CreateDirectory(start.DataFolder);
-                using (var shipped = typeof(DDBAC.Net.BACSecureString).Assembly.GetManifestResourceStream("DDBAC.Net.Bank.bank.json"))
-                using (var reader = new StreamReader(shipped))
-                {
-                    var data = reader.ReadToEnd();
-                    var user = data.IndexOf("\"UserId\": \"4711000001\"");
-                    var tanOnSync = data.IndexOf("\"TanOnSync\": false", user);
-                    File.WriteAllText(Path.Combine(start.DataFolder, "bank.json"), data.Remove(tanOnSync, 18).Insert(tanOnSync, "\"TanOnSync\": true"));
-                }
+                AskTanOnSync(start);
                 start.Launch(OnBoarding);
 
                 start.Launch(AddDravavanPinTanContact + "ChallengeResponseString = 135790\nSendResponse\n" + EditFirstContact +
@@ -72,6 +77,22 @@ namespace NormeTo.Console.Tests
                 Assert.Equal("photoTAN", contact.SelectedTANMethod.DisplayString);
                 Assert.Null(contact.Pin);
                 Assert.Equal(3, start.Await(Mvx.Resolve<IAccountDataService>().GetAccountsByBankContactId(contact.Id.Value)).Count);
+            });
+        }
+
+        [Fact]
+        public void PinTanContact_SynchronizedWithTanFromItsDetails_CanBeSynchronizedAgain()
+        {
+            FreshStart.Run(start =>
+            {
+                AskTanOnSync(start);
+                start.Launch(OnBoarding);
+
+                start.Launch(AddDravavanPinTanContact + "ChallengeResponseString = 135790\nSendResponse\n" + EditFirstContact +
+                    "SynchronizeContact\n24680\n1\nChallengeResponseString = 135790\nSendResponse\nSynchronizeContact\n24680\n1\n");
+
+                Assert.DoesNotContain("Parallele Nutzung", start.Output.ToString());
+                Assert.IsType<SCASecurityCheckViewModel>(start.Start.Presenter.Visible);
             });
         }
 

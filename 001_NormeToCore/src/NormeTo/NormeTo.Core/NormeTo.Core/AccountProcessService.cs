@@ -123,9 +123,8 @@ namespace NormeTo.Core
 						updateAccountStatements: false,
 						accountsToUpdateBalanceFor: new List<Account> {remitterAccount, remitteeAccount});
 
-					await Task.WhenAll(
-						UpdateAccountStatementsForAccount(remitterAccount, credentials, challengeResponseCallback, retryWithRdhSyncAfterError),
-						UpdateAccountStatementsForAccount(remitteeAccount, credentials, challengeResponseCallback, retryWithRdhSyncAfterError));
+					await UpdateAccountStatementsForAccount(remitterAccount, credentials, challengeResponseCallback, retryWithRdhSyncAfterError);
+					await UpdateAccountStatementsForAccount(remitteeAccount, credentials, challengeResponseCallback, retryWithRdhSyncAfterError);
 				});
 		}
 

@@ -30,7 +30,7 @@ namespace NormeTo.Core
 
 		public async void SetPointsOfInterest(IList<PointOfInterest> pois)
 		{
-			await LazySetPointsOfInterest(() => Task.FromResult(pois));
+			await LoadPointsOfInterest(() => Task.FromResult(pois), true);
 		}
 
 		public Task LazySetPointsOfInterest(Func<Task<IList<PointOfInterest>>> poisLoader)
@@ -38,7 +38,7 @@ namespace NormeTo.Core
 			return this.poiLoader.RunCollapsed("CollapseAlways", () => this.LoadPointsOfInterest(poisLoader));
 		}
 
-		Task LoadPointsOfInterest(Func<Task<IList<PointOfInterest>>> poisLoader)
+		Task LoadPointsOfInterest(Func<Task<IList<PointOfInterest>>> poisLoader, bool replace = false)
 		{
 			return Task.Run(delegate
 			{
@@ -46,7 +46,7 @@ namespace NormeTo.Core
 				this.cacheLock.EnterWriteLock();
 				try
 				{
-					if (this.pointsOfInterest == null || this.pointsOfInterest.Count == 0)
+					if (replace || this.pointsOfInterest == null || this.pointsOfInterest.Count == 0)
 					{
 						this.pointsOfInterest = poisLoader.Invoke().Result;
 						this.cache.Clear();

@@ -799,7 +799,7 @@ namespace NormeTo.Core
 
 				TaskCompletionSource<TanChallengeResult> tcs = new TaskCompletionSource<TanChallengeResult>();
 
-				BACContact contact = await ddbacContactProcessService.GetBACContact(BankContact);
+				BACContact contact = await ddbacContactProcessService.GetBACContact(BankContact, true, true, false);
 				BACTwoStepProcedure tanMethod = contact.GetActiveTanMethod();
 
 				var activeDataKey = challengeTempDataService.StoreChallenge(challenge, DisplayName, tcs, tanMethod != null && tanMethod.TANFormat == BTxF_TANFormat.Photo);
@@ -845,7 +845,7 @@ namespace NormeTo.Core
 
 				TaskCompletionSource<TanChallengeResult> tcs = new TaskCompletionSource<TanChallengeResult>();
 
-				BACContact contact = await ddbacContactProcessService.GetBACContact(BankContact);
+				BACContact contact = await ddbacContactProcessService.GetBACContact(BankContact, true, true, false);
 				BACTwoStepProcedure tanMethod = contact.GetActiveTanMethod();
 
 				var activeDataKey = challengeTempDataService.StoreChallenge(challenge, DisplayName, tcs, tanMethod != null && tanMethod.TANFormat == BTxF_TANFormat.Photo);

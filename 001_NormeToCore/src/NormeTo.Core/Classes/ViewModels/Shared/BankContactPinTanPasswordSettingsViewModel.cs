@@ -33,6 +33,7 @@ namespace NormeTo.Core
         {
             this.BankContact = await this.bankContactDataService.GetBankContact(bankContactId);
             this.ShouldSavePin = (this.BankContact.Pin != null) ? this.BankContact.Pin.Length > 0 : false;
+            this.CreateItems();
             this.isInitialized = true;
         }
 

@@ -41,7 +41,8 @@ namespace NormeTo.Core
 
                     if (saldo != null)
                     {
-                        acc.LastSaldo = acc.Saldo;
+                        if (saldo.Amount != acc.Saldo)
+                            acc.LastSaldo = acc.Saldo;
 
                         acc.Saldo = saldo.Amount;
                     }
@@ -55,6 +56,12 @@ namespace NormeTo.Core
                                         statement.BookedTrans.StatementLines.Count);
 
                         var statements = await GetOrCreateMovements(statement, acc).ConfigureAwait(false);
+
+                        if (statements.Any(movement => movement.IsNew))
+                        {
+                            acc.NumberOfMovementsInLastSync = 0;
+                            acc.IsUnread = true;
+                        }
 
                         foreach (var newAccountMovement in statements)
                         {

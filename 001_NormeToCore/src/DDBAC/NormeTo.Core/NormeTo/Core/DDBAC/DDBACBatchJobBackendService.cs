@@ -29,10 +29,8 @@ namespace NormeTo.Core
                 account.Iban = ToSepaIBAN(backendAccount.Account.AccountNumber, backendAccount.Account.IBAN);
                 account.Bic = backendAccount.Account.BIC;
                 account.AccountNumber = backendAccount.Account.AccountNumber;
-                account.NumberOfMovementsInLastSync = 0;
                 account.Currency = new Currency(backendAccount.Account.Currency);
                 account.DateOfLastSync = System.DateTime.UtcNow;
-                account.IsUnread = true;
 
                 account.Characteristics.DateOrderOptions = ConvertDateOrders(backendAccount.Account);
                 account.Characteristics.StandingOrderOptions = ConvertStandingOrders(backendAccount.Account);

@@ -28,6 +28,7 @@ namespace NormeTo.Core
             }
 
             await databaseService.InsertOrReplaceAll(pointsOfInterest).ConfigureAwait(false);
+            pointOfInterestCacheService.SetPointsOfInterest(await GetPointsOfInterest().ConfigureAwait(false));
         }
 
         public async Task<PointOfInterest> GetPointOfInterestById(int id)
