@@ -78,6 +78,8 @@ namespace DDBAC.Net.Security
             public int KeyVersion;
             public string PrivateKey;
             public string PublicKey;
+            /// <summary>Hash of the bank key that was confirmed when the key was made.</summary>
+            public string BankHash;
         }
 
         private KeyData m_Key;
@@ -138,6 +140,7 @@ namespace DDBAC.Net.Security
                 m_Key = JsonConvert.DeserializeObject<KeyData>(Encoding.UTF8.GetString(plain));
                 UserId = m_Key.UserId ?? UserId;
                 BankCode = m_Key.BankCode ?? BankCode;
+                BankHash = m_Key.BankHash ?? BankHash;
             }
         }
 
@@ -147,6 +150,7 @@ namespace DDBAC.Net.Security
                 throw new BACException(ErrorCodes.ContactHasInvalidState, "No key has been generated yet.");
             m_Key.UserId = UserId;
             m_Key.BankCode = BankCode;
+            m_Key.BankHash = BankHash;
             byte[] salt = RandomNumberGenerator.GetBytes(16);
             byte[] sealedKey = Crypto.EncryptKeyWithPassword(passphrase, salt, Iterations, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(m_Key)));
             using (var writer = new BinaryWriter(stream, Encoding.UTF8, true))

@@ -87,6 +87,7 @@ namespace NormeTo.Console.Tests
                 var security = DDBAC.Net.Security.Manager.Create(contact, null);
                 security.setParameter("BankHash", contact.Synchronize(security, new BACTicket()).BankKeyHash);
                 contact.Synchronize(security, new BACTicket());
+                contact.GenerateIniLetter(security, null, "HTML");
                 var keyFiles = Directory.CreateDirectory(Path.Combine(start.DataFolder, "keyfiles")).FullName;
                 using (var file = File.Create(Path.Combine(keyFiles, "4711000002.key")))
                     ((IBACSecurityKeyfile)security).SaveFile(file, new BACSecureString("Alt-Schluessel-1"));
@@ -98,6 +99,12 @@ namespace NormeTo.Console.Tests
                 Assert.Equal(("28020050", "4711000002", true), (bankContact.BankCode, bankContact.UserId, bankContact.Characteristics.IsMigrated));
                 Assert.NotNull(start.Await(Mvx.Resolve<IRdhKeyDataService>().GetRdhKeyForBankContact(bankContact.Id.Value)).KeyData);
                 Assert.Empty(Directory.GetFiles(keyFiles));
+
+                // the migrated contact synchronises with the old key password: the key file holds the confirmed bank key
+                AccountMovementsJobTests.Type(start, "Done\nSynchronizeBankContact 1\nAlt-Schluessel-1\n1\n");
+                var finances = Assert.IsType<FinancesViewModel>(start.Start.Presenter.Visible);
+                AccountMovementsJobTests.WaitFor(start, () => finances.BankContactItems.Single().AccountItems.Count == 1);
+                Assert.Equal("DE98 2802 0050 0471 1000 21", finances.BankContactItems.Single().AccountItems.Single().InfoText);
             });
         }
     }

@@ -19,8 +19,8 @@ namespace NormeTo.Console.Tests
                 start.Launch(OnBoarding);
                 start.Launch(Unlock + AddDravavanContact + "tab 4\n24680\n2\n");
                 var all = Assert.IsType<AllPostViewModel>(start.Start.Presenter.Visible);
-                WaitFor(start, () => all.Items.Count == 3);
-                Assert.Equal(new[] { "Kontoauszug Nr. 12", "Information", "Kontoauszug Nr. 11" }, all.Items.Select(i => i.Name));
+                WaitFor(start, () => all.Items.Count == 5);
+                Assert.Equal(new[] { "Kontoauszug Nr. 12", "Information", "Hinweis Zinsänderung", "Kontoauszug Nr. 11", "Kontoauszug Nr. 3" }, all.Items.Select(i => i.Name));
                 var root = Assert.IsType<RootViewModel>(start.Start.Presenter.Path.First(v => v is RootViewModel));
                 Assert.True(root.HasUnreadPostDocuments);
 
@@ -33,7 +33,7 @@ namespace NormeTo.Console.Tests
                 WaitFor(start, () => !all.Items[0].IsUnread);
 
                 Type(start, "ShowPostFilter\nSelectViewItem 2.2\n");
-                WaitFor(start, () => all.Items.Count == 0);
+                WaitFor(start, () => all.Items.Select(i => i.Name).SequenceEqual(new[] { "Hinweis Zinsänderung", "Kontoauszug Nr. 3" }));
                 Type(start, "ShowPostFilter\nSelectViewItem 2.1\ntab 2\n");
 
                 var unread = Assert.IsType<UnreadPostViewModel>(start.Start.Presenter.Visible);

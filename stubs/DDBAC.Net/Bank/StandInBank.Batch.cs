@@ -29,15 +29,20 @@ namespace DDBAC.Net.Bank
             {
                 BACMessage refused = CheckAccess(data, dialog);
                 if (refused != null)
+                {
+                    // a refused message executes none of its segments: each is answered with the refusal
+                    foreach (BACBatchTransaction transaction in job.Accounts.SelectMany(a => a.Transactions))
+                        transaction.StatusSegment = new BACStatusSegment(refused.Acknowledgement);
                     return refused;
+                }
                 UserEntry user = FindUser(data, dialog.Contact);
-                Func<BankData, BACMessage> run = d => RunBatchJob(d, user, job, callback);
+                Func<BankData, BACMessage> run = d => RunBatchJob(d, FindUser(d, dialog.Contact), job, callback);
                 bool needsTan = job.Accounts.SelectMany(a => a.Transactions).Any(t => t.OrderSegment != null && user.TanCodes.Contains(t.OrderSegment.Type))
                     || (user.TanCodes.Contains("HKKAZ") && job.Accounts.Any(a => a.Options != BACBatchOptions.None));
                 if (needsTan)
                     return TanRequest(dialog.Contact, "Umsatzabfrage", () => Use(run, save: true));
                 BACMessage result = run(data);
-                data.Save(m_Path);
+                Save(data);
                 return result;
             });
         }

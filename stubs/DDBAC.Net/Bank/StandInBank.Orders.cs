@@ -31,7 +31,8 @@ namespace DDBAC.Net.Bank
                 {
                     try
                     {
-                        return Refuse(order, Perform(d, user, account, order));
+                        UserEntry u = FindUser(d, dialog.Contact);
+                        return Refuse(order, Perform(d, u, FindAccount(d, u, bacAccount), order));
                     }
                     catch (Refusal refusal)
                     {
@@ -42,7 +43,7 @@ namespace DDBAC.Net.Bank
                 if (user.TanCodes.Contains(code) || user.TanCodes.Contains(function))
                     return TanRequest(dialog.Contact, Describe(order, code), () => Use(perform, save: true));
                 BACMessage result = perform(data);
-                data.Save(m_Path);
+                Save(data);
                 return result;
             });
         }
@@ -86,7 +87,7 @@ namespace DDBAC.Net.Bank
             {
                 case SEPAStandingOrderJob standing: return StandingOrder(data, account, standing);
                 case SEPAJob job: return Sepa(data, user, account, job);
-                case AcctStatementList list: return ListDocuments(account, list);
+                case AcctStatementList list: return ListDocuments(data.Accounts.Where(a => a.UserId == user.UserId && a.BankCode == user.BankCode), list);
                 case AcctStatement statement: return FetchDocument(account, statement);
                 case Receipt receipt: return ConfirmReceipt(account, receipt);
             }
@@ -250,14 +251,15 @@ namespace DDBAC.Net.Bank
 
         // ---------- post box ----------
 
-        private static BACMessage ListDocuments(AccountEntry account, AcctStatementList list)
+        /// <summary>The post box is the customer's: it lists the documents of all the user's accounts, each naming its account.</summary>
+        private static BACMessage ListDocuments(IEnumerable<AccountEntry> accounts, AcctStatementList list)
         {
-            IEnumerable<DocumentEntry> documents = account.Documents.OrderByDescending(d => d.Date);
+            IEnumerable<(DocumentEntry Document, AccountEntry Account)> documents = accounts.SelectMany(a => a.Documents.Select(d => (d, a))).OrderByDescending(e => e.Item1.Date);
             if (list.MaxNo_Entries > 0)
                 documents = documents.Take(list.MaxNo_Entries);
-            string accountNumber = account.AccountNumber.PadLeft(10, '0');
-            foreach (DocumentEntry d in documents)
+            foreach ((DocumentEntry d, AccountEntry account) in documents)
             {
+                string accountNumber = account.AccountNumber.PadLeft(10, '0');
                 var segment = new BACSegment("HIKAU", 1);
                 segment["Kontoauszugsnummer", 1] = d.No;
                 segment["Jahr", 1] = d.Year;

@@ -17,23 +17,31 @@ namespace DDBAC.Net.Bank
         private readonly object m_Lock = new object();
         private BankData m_Data;
         private string m_Path;
+        private DateTime m_Written;
 
-        /// <summary>Runs <paramref name="work"/> on the current data (reloaded when the data file changed its name) and saves it afterwards.</summary>
+        /// <summary>Runs <paramref name="work"/> on the current data (reloaded when the data file changed its name or was changed on disk since it was last loaded or saved) and saves it afterwards.</summary>
         private T Use<T>(Func<BankData, T> work, bool save = false)
         {
             lock (m_Lock)
             {
                 string path = BankData.FilePath;
-                if (m_Data == null || m_Path != path)
+                if (m_Data == null || m_Path != path || File.GetLastWriteTimeUtc(path) != m_Written)
                 {
                     m_Data = BankData.Load(path);
                     m_Path = path;
+                    m_Written = File.GetLastWriteTimeUtc(path);
                 }
                 T result = work(m_Data);
                 if (save)
-                    m_Data.Save(m_Path);
+                    Save(m_Data);
                 return result;
             }
+        }
+
+        private void Save(BankData data)
+        {
+            data.Save(m_Path);
+            m_Written = File.GetLastWriteTimeUtc(m_Path);
         }
 
         internal static BACMessage Result(int code, string text)
@@ -82,7 +90,7 @@ namespace DDBAC.Net.Bank
                         user.KeyHash = keyfile.PublicKeyHash;
                         user.KeyState = "sent";
                         FillContact(data, bank, user, contact);
-                        data.Save(m_Path);
+                        Save(data);
                         BACContact.RaiseContactChanged(contact, security);
                         return IniLetterPending(contact);
                     }
@@ -102,7 +110,7 @@ namespace DDBAC.Net.Bank
                     return Failed(Result(9931, "Der Zugang ist gesperrt."));
 
                 FillContact(data, bank, user, contact);
-                data.Save(m_Path);
+                Save(data);
                 dialog.IsOpen = true;
                 BACMessage done = Ok("Synchronisierung erfolgreich.");
                 if (user.TanOnSync && !contact.IsKeyfileContact)
