@@ -24,8 +24,10 @@ namespace NormeTo.Console
   Name = value      sets the property Name (a list item property takes the item's number, e.g. 2 or 1.3)
   1.2.Name = value  sets the property Name of list item 1.2 (or of the object a property shows: Amount.Value = 12.50)
   Name [argument]   runs the command Name (""Command"" may be left out); the argument is text, a number or a list item's number
-  back              closes the screen (the phone's back button)
-  tab N             shows tab N of the screen that hosts tabs
+  back              the phone's back button: runs the screen's CloseCommand if it has one, else closes the screen
+                    (on the first screen of a tab it shows the app's first tab)
+  tab N             shows tab N of the app; tab N.M shows tab M of the screen that hosts tabs in tab N
+                    (the post box: tab 4.1 all documents, tab 4.2 the unread ones)
   bg / fg           the app goes to the background / comes back to the foreground
   qr TEXT           a remittance QR code (e.g. a GiroCode, ""BCD"" lines joined by |) is held to the camera
   (empty line)      shows the screen again
@@ -137,13 +139,22 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             _items.Clear();
             var body = ScreenText.Render(viewModel, _items, simpleValues);
 
-            int activeTab;
-            var tabs = Presenter.Tabs(out activeTab);
+            // the tabs of the app, then those of a screen that hosts tabs in the active one (numbered 4.1, 4.2, ...)
+            var tabs = new List<string>();
+            var number = "";
+            foreach (var level in Presenter.Tabs())
+            {
+                tabs.Add(string.Join("  ", level.tabs.Select((t, i) => (i == level.active ? "*" : "") + number + (i + 1) + " " + t.GetType().Name)));
+                number += (level.active + 1) + ".";
+            }
             var text = "== " + viewModel.GetType().Name + " ==" + Environment.NewLine
                 + "  (screens: " + string.Join(" > ", Presenter.Path.Select(vm => vm.GetType().Name)) + ")" + Environment.NewLine
-                + (tabs.Count > 0 ? "  (tabs: " + string.Join("  ", tabs.Select((t, i) => (i == activeTab ? "*" : "") + (i + 1) + " " + t.GetType().Name)) + ")" + Environment.NewLine : "")
+                + (tabs.Count > 0 ? "  (tabs: " + string.Join("; ", tabs) + ")" + Environment.NewLine : "")
                 + body.TrimEnd()
-                + string.Concat(Presenter.VisibleHosts.Select(h => Environment.NewLine + "  (" + h.GetType().Name + ": " + string.Join(", ", ScreenText.Commands(h).Select(c => c.Name)) + ")"));
+                // the hosts show with the screen: their values (badges) and commands (side menu)
+                + string.Concat(Presenter.VisibleHosts.Select(h => Environment.NewLine + "  (" + h.GetType().Name + ": "
+                    + string.Join(", ", ScreenText.Properties(h).Where(p => ScreenText.IsSimple(p.PropertyType)).Select(p => p.Name + "=" + ScreenText.SimpleValue(h, p.Name)))
+                    + "; " + string.Join(", ", ScreenText.Commands(h).Select(c => c.Name)) + ")"));
             _start.Print(text);
             lock (_shownLock)
                 _shown = simpleValues;
@@ -172,7 +183,10 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                     _showScreen = false;
                     return true;
                 case "back":
-                    if (!Presenter.Back())
+                    // the phone's back button runs the CloseCommand of a screen that has one
+                    if (Presenter.Visible is NormeTo.Core.INMCloseableViewModel closeable)
+                        Try("CloseCommand", () => ConsolePresenter.RunAs(Presenter.Visible, () => closeable.CloseCommand.Execute(null)));
+                    else if (!Presenter.Back())
                         _start.Print("(this is the first screen)");
                     return true;
                 case "bg":
@@ -184,6 +198,15 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 case "fg":
                     _start.App.AppWillEnterForeground();
                     Presenter.VisibleWillAppear();
+                    // the phone's platform checks the app lock when the app comes back, as AppLockedViewModel does
+                    var appLock = MvvmCross.Platform.Mvx.Resolve<NormeTo.Core.IAppLockService>();
+                    if (MvvmCross.Platform.Mvx.Resolve<NormeTo.Core.IUserPreferencesService>().IsAppSetupComplete)
+                    {
+                        if (appLock.IsLocked)
+                            Presenter.Show(new MvxViewModelRequest(typeof(NormeTo.Core.AppUnlockViewModel), null, null, null));
+                        else
+                            appLock.UnlockAndResetAppLockTimer();
+                    }
                     return true;
                 case "qr":
                     // the camera's scan: the platform hands the code's text to the new-remittance screen
@@ -191,10 +214,11 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                     return true;
                 case "tab":
                     int tab;
-                    if (words.Length == 2 && int.TryParse(words[1], out tab))
-                        Presenter.SwitchTab(tab - 1);
+                    var path = words.Length == 2 ? words[1].Split('.').Select(n => int.TryParse(n, out tab) ? tab - 1 : int.MinValue).ToList() : null;
+                    if (path != null && !path.Contains(int.MinValue))
+                        Presenter.SwitchTab(path);
                     else
-                        _start.Print("(tab takes a number)");
+                        _start.Print("(tab takes a number, or N.M)");
                     return true;
             }
 
@@ -277,7 +301,8 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             Try(property.Name, () => command = (ICommand)property.GetValue(viewModel));
             if (command == null)
                 return;
-            object argument = null;
+            // as a phone's empty text field, no argument is an empty text
+            object argument = ScreenText.ArgumentType(command) == typeof(string) ? string.Empty : null;
             if (argumentText.Length > 0)
             {
                 var argumentType = ScreenText.ArgumentType(command) ?? typeof(object);
@@ -293,7 +318,7 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 _start.Print("(" + property.Name + " cannot run now)");
                 return;
             }
-            Try(property.Name, () => ConsolePresenter.RunAs(owner, () => command.Execute(argument)));
+            Try(property.Name, () => ConsolePresenter.RunAs(new ConsolePresenter.Owner { ViewModel = owner, Menu = host }, () => command.Execute(argument)));
         }
 
         /// <summary>Shows the dialog and takes the user's answer from the next line(s); false at the end of the input.</summary>
@@ -324,7 +349,8 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
             }
 
             _start.Dialogs.Remove();
-            var batch = _start.Ui.StartBatch();
+            // the work that waited for the answer goes on in its batch: it is waited for as after a command
+            var batch = dialog.Batch != null ? _start.Ui.ContinueBatch(dialog.Batch) : _start.Ui.StartBatch();
             Try(dialog.Buttons[button], () => ConsolePresenter.RunAs(dialog.Owner, () => dialog.Chosen(button, dialog.EnteredText)));
             Settle(batch);
             ShowScreenUnlessDialog();

@@ -17,7 +17,9 @@ namespace NormeTo.Console
     ///   above it form the first tab), as a phone's root screen hosts its tabs;
     /// - a screen that shows another one while it starts is a container: closing the screens of a navigation
     ///   (CloseNavigatedModalViewModelHint) closes down to it, and it closes with its last screen;
-    /// - a screen of a type that is open already: the screens go back to that one, and the new one replaces it.
+    /// - a screen of a type that is open already: the screens go back to that one, and the new one replaces it;
+    ///   asked for with clear-top, the open one itself comes back (as on the phone);
+    /// - a screen that is the first of a tab, asked for by the side menu of its tab host: that tab shows.
     /// The presentation parameters of NormeTo.Core (clear the back stack, switch tab) are followed.
     /// </summary>
     public sealed class ConsolePresenter : IMvxViewPresenter
@@ -27,6 +29,8 @@ namespace NormeTo.Console
         {
             public IMvxViewModel ViewModel;
             public volatile bool Starting;
+            /// <summary>The tab host whose command (its side menu) runs.</summary>
+            public IMvxViewModel Menu;
         }
 
         private sealed class Screen
@@ -63,12 +67,10 @@ namespace NormeTo.Console
         /// <summary>The screens from the bottom to the visible one (tab hosts included).</summary>
         public IList<IMvxViewModel> Path => PathScreens().Select(p => p.screen.ViewModel).ToList();
 
-        /// <summary>The tabs of the host of the visible screen (the root screen of each tab), and the active one.</summary>
-        public IList<IMvxViewModel> Tabs(out int active)
+        /// <summary>The tab hosts on the way to the visible screen, the app's first: their tabs (the root screen of each) and the active one.</summary>
+        public IList<(IList<IMvxViewModel> tabs, int active)> Tabs()
         {
-            var host = HostOfVisible();
-            active = host?.ActiveTab ?? -1;
-            return host?.Tabs.Select(t => t[0].ViewModel).ToList() ?? new List<IMvxViewModel>();
+            return TabHosts().Select(h => ((IList<IMvxViewModel>)h.Tabs.Select(t => t[0].ViewModel).ToList(), h.ActiveTab)).ToList();
         }
 
         /// <summary>Runs <paramref name="action"/> as code of <paramref name="viewModel"/>.</summary>
@@ -130,25 +132,44 @@ namespace NormeTo.Console
             }));
         }
 
-        /// <summary>The user goes back: the visible screen closes, unless only containers are below it.</summary>
+        /// <summary>
+        /// The user goes back: the visible screen closes, unless only containers are below it; on the first screen of
+        /// a tab the app's first tab shows (as the phone's tab bar goes back to its start).
+        /// </summary>
         public bool Back()
         {
             var stack = VisibleStack();
-            if (stack == null || !stack.Take(stack.Count - 1).Any(s => !s.IsContainer))
+            var app = TabHosts().FirstOrDefault();
+            if (stack != null && stack.Take(stack.Count - 1).Any(s => !s.IsContainer))
+                Change(() => Remove(_visible));
+            else if (app != null && app.ActiveTab > 0)
+                Change(() => app.ActiveTab = 0);
+            else
                 return false;
-            Change(() => Remove(_visible));
             return true;
         }
 
-        public void SwitchTab(int index)
+        /// <summary>Shows tab path[0] of the app, then tab path[1] of the screen that hosts tabs in it, ...</summary>
+        public void SwitchTab(IList<int> path)
         {
-            var host = HostOfVisible();
-            if (host == null || index < 0 || index >= host.Tabs.Count)
+            var hosts = new List<Screen>();
+            var stack = _screens;
+            foreach (var index in path)
             {
-                _print("(no such tab)");
-                return;
+                var host = stack.LastOrDefault();
+                if (host?.Tabs == null || index < 0 || index >= host.Tabs.Count)
+                {
+                    _print("(no such tab)");
+                    return;
+                }
+                hosts.Add(host);
+                stack = host.Tabs[index];
             }
-            Change(() => host.ActiveTab = index);
+            Change(() =>
+            {
+                for (var i = 0; i < path.Count; i++)
+                    hosts[i].ActiveTab = path[i];
+            });
         }
 
         /// <summary>The phone leaves the app or comes back to it: the visible screen leaves or shows again.</summary>
@@ -158,6 +179,21 @@ namespace NormeTo.Console
 
         private void ShowNow(MvxViewModelRequest request, Owner owner)
         {
+            // the side menu chooses a tab; clear-top brings an open screen back: neither makes a new view model
+            var menu = owner?.Menu != null ? Find(owner.Menu).screen : null;
+            var tab = menu?.Tabs?.FindIndex(t => t[0].ViewModel.GetType() == request.ViewModelType) ?? -1;
+            var open = PresentationParameters.IsClearPresentationRequest(request) ? PathScreens().LastOrDefault(p => p.screen.ViewModel.GetType() == request.ViewModelType) : default;
+            if (tab >= 0)
+            {
+                Change(() => menu.ActiveTab = tab);
+                return;
+            }
+            if (open.screen != null)
+            {
+                Change(() => open.stack.RemoveRange(open.stack.IndexOf(open.screen) + 1, open.stack.Count - open.stack.IndexOf(open.screen) - 1));
+                return;
+            }
+
             var starting = new Owner { Starting = true };
             var previous = Current.Value;
             IMvxViewModel viewModel;
@@ -341,16 +377,17 @@ namespace NormeTo.Console
             return stack;
         }
 
-        private Screen HostOfVisible()
+        /// <summary>The tab hosts on the way to the visible screen, the app's first.</summary>
+        private List<Screen> TabHosts()
         {
-            Screen host = null;
+            var hosts = new List<Screen>();
             var stack = _screens;
             while (stack.Count > 0 && stack[stack.Count - 1].Tabs != null)
             {
-                host = stack[stack.Count - 1];
-                stack = host.Tabs[host.ActiveTab];
+                hosts.Add(stack[stack.Count - 1]);
+                stack = hosts[hosts.Count - 1].Tabs[hosts[hosts.Count - 1].ActiveTab];
             }
-            return host;
+            return hosts;
         }
 
         private (Screen screen, List<Screen> stack, Screen host) Find(IMvxViewModel viewModel)

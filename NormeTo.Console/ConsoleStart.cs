@@ -14,7 +14,6 @@ using MvvmCross.Plugins.Messenger;
 using MvvmCross.Plugins.PhoneCall;
 using NormeTo.Console.Platform;
 using NormeTo.Core;
-using QuasaDex.Data.Sqlite;
 using QuasaDex.Misc.Core.Alerts;
 using QuasaDex.Network.Core.DataTransferMonitor;
 using QuasaDex.Network.Core.Reachability;
@@ -125,14 +124,6 @@ namespace NormeTo.Console
             foreach (var type in bootstrapActions)
                 ((IMvxBootstrapAction)Activator.CreateInstance(type)).Run();
 
-            // a second start in the same process (the tests): the loaders loaded once, into the first container
-            if (!MvxSimpleIoCContainer.Instance.CanResolve(typeof(INMDatabaseService)))
-            {
-                Mvx.LazyConstructAndRegisterSingleton<INMDatabaseService, NMDatabaseService>();
-                dataPlugin.Load();
-                miscPlugin.Load();
-            }
-
             new QuasaDex.Security.Droid.Plugin().Load();
         }
 
@@ -172,7 +163,8 @@ namespace NormeTo.Console
 
             Mvx.RegisterSingleton<IConfigurationService>(new ConsoleConfigurationService());
             Mvx.RegisterSingleton<IPhoneCallService>(() => new ConsolePhoneCallService(Mvx.Resolve<IConfigurationService>(), Mvx.Resolve<INMAlertService>(), Mvx.Resolve<IMvxPhoneCallTask>(), Print));
-            Mvx.RegisterSingleton<ILocationService>(new ConsoleLocationService(Environment.GetEnvironmentVariable("NORMETO_LOCATION")));
+            var location = new ConsoleLocationService(Environment.GetEnvironmentVariable("NORMETO_LOCATION"));
+            Mvx.RegisterSingleton<ILocationService>(location);
             Mvx.RegisterSingleton<ICryptoService>(new ConsoleCryptoService());
             Mvx.RegisterSingleton<IRandomBytesGeneratorService>(new ConsoleRandomBytesGeneratorService());
             Mvx.RegisterSingleton<ISecureMessagingService>(new ConsoleSecureMessagingService());
@@ -185,7 +177,7 @@ namespace NormeTo.Console
             Mvx.RegisterSingleton<IReverseGeocoderService>(new ConsoleReverseGeocoderService(Print));
             Mvx.RegisterSingleton<ICameraPermissionsService>(new ConsoleCameraPermissionsService());
             Mvx.RegisterSingleton<ICashLogoService>(() => new CashLogoService(new System.Net.Http.HttpClientHandler()));
-            Mvx.RegisterSingleton<IOpenMapApplicationService>(new ConsoleOpenMapApplicationService(Print));
+            Mvx.RegisterSingleton<IOpenMapApplicationService>(new ConsoleOpenMapApplicationService(location, Print));
             Mvx.RegisterSingleton<IExternalProgramService>(new ConsoleExternalProgramService(Print));
             Mvx.RegisterSingleton<IRDHKeyFileManager>(new ConsoleRDHKeyFileManager(DataFolder));
             Mvx.RegisterSingleton<INoTimeToUpdateQuasaDexNowService>(new ConsoleNoTimeToUpdateQuasaDexNowService());

@@ -26,6 +26,7 @@ namespace NormeTo.Console
         public bool AsksForText { get; }
         internal Action<int, string> Chosen { get; }
         internal ConsolePresenter.Owner Owner { get; set; }
+        internal UiThread.Batch Batch { get; set; }
         internal string EnteredText { get; set; }
 
         /// <summary>The button a typed line names (its number or its text; an empty line picks a lone button), or -1.</summary>
@@ -57,6 +58,7 @@ namespace NormeTo.Console
         public void Open(Dialog dialog)
         {
             dialog.Owner = ConsolePresenter.CurrentOwner;
+            dialog.Batch = UiThread.Current;
             _open.Enqueue(dialog);
             // wakes the main loop
             _ui.Enqueue(() => { });

@@ -46,6 +46,16 @@ namespace NormeTo.Console
             return batch;
         }
 
+        /// <summary>The batch of the flow that runs now, if any.</summary>
+        public static Batch Current => CurrentBatch.Value;
+
+        /// <summary>Goes on with <paramref name="batch"/>: async void methods started from here on (in this flow) count in it.</summary>
+        public Batch ContinueBatch(Batch batch)
+        {
+            CurrentBatch.Value = batch;
+            return batch;
+        }
+
         public void Enqueue(Action action)
         {
             _work.Add(action);

@@ -273,19 +273,23 @@ namespace NormeTo.Console.Platform
         public bool HasCameraPermissions() => true;
     }
 
-    /// <summary>Opening the map application prints the route's target.</summary>
+    /// <summary>Opening the map application prints the route from the phone's position (if it has one) to the point.</summary>
     public class ConsoleOpenMapApplicationService : IOpenMapApplicationService
     {
+        private readonly ConsoleLocationService _location;
         private readonly Action<string> _print;
 
-        public ConsoleOpenMapApplicationService(Action<string> print)
+        public ConsoleOpenMapApplicationService(ConsoleLocationService location, Action<string> print)
         {
+            _location = location;
             _print = print;
         }
 
+        // the map application routes from where the phone is, whatever position the app hands over
         public void OpenSystemMapApplication(double currentLat, double currentLong, PointOfInterest poi)
         {
-            _print(string.Format(CultureInfo.InvariantCulture, "(map: route from {0},{1} to {2} at {3},{4})", currentLat, currentLong, poi?.Name, poi?.Latitude, poi?.Longitude));
+            var from = _location.HasPosition ? string.Format(CultureInfo.InvariantCulture, "from {0},{1} ", _location.GetCurrentLocationLatitude(), _location.GetCurrentLocationLongitude()) : "";
+            _print(string.Format(CultureInfo.InvariantCulture, "(map: route {0}to {1} at {2},{3})", from, poi?.Name, poi?.Latitude, poi?.Longitude));
         }
 
     }

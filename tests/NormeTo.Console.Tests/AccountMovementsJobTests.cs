@@ -63,7 +63,7 @@ namespace NormeTo.Console.Tests
             {
                 start.Launch(OnBoarding);
                 start.Launch(Unlock + AddDravavanContact +
-                    "SelectAccount 1.2\nShowAccountDetail\nEditName\nName = Haushalt\nClose\nShareAccountDetail\nClose\nback\n" +
+                    "SelectAccount 1.2\nShowAccountDetail\nEditName\nName = Haushalt\nClose\nShareAccountDetail\nback\nback\n" +
                     "SelectAccount 1.3\nShowAccountDetail\nToggleAccountVisibility\n1\nClose\nback\n");
 
                 var shared = File.ReadAllText(Directory.GetFiles(Path.Combine(start.DataFolder, "shared")).Single());

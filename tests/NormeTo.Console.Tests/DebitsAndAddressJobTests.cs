@@ -11,11 +11,15 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
-                start.Launch(CashOrdersJobTests.DravavanContactWithSavedPin + "SelectItem 1.3\nFilterString = gas\nShowDebitDetailsViewModel 1\n" +
-                    "RejectDebit\nChallengeResponseString = 135790\nSendOrder\n");
+                start.Launch(CashOrdersJobTests.DravavanContactWithSavedPin + "SelectItem 1.3\n");
+                var list = start.Start.Presenter.Visible;
+                start.Type("FilterString = gas\nShowDebitDetailsViewModel 1\nRejectDebit\nChallengeResponseString = 135790\nSendOrder\n");
 
                 Assert.Contains("CreditorName=Online Shop", start.Output.ToString());
                 Assert.Contains("ein für: HKDSW", start.Output.ToString());
+                // the open list comes back (clear-top) and reloads once: no second load runs into the contact's lock
+                Assert.Same(list, start.Start.Presenter.Visible);
+                Assert.DoesNotContain("Parallele Nutzung", start.Output.ToString());
 
                 start.Launch(CashOrdersJobTests.Unlock + "SelectItem 1.3\nShowDebitDetailsViewModel 2\n");
 

@@ -41,7 +41,7 @@ namespace NormeTo.Console.Tests
                 Assert.Equal("DRAVAVAN Filiale Mitte", detail.PointOfInterest.Name);
                 Assert.Equal("338 m", detail.DistanceToReferencePointOfInterestDisplayString);
                 Assert.Contains("(call +49305550000)", output);
-                Assert.Contains("(map: route from 52.52,13.405 to DRAVAVAN Filiale Mitte", output);
+                Assert.Contains("(map: route from 52.52,13.4 to DRAVAVAN Filiale Mitte at 52.52,13.405)", output);
 
                 var map = (PointOfInterestMapViewModel)start.Start.Presenter.Path.Single(vm => vm is PointOfInterestMapViewModel);
                 Assert.Equal(MapFilterType.DRAVAVANBranch, map.FilterType);

@@ -34,7 +34,7 @@ namespace NormeTo.Console.Tests
 
                 Type(start, "ShowPostFilter\nSelectViewItem 2.2\n");
                 WaitFor(start, () => all.Items.Count == 0);
-                Type(start, "ShowPostFilter\nSelectViewItem 2.1\ntab 2\n");
+                Type(start, "ShowPostFilter\nSelectViewItem 2.1\ntab 4.2\n");
 
                 var unread = Assert.IsType<UnreadPostViewModel>(start.Start.Presenter.Visible);
                 var information = unread.Items.Single(i => i.Name == "Information");

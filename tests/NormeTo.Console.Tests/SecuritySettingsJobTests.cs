@@ -40,6 +40,23 @@ namespace NormeTo.Console.Tests
         }
 
         [Fact]
+        public void LockImmediately_ShowsUnlockScreenOnReturn_AfterFiveMinutesStaysUnlocked()
+        {
+            FreshStart.Run(start =>
+            {
+                start.Launch(OnBoarding);
+                start.Launch(Unlock + "tab 5\nSelectItem 2.3\nAppLockType = AfterFiveMinutes\nbg\nfg\n");
+                Assert.IsType<SecurityViewModel>(start.Start.Presenter.Visible);
+
+                start.Type("AppLockType = Immediately\nbg\nfg\n");
+                Assert.IsType<AppUnlockViewModel>(start.Start.Presenter.Visible);
+
+                start.Type(Unlock);
+                Assert.IsType<FinancesViewModel>(start.Start.Presenter.Visible);
+            });
+        }
+
+        [Fact]
         public void RemoveAppData_FromUnlockScreen_BringsBackOnBoarding()
         {
             FreshStart.Run(start =>

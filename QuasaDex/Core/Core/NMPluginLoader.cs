@@ -5,7 +5,7 @@ namespace QuasaDex.Core.Core
 {
     /// <summary>
     /// Loads one QuasaDex part's plugin: the platform hands its plugin for that part over with
-    /// <see cref="RegisterPlatformPlugin"/> before the plugin bootstrap runs; <see cref="EnsureLoaded"/> loads it once.
+    /// <see cref="RegisterPlatformPlugin"/> before the plugin bootstrap runs; <see cref="EnsureLoaded"/> loads it once after each hand-over.
     /// </summary>
     public abstract class NMPluginLoader<TLoader> : IMvxPluginLoader where TLoader : NMPluginLoader<TLoader>
     {
@@ -18,6 +18,8 @@ namespace QuasaDex.Core.Core
             lock (LoadLock)
             {
                 _platformPlugin = platformPlugin;
+                // a platform plugin handed over (again, as by a new start of the app) is loaded by the next bootstrap
+                _isLoaded = false;
             }
         }
 
