@@ -28,5 +28,15 @@ namespace Net.Eldarel.Android.Vision.Network.Model {
 		}
 
 		protected EldarelVisionSpecificExtraction (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+		// Metadata.xml XPath method reference: path="/api/package[@name='net.eldarel.android.vision.network.model']/class[@name='EldarelVisionSpecificExtraction']/method[@name='getValue' and count(parameter)=0]"
+		public unsafe string Value {
+			[Register ("getValue", "()Ljava/lang/String;", "")]
+			get {
+				const string __id = "getValue.()Ljava/lang/String;";
+				var __rm = _members.InstanceMethods.InvokeVirtualObjectMethod (__id, this, null);
+				return JNIEnv.GetString (__rm.Handle, JniHandleOwnership.TransferLocalRef);
+			}
+		}
 	}
 }

@@ -274,16 +274,7 @@ namespace NormeTo.Core
 
             BuildItems();
 
-            if (ProvidedExternalInput != null)
-            {
-                Amount.Value = ProvidedExternalInput.Amount;
-                RemitteeItem.Iban = ProvidedExternalInput.RemitteeIban;
-                RemitteeItem.Name = ProvidedExternalInput.RemitteeName;
-                RemitteeNameItem.Value = ProvidedExternalInput.RemitteeName;
-                RemitteeIbanItem.Value = ProvidedExternalInput.RemitteeIban;
-                IntendedUseItem.Value = ProvidedExternalInput.IntendUse;
-                ProvidedExternalInput = null;
-            }
+            FillFromProvidedExternalInput();
 
             FilterItems = RemitteeSearchFilterOptionItems();
 
@@ -293,6 +284,27 @@ namespace NormeTo.Core
             {
                 NMViewModelEvent<NMViewModel> closeEvent = new NMViewModelEvent<NMViewModel>(this, ViewModelReset, CurrentViewModelState());
                 TriggerActionEvent(closeEvent);
+            }
+        }
+
+        // the input of another app or of a photo (OnExternalInputData), also when it comes after the start and the screen
+        // shows again: a photo's extraction brings the remittee's name and IBAN, as a QR code does
+        private void FillFromProvidedExternalInput()
+        {
+            if (ProvidedExternalInput != null)
+            {
+                if (ProvidedExternalInput.IsEldarelExtraction)
+                {
+                    _RemitteeStyle = NewRemittanceRemitteeStyle.NameAndIban;
+                }
+                Amount.Value = ProvidedExternalInput.Amount;
+                RemitteeItem.Iban = ProvidedExternalInput.RemitteeIban;
+                RemitteeItem.Name = ProvidedExternalInput.RemitteeName;
+                RemitteeNameItem.Value = ProvidedExternalInput.RemitteeName;
+                RemitteeIbanItem.Value = ProvidedExternalInput.RemitteeIban;
+                IntendedUseItem.Value = ProvidedExternalInput.IntendUse;
+                ProvidedExternalInput = null;
+                BuildItems();
             }
         }
 
@@ -823,6 +835,7 @@ namespace NormeTo.Core
             {
                 OnCloseInteraction();
             }
+            FillFromProvidedExternalInput();
         }
 
         #endregion

@@ -570,7 +570,7 @@ namespace NormeTo.Core
 
         private void OnNewRemittanceExternalInputData(NewRemittanceExternalInputDataMessage message)
         {
-            ShowViewModel<FinancesViewModel>((IMvxBundle)null, PresentationParameters.SwitchTabPresentationParams(1));
+            ShowViewModel<NewRemittanceViewModel>((IMvxBundle)null, PresentationParameters.SwitchTabPresentationParams(1));
         }
 
         private void OnLockApp(LockAppMessage message)
