@@ -28,6 +28,7 @@ namespace NormeTo.Console
   tab N             shows tab N of the screen that hosts tabs
   bg / fg           the app goes to the background / comes back to the foreground
   qr TEXT           a remittance QR code (e.g. a GiroCode, ""BCD"" lines joined by |) is held to the camera
+  photo N=V; …      the open Eldarel capture photographs a transfer slip: its extractions (iban=…; amount=…; recipient=…; purpose=…)
   (empty line)      shows the screen again
   help              this text
   quit              ends the program
@@ -188,6 +189,9 @@ An alert or a prompt takes the next line: the number or the text of a button (a 
                 case "qr":
                     // the camera's scan: the platform hands the code's text to the new-remittance screen
                     MvvmCross.Platform.Mvx.Resolve<MvvmCross.Plugins.Messenger.IMvxMessenger>().Publish(new NormeTo.Core.RemittanceQrCodeParseMessage(this, words.Length == 2 ? words[1].Replace("|", "\n") : ""));
+                    return true;
+                case "photo":
+                    Platform.EldarelCapture.Photo(_start, words.Length == 2 ? words[1] : "");
                     return true;
                 case "tab":
                     int tab;

@@ -40,6 +40,7 @@ namespace NormeTo.Console
             Dialogs = new Dialogs(Ui);
             Presenter = new ConsolePresenter(Ui, Print);
             Presenter.VisibleChanged += (before, now) => ShowPosition(now);
+            Presenter.VisibleChanged += (before, now) => EldarelCapture.Attach(now, this);
         }
 
         /// <summary>The data folder: the setting NORMETO_DATA, else the folder .normeto in the user's home.</summary>
