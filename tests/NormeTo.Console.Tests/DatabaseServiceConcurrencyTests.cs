@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using DDBAC.Net;
 using MvvmCross.Platform;
 using NormeTo.Core;
+using QuasaDex.Data.Sqlite;
 using Xunit;
 
 namespace NormeTo.Console.Tests
@@ -12,7 +13,7 @@ namespace NormeTo.Console.Tests
     public class DatabaseServiceConcurrencyTests
     {
         [Fact]
-        public void WritingOneObjectSeveralTimesAtOnce_KeepsItsEncryptedFields()
+        public void WritingOneObjectSeveralTimesAtOnce_KeepsItsEncryptedFields_StoredEncrypted()
         {
             FreshStart.Run(start =>
             {
@@ -30,6 +31,9 @@ namespace NormeTo.Console.Tests
 
                     Assert.Equal("Erika Mustermann", start.Await(database.GetAll<ManuallyEnteredRemittee>()).Single().Name);
                 }
+
+                var stored = Mvx.Resolve<INMDatabaseHelperService>().RunReadAction(c => c.ExecuteScalar<byte[]>("select EncryptedData from ManuallyEnteredRemittee"));
+                Assert.DoesNotContain("Erika", System.Text.Encoding.UTF8.GetString(stored));
             });
         }
     }

@@ -23,7 +23,11 @@ namespace NormeTo.Console.Tests
         {
             FreshStart.Run(start =>
             {
-                start.Launch(OnBoarding);
+                start.Launch();
+                Assert.IsType<OnBoardingViewModel>(start.Start.Presenter.Path.First());
+                Assert.IsType<OnBoardingWelcomeViewModel>(start.Start.Presenter.Visible);
+
+                start.Type(OnBoarding);
 
                 Assert.IsType<OnBoardingSupportViewModel>(start.Start.Presenter.Visible);
                 Assert.True(Mvx.Resolve<IUserPreferencesService>().IsAppSetupComplete);
@@ -69,6 +73,7 @@ namespace NormeTo.Console.Tests
                 Assert.Equal(5, unlock.NumberOfFailedUnlockAttempts);
                 Assert.Contains("IsPasswordValidState: TooManyAttempts", start.Output.ToString());
                 Assert.Equal(5, start.Await(Mvx.Resolve<IAppUnlockDelayDataService>().GetAppUnlockDelay()).NumberOfFailedUnlockAttempts);
+                Assert.False(Mvx.Resolve<IMasterKeyService>().IsMasterKeyAvailable);
             });
         }
 
