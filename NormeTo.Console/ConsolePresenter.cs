@@ -182,7 +182,9 @@ namespace NormeTo.Console
             // the side menu chooses a tab; clear-top brings an open screen back: neither makes a new view model
             var menu = owner?.Menu != null ? Find(owner.Menu).screen : null;
             var tab = menu?.Tabs?.FindIndex(t => t[0].ViewModel.GetType() == request.ViewModelType) ?? -1;
-            var open = PresentationParameters.IsClearPresentationRequest(request) ? PathScreens().LastOrDefault(p => p.screen.ViewModel.GetType() == request.ViewModelType) : default;
+            // (the phone has no NewRemittanceRootViewModel screen: the transfer screen it shows is the root of its tab)
+            var type = request.ViewModelType == typeof(NewRemittanceRootViewModel) ? typeof(NewRemittanceViewModel) : request.ViewModelType;
+            var open = PresentationParameters.IsClearPresentationRequest(request) ? PathScreens().LastOrDefault(p => p.screen.ViewModel.GetType() == type) : default;
             if (tab >= 0)
             {
                 Change(() => menu.ActiveTab = tab);
@@ -260,8 +262,9 @@ namespace NormeTo.Console
             }
 
             var stack = host != null ? found.stack : VisibleStack() ?? _screens;
-            // a screen that is open already: the screens go back to it and the new one takes its place
-            var open = PathScreens().FirstOrDefault(p => p.screen.ViewModel.GetType() == screen.ViewModel.GetType());
+            // a screen that is open already: the screens go back to it and the new one takes its place (one asked for
+            // with parameters, e.g. an order to edit, opens over the screens as on the phone)
+            var open = request.ParameterValues?.Count > 0 ? default : PathScreens().FirstOrDefault(p => p.screen.ViewModel.GetType() == screen.ViewModel.GetType());
             if (open.screen != null)
             {
                 stack = open.stack;

@@ -26,7 +26,7 @@ namespace NormeTo.Console.Tests
             {
                 WriteLegacyTable(connection, new LegacyDecryptionTest { Id = 0, TestString = testString });
                 WriteLegacyTable(connection, new LegacyBankContact { Id = 1, BankCode = "28020050", Name = "Alte Bank", DisplayName = "Alte Bank", UserId = "4711000001", Pin = new BACSecureString(string.Empty), KeyPassword = new BACSecureString(string.Empty), Characteristics = new BankContactCharacteristics { IsSetupFinished = true } });
-                WriteLegacyTable(connection, new LegacyAccount { Id = 1, BankContactId = 1, Name = "Altes Girokonto", DisplayName = "Altes Girokonto", Iban = "DE56280200500471100001", Saldo = 815.5m, Currency = new Currency("EUR"), DateOfLastSync = DateTime.UtcNow });
+                WriteLegacyTable(connection, new LegacyAccount { Id = 1, BankContactId = 1, Name = "Altes Girokonto", DisplayName = "Altes Girokonto", Iban = "DE56280200500471100001", Saldo = 815.5m, Currency = new Currency("EUR"), DateOfLastSync = DateTime.UtcNow, Characteristics = new AccountCharacteristics() });
                 WriteLegacyTable(connection, new LegacyAccountMovement { Id = 1, AccountId = 1, Amount = -42m, Currency = new Currency("EUR"), RemitterName = "Hausverwaltung", IntendedUse = "Miete" });
                 WriteLegacyTable(connection, new LegacyRemittanceTemplate { Id = 1, BankContactId = 1, RemitterAccountId = 1, Name = "Miete", RecipientName = "Vermieter", RecipientIban = "DE02120300000000202051", Amount = 500m, Currency = new Currency("EUR") });
                 WriteLegacyTable(connection, new LegacyPendingOrder { Id = 1, BankContactId = 1, RemitterAccountId = 1, RemitteeName = "Vermieter", Amount = 500m, Currency = new Currency("EUR"), Cycle = new StandingOrderCycle() });
@@ -61,6 +61,7 @@ namespace NormeTo.Console.Tests
                 Assert.Contains("Progress: 1", start.Output.ToString());
                 Assert.Contains("FinishedUpgrade: True", start.Output.ToString());
                 Assert.IsType<FinancesViewModel>(start.Start.Presenter.Visible);
+                Assert.DoesNotContain("(unhandled", start.Output.ToString());
                 Assert.Contains("Altes Girokonto", start.Output.ToString());
                 Assert.Equal(2, start.Await(Mvx.Resolve<IMasterKeyService>().GetKeyData()).EncryptionVersion);
                 var database = Mvx.Resolve<IDatabaseService>();

@@ -50,6 +50,7 @@ namespace NormeTo.Console.Tests
 
                 start.Launch(Unlock + "tab 2\nShowPendingRemittancesViewModel\nShowOrderDetail 1.1\nEditOrder\nAmount.Value = 800\nSendRemittance\nSendRemittance\n" + Pin + Tan);
                 Assert.Equal(800m, Assert.Single(Orders(start, OrderType.StandingOrder)).Amount);
+                Assert.Equal(new[] { typeof(NewRemittanceViewModel), typeof(PendingRemittancesViewModel) }, start.Start.Presenter.Path.Skip(2).Select(v => v.GetType()));
 
                 start.Launch(Unlock + "tab 2\nShowPendingRemittancesViewModel\nShowOrderDetail 1.1\nDeleteOrder\n1\n" + Pin + Tan);
                 Assert.Empty(Orders(start, OrderType.StandingOrder));
