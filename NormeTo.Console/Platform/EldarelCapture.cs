@@ -96,6 +96,9 @@ namespace NormeTo.Console.Platform
             _camera.Dispose();
             Dispose();
             _start.App.AppWillEnterForeground();
+            // screens closed meanwhile are gone on the phone: their view models (and messenger subscriptions) must not take the input
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             foreach (var viewModel in Screens())
                 ConsolePresenter.RunAs(viewModel, viewModel.OnViewModelWillAppear);
         }
