@@ -387,8 +387,9 @@ namespace NormeTo.Console
             var stack = _screens;
             while (stack.Count > 0 && stack[stack.Count - 1].Tabs != null)
             {
-                hosts.Add(stack[stack.Count - 1]);
-                stack = hosts[hosts.Count - 1].Tabs[hosts[hosts.Count - 1].ActiveTab];
+                var host = stack[stack.Count - 1];
+                hosts.Add(host);
+                stack = host.Tabs[host.ActiveTab];
             }
             return hosts;
         }

@@ -66,13 +66,12 @@ namespace NormeTo.Console.Tests
                 start.Launch(OnBoarding);
                 start.Launch(Unlock + AddDravavanContact.Replace("SendUserData", "ShouldSavePin = true\n2\nSendUserData"));
 
-                // the bank books 100 € on the Girokonto; the stand-in bank reads a data file of a new name
+                // the bank books 100 € on the Girokonto
                 var data = JObject.Parse(File.ReadAllText(Path.Combine(start.DataFolder, "bank.json")));
                 var girokonto = data["Accounts"].First(a => (string)a["AccountId"] == "0471100001");
                 girokonto["Balance"] = 1620.40m;
                 ((JArray)girokonto["Bookings"]).Add(JObject.FromObject(new { Hash = "DR-0100", EntryDate = DateTime.Today, ValueDate = DateTime.Today, Amount = 100m, Name = "Max Mustermann", Purpose = "Rückzahlung" }));
-                File.WriteAllText(Path.Combine(start.DataFolder, "bank-2.json"), data.ToString());
-                Environment.SetEnvironmentVariable("DDBAC_BANK_DATA", Path.Combine(start.DataFolder, "bank-2.json"));
+                File.WriteAllText(Path.Combine(start.DataFolder, "bank.json"), data.ToString());
 
                 start.Launch(Unlock + "SynchronizeAllBankContacts\n");
                 Assert.Equal(AccountBalanceTrend.Up, Assert.IsType<FinancesViewModel>(start.Start.Presenter.Visible).BankContactItems[0].AccountItems[0].BalanceTrend);
