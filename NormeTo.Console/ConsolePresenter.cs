@@ -263,8 +263,10 @@ namespace NormeTo.Console
 
             var stack = host != null ? found.stack : VisibleStack() ?? _screens;
             // a screen that is open already: the screens go back to it and the new one takes its place (one asked for
-            // with parameters, e.g. an order to edit, opens over the screens as on the phone)
-            var open = request.ParameterValues?.Count > 0 ? default : PathScreens().FirstOrDefault(p => p.screen.ViewModel.GetType() == screen.ViewModel.GetType());
+            // with parameters, e.g. an order to edit, opens over the screens as on the phone, unless it hosts the tabs)
+            var open = PathScreens().FirstOrDefault(p => p.screen.ViewModel.GetType() == screen.ViewModel.GetType());
+            if (request.ParameterValues?.Count > 0 && open.screen?.Tabs == null)
+                open = default;
             if (open.screen != null)
             {
                 stack = open.stack;

@@ -72,13 +72,15 @@ namespace NormeTo.Console.Platform
         private void Deliver(IDictionary<string, string> extractions)
         {
             string Extraction(string name) => extractions.TryGetValue(name, out var value) ? value : null;
+            // names and purposes go through the SEPA character replacement as a GiroCode's do (ä → ae, ß → ss)
+            string SepaText(string name) => Extraction(name) == null ? null : Mvx.Resolve<ISepaCharacterCheckService>().ReplaceNonSepaCharacters(Extraction(name));
             Mvx.Resolve<IUserPreferencesService>().SaveRemittanceExternalInputData(new NewRemittanceViewModel.ExternalInput
             {
-                RemitteeName = Extraction(Recipient),
+                RemitteeName = SepaText(Recipient),
                 RemitteeIban = Extraction(Iban),
                 // the amount comes as "42.17:EUR"
                 Amount = new TransferAmountItem { ValueString = Extraction(Amount)?.Split(':')[0] }.Value ?? 0m,
-                IntendUse = Extraction(Purpose),
+                IntendUse = SepaText(Purpose),
                 IsEldarelExtraction = true
             });
             Close();

@@ -20,10 +20,10 @@ namespace NormeTo.Console.Tests
                 start.Launch(OnBoardingAndDravavanContact);
 
                 start.Launch(Unlock + "tab 2\nStartEldarelWorkflow\nAcceptToS\n" +
-                    "photo iban=DE89370400440532013000; amount=42.17; recipient=Stadtwerke Musterstadt; purpose=Abschlag Strom\n" +
+                    "photo iban=DE89370400440532013000; amount=42.17; recipient=Stadtwerke Müllheim; purpose=Abschlag Strom\n" +
                     "SendRemittance\nSendRemittance\n24680\n1\nChallengeResponseString = 135790\nSendOrder\n");
 
-                Assert.Contains("HKCCS 42,17 EUR an Stadtwerke Musterstadt (DE89370400440532013000)", start.Output.ToString());
+                Assert.Contains("HKCCS 42,17 EUR an Stadtwerke Muellheim (DE89370400440532013000)", start.Output.ToString());
                 Assert.Equal(1520.40m - 42.17m, start.Await(Mvx.Resolve<IAccountDataService>().GetAccountById(1)).Saldo);
 
                 // the terms are accepted already; no IBAN on the slip

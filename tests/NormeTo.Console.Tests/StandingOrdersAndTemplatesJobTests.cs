@@ -71,6 +71,10 @@ namespace NormeTo.Console.Tests
 
                 start.Launch(Unlock + templates + "NewTemplate\n" + Remittee("Sportverein", "15") + "2.1.Value = Verein\nSendRemittance\nSendRemittance\n" + Pin);
                 Assert.Equal("Verein", Assert.Single(TemplatesOnceSynchronized(start, t => t.Length > 0)).Name);
+                // the way back replaces the app's tab host: its tabs can be reached again
+                Assert.Single(start.Start.Presenter.Path.OfType<RootViewModel>());
+                start.Type("tab 5\n");
+                Assert.IsType<MoreViewModel>(start.Start.Presenter.Visible);
 
                 start.Launch(Unlock + templates + "ShowTemplateDetailViewModel 1\nEditTemplate\nAmount.Value = 30\nSendRemittance\nSendRemittance\n" + Pin);
                 Assert.Equal(30m, Assert.Single(TemplatesOnceSynchronized(start, t => t.Any(x => x.Amount == 30m))).Amount);
