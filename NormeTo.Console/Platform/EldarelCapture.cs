@@ -73,7 +73,7 @@ namespace NormeTo.Console.Platform
         {
             string Extraction(string name) => extractions.TryGetValue(name, out var value) ? value : null;
             // names and purposes go through the SEPA character replacement as a GiroCode's do (ä → ae, ß → ss)
-            string SepaText(string name) => Extraction(name) == null ? null : Mvx.Resolve<ISepaCharacterCheckService>().ReplaceNonSepaCharacters(Extraction(name));
+            string SepaText(string name) => Extraction(name) is string text ? Mvx.Resolve<ISepaCharacterCheckService>().ReplaceNonSepaCharacters(text) : null;
             Mvx.Resolve<IUserPreferencesService>().SaveRemittanceExternalInputData(new NewRemittanceViewModel.ExternalInput
             {
                 RemitteeName = SepaText(Recipient),
