@@ -25,6 +25,9 @@ namespace NormeTo.Core.Tests
             // a structured reference wins over the free text
             Assert.Equal("RF18", _parser.ParseQrCodePayload(
                 "BCD\n001\n1\nSCT\n\nX\nDE89370400440532013000\nEUR1\n\nRF18\nfree").IntendedUse);
+            // a code that ends with its reference keeps it
+            Assert.Equal("RF18", _parser.ParseQrCodePayload(
+                "BCD\n001\n1\nSCT\n\nX\nDE89370400440532013000\nEUR1\n\nRF18").IntendedUse);
             // versions above 2 are not understood
             Assert.Throws<InvalidQrCodeException>(() => _parser.ParseQrCodePayload(
                 "BCD\n003\n1\nSCT\n\nX\nDE89370400440532013000"));

@@ -339,9 +339,9 @@ namespace NormeTo.Core
                 }
             }
 
-            if (epcQrCodeList.Length > EpcQrCodeIntentedUsePosition)
+            if (epcQrCodeList.Length > EpcQrCodeReasonPosition)
             {
-                qrCodeRemittance.IntendedUse = string.IsNullOrEmpty(epcQrCodeList[EpcQrCodeReasonPosition])
+                qrCodeRemittance.IntendedUse = string.IsNullOrEmpty(epcQrCodeList[EpcQrCodeReasonPosition]) && epcQrCodeList.Length > EpcQrCodeIntentedUsePosition
                     ? _sepaCharacterCheckService.ReplaceNonSepaCharacters(epcQrCodeList[EpcQrCodeIntentedUsePosition])
                     : _sepaCharacterCheckService.ReplaceNonSepaCharacters(epcQrCodeList[EpcQrCodeReasonPosition]);
             }
