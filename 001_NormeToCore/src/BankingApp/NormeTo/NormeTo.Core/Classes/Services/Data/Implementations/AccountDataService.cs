@@ -66,7 +66,7 @@ namespace NormeTo.Core {
  
         public async Task<Account> GetAccountByAccountNumber(string accountNumber, int bankContactId) {
             try {
-                var accounts = (await _databaseService.GetAll<Account>().ConfigureAwait(false)).Where(account => account.BankContactId == bankContactId && account.AccountNumber.Equals(accountNumber)).ToList();
+                var accounts = (await _databaseService.GetAll<Account>().ConfigureAwait(false)).Where(account => account.BankContactId == bankContactId && account.AccountNumber != null && account.AccountNumber.Equals(accountNumber)).ToList();
                 if (accounts.Count != 1) {
                     if (accounts.Count > 1) {
                         Mvx.TaggedWarning(LogTag, "Found multiple accounts with the same account-number '{0}' and bank-contact-id '{1}'! That shouldn't happen. Only the first one is returned", accountNumber, bankContactId);
