@@ -17,8 +17,15 @@ namespace NormeTo.Core
     {
         private async void OnUpdateFinances(UpdateFinancesMessage _)
         {
-            var bankContactItems = await LoadBankContactItemsAsync();
-            BankContactItems = bankContactItems;
+            try
+            {
+                var bankContactItems = await LoadBankContactItemsAsync();
+                BankContactItems = bankContactItems;
+            }
+            catch (Exception)
+            {
+                // Keep the current items when loading fails
+            }
         }
 
         private async void OnUpdateBankContactWithCredentials(UpdateBankContactWithCredentialsMessage _)
@@ -148,9 +155,14 @@ namespace NormeTo.Core
 
             this.a(true);
 
-            await synchronizationTask.ConfigureAwait(continueOnCapturedContext: false);
-
-            this.a(false);
+            try
+            {
+                await synchronizationTask.ConfigureAwait(continueOnCapturedContext: false);
+            }
+            finally
+            {
+                this.a(false);
+            }
         }
 
         private async void ReloadOnViewModelWillAppear()
