@@ -41,7 +41,7 @@ namespace NormeTo.Core
 
 		public override int GetHashCode ()
 		{
-			return string.Format ("{0}",((int)(Id.HasValue?Id.Value:-1))).GetHashCode ();
+			return string.Format ("{0}|{1}", Name, LastUpdate.Ticks).GetHashCode ();
 		}
 
 		public static InfoText CreateFallbackInfoText(string id, string name, string content)
