@@ -240,6 +240,7 @@ namespace NormeTo.Core
                 if (credentials == null)
                 {
                     ShouldSavePassword = false;
+                    return;
                 }
                 try
                 {
