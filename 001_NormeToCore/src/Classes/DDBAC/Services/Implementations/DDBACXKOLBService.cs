@@ -124,7 +124,10 @@ namespace NormeTo.Core
 				statusText = null;
 			}
 			string status = statusText;
-			response.status = (TelephoneBankingSetupStatus)Enum.Parse(typeof(TelephoneBankingSetupStatus), status, true);
+			if (null != status)
+			{
+				response.status = (TelephoneBankingSetupStatus)Enum.Parse(typeof(TelephoneBankingSetupStatus), status, true);
+			}
 			response.Topics = topics;
 		}
 		#endregion
