@@ -224,6 +224,9 @@ namespace NormeTo.Core
 
 		void FilterDepotItems ()
 		{
+			if (AllDepotItems == null)
+				return;
+
 			if (string.IsNullOrEmpty (FilterString)) {
 				DepotItems = AllDepotItems;
 				return;
