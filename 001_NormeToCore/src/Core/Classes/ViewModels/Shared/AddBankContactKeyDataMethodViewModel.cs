@@ -151,7 +151,7 @@ namespace NormeTo.Core
 
                 if (input.SkipUserIdInput)
                 {
-                    this.bankContact.UserId = UserId;
+                    this.bankContact.UserId = UserId != null && UserId.StartsWith("#") ? UserId.Substring(1) : UserId;
 
                     if (SaveUserDataCommand.CanExecute())
                     {
@@ -369,7 +369,7 @@ namespace NormeTo.Core
         {
             get
             {
-                return keyPassword.ToPlainString();
+                return keyPassword != null ? keyPassword.ToPlainString() : string.Empty;
             }
             set
             {
@@ -390,7 +390,7 @@ namespace NormeTo.Core
         {
             get
             {
-                return keyPasswordValidation.ToPlainString();
+                return keyPasswordValidation != null ? keyPasswordValidation.ToPlainString() : string.Empty;
             }
             set
             {
@@ -972,11 +972,21 @@ namespace NormeTo.Core
 
         private async void CheckForExistingBankContact()
         {
-            var bankContactExists = await bankContactProcessService.CheckForExistingBankContact(
-                bankContact.BankCode,
-                bankContact.UserId,
-                CustomerId
-            );
+            bool bankContactExists;
+
+            try
+            {
+                bankContactExists = await bankContactProcessService.CheckForExistingBankContact(
+                    bankContact.BankCode,
+                    bankContact.UserId,
+                    CustomerId
+                );
+            }
+            catch (Exception e)
+            {
+                exceptionReportingService.ReportException(e, true, null, "CheckForExistingBankContact");
+                return;
+            }
 
             if (bankContactExists)
             {
