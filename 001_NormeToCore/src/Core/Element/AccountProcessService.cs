@@ -97,7 +97,7 @@ namespace NormeTo.Core {
 				Account.UnloadMyOffice(account);
 			}
 
-			accountRepository.UpdateAccounts(accountList);
+			await accountRepository.UpdateAccounts(accountList).ConfigureAwait(false);
 
 			return accountList;
 		}
