@@ -142,6 +142,7 @@ namespace NormeTo.Core
 			}
 			catch (Exception)
 			{
+				ViewModelState = FinancesViewModelState.DidNotLoad;
 			}
 
 		}
@@ -260,6 +261,7 @@ namespace NormeTo.Core
 			{
 				var bankContacts = new List<BankContact>() { BankContactItems[indexOfBankContact].BankContact };
 				BankContactItems = BankContactItem.ForBankContacts(bankContacts);
+				indexOfBankContact = 0;
 				var bankContactAccounts = bankContacts[0].Accounts;
 				for (var j = 0; j < bankContactAccounts.Count; j++)
 				{
