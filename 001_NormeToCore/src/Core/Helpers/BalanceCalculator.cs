@@ -132,7 +132,6 @@ namespace NormeTo.Core
                 if (!depotItem.HoldingsEntry.Currency.HasSymbol)
                 {
                     allCurrenciesHaveSymbols = false;
-                    continue;
                 }
 
                 SumUpOrAdd(
