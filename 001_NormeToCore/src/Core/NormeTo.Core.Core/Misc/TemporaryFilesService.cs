@@ -36,7 +36,7 @@ namespace NormeTo.Core
 			return Task.Run (() =>
 			{
 				byte[] fileData;
-				if (fileUri.IsFile && _fileStore.TryReadBinaryFile (fileUri.AbsolutePath, out fileData))
+				if (fileUri.IsFile && _fileStore.TryReadBinaryFile (Uri.UnescapeDataString (fileUri.AbsolutePath), out fileData))
 				{
 					var token = new TemporaryFileToken (_GetFileExtensionFromUri (fileUri));
 					var filePath = _PathForTemporaryFile (token);
