@@ -66,6 +66,11 @@ namespace NormeTo.Core
             _RemitteeStyle = state.GetEnumData<NewRemittanceRemitteeStyle>("NewRemittanceRemitteeStyleViewModelStateKey", NewRemittanceRemitteeStyle.Unknown);
             switch (_RemitteeStyle)
             {
+                case NewRemittanceRemitteeStyle.NameOnly:
+                {
+                    RemitteeNameItem.Value = state.GetStringData("RemitteeNameViewModelStateKey", null);
+                    break;
+                }
                 case NewRemittanceRemitteeStyle.NameAndIban:
                 {
                     RemitteeNameItem.Value = state.GetStringData("RemitteeNameViewModelStateKey", null);
