@@ -108,7 +108,7 @@ namespace NormeTo.Core
 			advanceDates = DetermineAdvanceDatesFunction(timeUnit);
 			lastExecution = startDate;
 
-			while (lastExecution.Date < date.Date)
+			while (lastExecution.Date <= date.Date)
 			{
 				nextExecution = advanceDates(lastExecution, cycleLength, plusMonths);
 
@@ -337,17 +337,17 @@ namespace NormeTo.Core
 
 		private int DeterminePlusMonths(DateTime startDate)
 		{
-			if (IsDateTheLastDayOfTheMonth(startDate))
+			if (IsDateTheLastDayOfTheMonth(startDate) && DoesDaysOfMonthContainLastDay())
 			{
 				return LastDayOfMonthInt;
 			}
 
-			if (IsDateTheSecondLastDayOfTheMonth(startDate))
+			if (IsDateTheSecondLastDayOfTheMonth(startDate) && DoesDaysOfMonthContainSecondLastDay())
 			{
 				return SecondLastDayOfMonthInt;
 			}
 
-			if (IsDateTheThirdLastDayOfTheMonth(startDate))
+			if (IsDateTheThirdLastDayOfTheMonth(startDate) && DoesDaysOfMonthContainThirdLastDay())
 			{
 				return ThirdLastDayOfMonthInt;
 			}
@@ -400,7 +400,8 @@ namespace NormeTo.Core
 				return new DateTime(date.Year, date.Month, lastDay, date.Hour, date.Minute, date.Second, date.Kind);
 			}
 
-			return new DateTime(date.Year, date.Month, plusMonths, date.Hour, date.Minute, date.Second, date.Kind);
+			return new DateTime(date.Year, date.Month, Math.Min(plusMonths, DateTime.DaysInMonth(date.Year, date.Month)),
+				date.Hour, date.Minute, date.Second, date.Kind);
 		}
 	}
 }
