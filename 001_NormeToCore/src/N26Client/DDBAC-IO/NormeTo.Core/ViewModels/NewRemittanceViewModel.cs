@@ -34,28 +34,32 @@ namespace NormeTo.Core
 				calculator = new StandingOrderCalculator (this.RemitterAccount.Characteristics.StandingOrderOptions);
 			}
 
-			if (calculator == null)
+			if (calculator == null || this.StartingDate == null || this.LastExecutionDate == null)
 				return;
 
 			if (this.StartingDate.Value.Date != DateTime.UtcNow.ToDateTimeInGermanTime ().Date) {
 
 				DateTime? nextValidDate = calculator.GetNextValidDateForDate (this.StartingDate.Value.ToDateTimeInGermanTime (), DateTime.UtcNow.ToDateTimeInGermanTime (), this.ExecutionSchedule.Cycle.TimeUnit);
 
-				this.StartingDate = nextValidDate.Value.ToUniversalTime ();
+				if (nextValidDate.Value.ToUniversalTime () != this.StartingDate.Value) {
+					this.StartingDate = nextValidDate.Value.ToUniversalTime ();
 
-				await this.ExecuteOnUiThreadAsync (async () => {
-					await this.View.ShowInfoAlert (NMResources.GetString ("alert_title_executiondate_adjusted"), NMResources.GetString ("alert_message_executiondate_cycle_adjusted"), "OK");
-				});
+					await this.ExecuteOnUiThreadAsync (async () => {
+						await this.View.ShowInfoAlert (NMResources.GetString ("alert_title_executiondate_adjusted"), NMResources.GetString ("alert_message_executiondate_cycle_adjusted"), "OK");
+					});
+				}
 			}
 
 			if (this.LastExecutionDate.Value.ToUniversalTime () != this.StartingDate.Value) {
 				DateTime? nextValidLastExecutionDate = calculator.GetNextValidLastExecutionDateForDate (this.LastExecutionDate.Value.ToDateTimeInGermanTime (), this.StartingDate.Value.ToDateTimeInGermanTime (), this.ExecutionSchedule.Cycle);
 
-				this.LastExecutionDate = nextValidLastExecutionDate.Value.ToUniversalTime ();
+				if (nextValidLastExecutionDate.Value.ToUniversalTime () != this.LastExecutionDate.Value) {
+					this.LastExecutionDate = nextValidLastExecutionDate.Value.ToUniversalTime ();
 
-				await this.ExecuteOnUiThreadAsync (async () => {
-					await this.View.ShowInfoAlert (NMResources.GetString ("alert_title_lastexecutiondate_adjusted"), NMResources.GetString ("alert_message_lastexecutiondate_cycle_adjusted"), "OK");
-				});
+					await this.ExecuteOnUiThreadAsync (async () => {
+						await this.View.ShowInfoAlert (NMResources.GetString ("alert_title_lastexecutiondate_adjusted"), NMResources.GetString ("alert_message_lastexecutiondate_cycle_adjusted"), "OK");
+					});
+				}
 			}
 		}
 
@@ -177,6 +181,7 @@ namespace NormeTo.Core
 			this.closeToInstantPaymentReleaseTime = closeToReleaseTime.Hours == 0 && closeToReleaseTime.Minutes <= NMNSFoundation.Core.Constants.InstantPaymentReleaseTimeThresholdInMinutesForEditMode;
 
 			this.demandRemittanceActionData = demandRemittanceActionData;
+			this.standingOrderActionData = standingOrderActionData;
 
 			if (remitteeSearchResultItems == null)
 				this.recipientSearchResults = null;
@@ -756,7 +761,7 @@ namespace NormeTo.Core
 				{
 					if (!string.IsNullOrEmpty(qrCodeData.Amount))
 					{
-						this.RemittanceValue = decimal.Parse(qrCodeData.Amount);
+						this.RemittanceValue = decimal.Parse(qrCodeData.Amount, System.Globalization.CultureInfo.InvariantCulture);
 					}
 
 					this.RemittanceReason = qrCodeData.Purpose;
@@ -831,7 +836,8 @@ namespace NormeTo.Core
 			var remitteeBankAccountEntitled = new BankAccountEntitled()
 			{
 				Number = this.RecipientAccountNumber,
-				BankCodeNumber4 = this.RecipientSortCode
+				BankCodeNumber4 = this.RecipientSortCode,
+				InstantPaymentUsage = new InstantPaymentUsage("0")
 			};
 			remitteeAccount = remitteeBankAccountEntitled;
 
@@ -986,7 +992,7 @@ namespace NormeTo.Core
                     {
                         sendUpdateRemitteesMessage();
 
-                        if (restCreationResultNested == false)
+                        if (restCreationResultNested == true)
                             return;
 
                         await this.backgroundJobLauncher.RunOnMainThreadAsync(this.View, async () =>
@@ -1002,6 +1008,9 @@ namespace NormeTo.Core
                     var commandHandlerSuccess = await this.challengeResponseDataFactory.CommandHandlerForTANChallengeResponseData(challengeResponseData: challengeResponseData);
                     
                     sendUpdateRemitteesMessage(commandHandlerSuccess);
+
+                    if (commandHandlerSuccess == false)
+                        return;
 
                     this.BackNavigationRequested();
 
@@ -1136,13 +1145,13 @@ namespace NormeTo.Core
 			#region SaveStandingOrderRequest
 			else if (this.remittanceTypeSessionHelper.IsStandingOrderValue(this.RemittanceType) == true)
 			{
-				var isEditedStandingOrder = (this.demandRemittanceActionData != null && this.demandRemittanceActionData.Action == DataBindingActionType.Edit);
+				var isEditedStandingOrder = (this.standingOrderActionData != null && this.IsCreation == false);
 
 				var mode = SaveMode.Default;
 
 				rowAffected = await this.remittees.SaveStandingOrderRequest(this.RemitterAccount, new RecipientAddressBookRecord() { Name = this.RecipientHolderName, Account = new DDBAC.Net.BankAccount(this.RecipientAccountNumber) { BankCodeNumber4 = this.RecipientSortCode } },
 				                                                            this.RemittanceValue, this.RemittanceReason, this.ExecutionSchedule, this.StartingDate.Value, this.LastExecutionDate.Value, isEditedStandingOrder, (this.RemitterAccount as BankAccount),
-				                                                            isEditedStandingOrder ? this.demandRemittanceActionData.StandingOrder : null, mode, cts, parameters);
+				                                                            isEditedStandingOrder ? this.standingOrderActionData.StandingOrder : null, mode, cts, parameters);
 			}
 			else
 			{
@@ -1323,6 +1332,7 @@ namespace NormeTo.Core
 		private IBackendVersionRequirements backendVersionRequirements;
 		private string recipientSelectionCompleteButtonText;
 		private DemandRemittanceActionData demandRemittanceActionData;
+		private StandingOrderActionData standingOrderActionData;
 		private bool creatingForDemandRemittance;
 		private QuickRemittanceType type;
 		private bool isRecipientSelectionResetButtonVisible;
