@@ -117,6 +117,7 @@ namespace NormeTo.Core
 			set {
 				_canCreateTemplate = value;
 				RaisePropertyChanged("CanCreateTemplate");
+				RaisePropertyChanged("NewTemplateCommand");
 			}
 		}
 		public float PopoverYPositionForDetailPresentationOnIPad {
