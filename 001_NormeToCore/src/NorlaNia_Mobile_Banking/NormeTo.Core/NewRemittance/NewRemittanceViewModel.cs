@@ -310,7 +310,7 @@ namespace NormeTo.Core
 
             public static Input CreateNewRemittanceInput(int sourceModelObjectId, int remitterAccountId, decimal amount, string remitteeName, string remitteeIban, string intendedUse)
             {
-                return new Input(NewRemittanceInputMode.EditTemplate, sourceModelObjectId, remitterAccountId, amount, remitteeName, remitteeName, remitteeIban, intendedUse, default(DateTime), false, false, null, default(DateTime), string.Empty, NewRemittanceRemitteeStyle.Unknown);
+                return new Input(NewRemittanceInputMode.NewRemittance, sourceModelObjectId, remitterAccountId, amount, remitteeName, remitteeName, remitteeIban, intendedUse, default(DateTime), false, false, null, default(DateTime), string.Empty, NewRemittanceRemitteeStyle.Unknown);
             }
         }
     }
