@@ -158,12 +158,13 @@ namespace NormeTo.Core
             {
                 this.isCashMoreOptionActive = hasCashAccount;
                 this.isTelephoneBankingActive = isTelephoneBankingEnabled;
+                this.isCardMoreOptionActive = isCardManagementEnabled;
                 Items = await GetItems(this.isCashMoreOptionActive);
 
                 if (this.deviceInfoService.Platform == QuasaDex.Misc.Core.NMPlatform.Android && this.showTemplateListView)
                 {
                     UnselectItems();
-                    MoreViewModelItem selectedItem = Items[0].MoreItems[1];
+                    MoreViewModelItem selectedItem = Items[0].MoreItems.First(i => i.Title == NMResources.GetString("more_35_templates_link"));
                     selectedItem.IsSelected = true;
                     selectedItem.SelectCommand.Execute();
                 }
@@ -325,6 +326,11 @@ namespace NormeTo.Core
                         templates,
                         debitAccounts,
                     }.ToArray()));
+                }
+
+                if (this.isCardMoreOptionActive)
+                {
+                    items[0] = new MoreViewModelSectionItem(NMResources.GetString("more_03_other_serv"), new[] { cardmanagement }.Concat(items[0].MoreItems).ToArray());
                 }
             }
 	        
