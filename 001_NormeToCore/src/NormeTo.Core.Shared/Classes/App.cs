@@ -338,6 +338,7 @@ namespace NormeTo.Core
             Mvx.LazyConstructAndRegisterSingleton<IRDHKeyFileDataExtractor, RDHKeyFileDataExtractor>();
 
             Mvx.LazyConstructAndRegisterSingleton<ITemporaryFilesService, TemporaryFilesService>();
+            Mvx.LazyConstructAndRegisterSingleton<IAutoManagedTemporaryFilesService, AutoManagedTemporaryFilesService>();
 
             //legacy database --------------------------------------------------------
 
