@@ -423,7 +423,7 @@ namespace NormeTo.Core
                                  Crypto.EncryptKeyWithPassword( passphrase, salt, MinimumMillisecondsForCompleteEncryption, encryptedKey );
                                  var after = DateTime.UtcNow;
                                  var duration = after.Subtract( before );
-                                 var encryptionCount = ( int )( MinimumMillisecondsForCompleteEncryption / duration.TotalSeconds );
+                                 var encryptionCount = ( int )( MinimumMillisecondsForCompleteEncryption * ( MinimumMillisecondsForCompleteEncryption / duration.TotalMilliseconds ) );
                                  returnValue = Math.Max( MinimumMillisecondsForCompleteEncryption, encryptionCount ) + _random.Next( MaximumMillisecondsToBeAdded_Random100MsIncrements );
                                  return returnValue;
                              } );
