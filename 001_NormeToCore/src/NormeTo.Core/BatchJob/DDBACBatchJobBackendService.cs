@@ -170,7 +170,7 @@ namespace NormeTo.Core
 				contact,
 				challengeResponseCallback,
 				() => RequestBatchJobForAccounts(credentials, contact, batchOptions, accounts)
-					.ContinueWith(t => this.StoreOrders(t.Result, credentials)).Unwrap()
+					.ContinueWith(t => this.StoreResultContent(t.Result, contact, null, credentials, challengeResponseCallback)).Unwrap()
 			);
 		}
 
@@ -197,7 +197,7 @@ namespace NormeTo.Core
 				contact,
 				challengeResponseCallback,
 				() => RequestBatchJobForAccounts(credentials, contact, batchOptions, accounts)
-					.ContinueWith(t => this.StoreOrders(t.Result, credentials)).Unwrap()
+					.ContinueWith(t => this.StoreResultContent(t.Result, contact, null, credentials, challengeResponseCallback)).Unwrap()
 			);
 		}
 
@@ -388,6 +388,10 @@ namespace NormeTo.Core
 			}
 
 			var parameter = new DDBAC.Net.FinTS.SEPA.SetupSEPAStandingOrder.Parameter(segment).Param;
+			if (parameter == null)
+			{
+				return new StandingOrderOptions();
+			}
 
 			var minLeadTime = parameter != null && parameter.Min_LeadTime.HasValue ? parameter.Min_LeadTime.Value : 0;
 			var maxLeadTime = parameter != null && parameter.Max_LeadTime.HasValue ? parameter.Max_LeadTime.Value : 0;
