@@ -768,7 +768,7 @@ namespace NormeTo.Core
 
             if (exception is TelephoneBankingInitialisationFailedException)
             {
-                this.ReportTelephoneBankingInitialisationFailedException((TelephoneBankingInitialisationFailedException)exception, showAsAlert, null, memberName, sourceFilePath, sourceLineNumber);
+                this.ReportTelephoneBankingInitialisationFailedException((TelephoneBankingInitialisationFailedException)exception, showAsAlert, onConfirm, memberName, sourceFilePath, sourceLineNumber);
                 handled = true;
             }
 
