@@ -737,7 +737,7 @@ namespace NormeTo.Core
 
 		private void UpdateFilteredMovementsForString()
 		{
-			if (!string.IsNullOrEmpty(FilterString))
+			if (!string.IsNullOrEmpty(FilterString) && AllAccountMovementItems != null)
 			{
 				var filteredList = new List<AccountMovementListItem>();
 
