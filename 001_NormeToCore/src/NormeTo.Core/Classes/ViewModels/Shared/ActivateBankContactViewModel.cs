@@ -240,8 +240,15 @@ namespace NormeTo.Core
 			{
 				return new MvxCommand(async () =>
 				{
-					await bankContactProcessService.RemoveBankContactAndRelatedData(bankContact.Id.Value);
-					this.Close(this);
+					try
+					{
+						await bankContactProcessService.RemoveBankContactAndRelatedData(bankContact.Id.Value);
+						this.Close(this);
+					}
+					catch (Exception e)
+					{
+						exceptionReportingService.ReportException(e);
+					}
 				});
 			}
 		}
