@@ -71,6 +71,7 @@ namespace NormeTo.Console.Tests
 
                 Assert.Contains("Bitte geben Sie die TAN (photoTAN) ein", start.Output.ToString());
                 Assert.Contains("[input] PIN", start.Output.ToString());
+                Assert.DoesNotContain("NullReferenceException", start.Output.ToString());
                 Assert.True(Assert.IsType<BankContactChooseTanMethodViewModel>(start.Start.Presenter.Visible).AvailableTanMethods[1].IsSelected);
                 var contact = start.Await(Mvx.Resolve<IBankContactDataService>().GetBankContacts(true)).Single();
                 Assert.Equal("Mein Giro", contact.DisplayName);

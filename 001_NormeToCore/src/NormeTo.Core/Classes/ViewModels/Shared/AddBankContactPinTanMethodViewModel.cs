@@ -309,7 +309,7 @@ namespace NormeTo.Core
 		{
 			get
 			{ 
-				return pin.ToPlainString(); 
+				return pin?.ToPlainString() ?? string.Empty; 
 			}
 			set
 			{ 
