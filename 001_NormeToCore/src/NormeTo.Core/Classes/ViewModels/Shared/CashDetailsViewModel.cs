@@ -145,7 +145,7 @@ namespace NormeTo.Core
         {
             get
             {
-                switch (Data.Type)
+                switch (Data?.Type)
                 {
                     case CashSlipType.Payment:
                         {
@@ -169,7 +169,7 @@ namespace NormeTo.Core
         {
             get
             {
-                switch (this.Data.Type)
+                switch (this.Data?.Type)
                 {
                     case CashSlipType.Payment:
                         {
@@ -193,7 +193,7 @@ namespace NormeTo.Core
         {
             get
             {
-                switch (this.Data.Type)
+                switch (this.Data?.Type)
                 {
                     case CashSlipType.Payment:
                         {
@@ -217,7 +217,7 @@ namespace NormeTo.Core
         {
             get
             {
-                switch (this.Data.Type)
+                switch (this.Data?.Type)
                 {
                     case CashSlipType.Payment:
                         {
@@ -241,7 +241,7 @@ namespace NormeTo.Core
         {
             get
             {
-                switch (this.Data.Type)
+                switch (this.Data?.Type)
                 {
                     case CashSlipType.Payment:
                         {
@@ -320,7 +320,7 @@ namespace NormeTo.Core
         {
             get
             {
-                return this.Data.State != CashSlipState.Pending;
+                return this.Data != null && this.Data.State != CashSlipState.Pending;
             }
         }
 
@@ -328,7 +328,7 @@ namespace NormeTo.Core
         {
             get
             {
-                switch (this.Data.State)
+                switch (this.Data?.State)
                 {
                     case CashSlipState.Expired:
                     case CashSlipState.Invalidated:
@@ -388,12 +388,12 @@ namespace NormeTo.Core
         {
             get
             {
-                if (!String.IsNullOrEmpty(this.Account.DisplayName))
+                if (!String.IsNullOrEmpty(this.Account?.DisplayName))
                 {
                     return this.Account.DisplayName;
                 }
 
-                return this.Account.Name;
+                return this.Account?.Name;
             }
         }
 
@@ -460,6 +460,11 @@ namespace NormeTo.Core
 
         private async void RefreshData()
         {
+            if (Data == null)
+            {
+                return;
+            }
+
             await RefreshData(Data.BankContactId, Data.SlipId);
         }
 
