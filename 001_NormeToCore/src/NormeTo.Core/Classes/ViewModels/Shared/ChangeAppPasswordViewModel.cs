@@ -87,7 +87,7 @@ namespace NormeTo.Core
 		{
 			get
 			{
-				return _BACSecureStringNewPassword.ToPlainString();
+				return _BACSecureStringNewPassword?.ToPlainString() ?? string.Empty;
 			}
 
 			set
@@ -117,7 +117,7 @@ namespace NormeTo.Core
 		{
 			get
 			{
-				return _BACSecureStringNewPasswordValidation.ToPlainString();
+				return _BACSecureStringNewPasswordValidation?.ToPlainString() ?? string.Empty;
 			}
 
 			set
