@@ -132,6 +132,7 @@ namespace NormeTo.Core
 					AccountViewConfig.IsVisible = true;
 				}
 				RaisePropertyChanged (() => IsVisible);
+				RaisePropertyChanged (() => ToggleAccountVisibilityCommandTitle);
 			} catch (Exception ex) {
 				exceptionReportingService.ReportException (ex, true, null);
 			}
