@@ -173,13 +173,20 @@ namespace NormeTo.Core
 
 		private async Task ShowKeyInfo()
 		{
-			var credentials = await _credentialsService.GetCredentialsForBankContact(BankContact, ommitSavingEnteredCredentialsOption: false);
-			if (credentials != null)
+			try
 			{
-				var rdhKeyInfo = await _rdhKeyInfoProcessService.GetRdhKeyInfoForBankContact(credentials);
-				var title = NMResources.GetString("key_data_service_view_information_title");
-				var message = string.Format(NMResources.GetString("key_data_service_view_information_message"), rdhKeyInfo.SecurityProcedure, rdhKeyInfo.KeyNumber, rdhKeyInfo.KeyVersion);
-				await _asyncAlertService.ShowInfoAlert(title, message, "OK");
+				var credentials = await _credentialsService.GetCredentialsForBankContact(BankContact, ommitSavingEnteredCredentialsOption: false);
+				if (credentials != null)
+				{
+					var rdhKeyInfo = await _rdhKeyInfoProcessService.GetRdhKeyInfoForBankContact(credentials);
+					var title = NMResources.GetString("key_data_service_view_information_title");
+					var message = string.Format(NMResources.GetString("key_data_service_view_information_message"), rdhKeyInfo.SecurityProcedure, rdhKeyInfo.KeyNumber, rdhKeyInfo.KeyVersion);
+					await _asyncAlertService.ShowInfoAlert(title, message, "OK");
+				}
+			}
+			catch (Exception ex)
+			{
+				_exceptionReportingService.ReportException(ex);
 			}
 		}
 
