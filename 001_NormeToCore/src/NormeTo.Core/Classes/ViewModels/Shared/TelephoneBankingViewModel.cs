@@ -185,6 +185,10 @@ namespace NormeTo.Core
             {
                 _exceptionReportingService.ReportInternetConnectionNotAvailableExceptionWithConfirmAction(ex, () => GoToDashboard(), true);
             }
+            catch (Exception ex)
+            {
+                _exceptionReportingService.ReportException(ex, true, null);
+            }
 
             return items;
         }
