@@ -112,6 +112,10 @@ namespace NormeTo.Core
 			}
 
 			var parameter = new DDBAC.Net.FinTS.SEPA.SetupSEPAStandingOrder.Parameter(segment).Param;
+			if (parameter == null)
+			{
+				return new StandingOrderOptions();
+			}
 
 			var minLeadTime = parameter != null && parameter.Min_LeadTime.HasValue ? parameter.Min_LeadTime.Value : 0;
 			var maxLeadTime = parameter != null && parameter.Max_LeadTime.HasValue ? parameter.Max_LeadTime.Value : 0;
