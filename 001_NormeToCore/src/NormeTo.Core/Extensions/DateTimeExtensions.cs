@@ -249,7 +249,7 @@ namespace NormeTo.Core
         /// </summary>
         public static int ToUnixTimeStampSeconds(this DateTime date)
         {
-            var difference = date - UNIX_EPOCH;
+            var difference = date.ToUniversalTime() - UNIX_EPOCH;
             return (int)difference.TotalSeconds;
         }
 
