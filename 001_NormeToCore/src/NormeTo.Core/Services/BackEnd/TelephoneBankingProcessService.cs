@@ -135,9 +135,9 @@ namespace NormeTo.Core
 
 		public async Task<TelephoneBankingStatusTopic> GetTelephoneBankingStatusTopic (string topicId, Func<BACContact, string, BACChallengeResponseData, Task<BACSecureString>> challengeResponseCallback)
 		{
-			var topics = await topicsService.GetTelephoneBankingStatusTopics ().ConfigureAwait (false);
+			var topics = await GetTelephoneBankingStatusTopics (challengeResponseCallback).ConfigureAwait (false);
 
-			return topics.Where (t => t.TopicId.Equals (topicId)).FirstOrDefault ();
+			return topics?.Where (t => t.TopicId.Equals (topicId)).FirstOrDefault ();
 		}
 
 		/// <summary>
