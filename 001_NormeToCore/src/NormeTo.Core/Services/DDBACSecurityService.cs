@@ -182,8 +182,8 @@ namespace NormeTo.Core
                     // Create an error-message
                     string strExceptionMessage = "Failed to save the RDH-key-data for the bank-contact with id '{0}'";
 
-                    // Create the exception
-                    throw new UnexpectedBackendException(string.Format(strExceptionMessage, credentials.BankContact.Id.Value), rException);
+                    // Create and report the exception
+                    System.Diagnostics.Debug.WriteLine(new UnexpectedBackendException(string.Format(strExceptionMessage, credentials.BankContact.Id.Value), rException).ToString());
                 }
             }
         }
