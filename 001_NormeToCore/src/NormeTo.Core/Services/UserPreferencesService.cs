@@ -319,6 +319,7 @@ namespace NormeTo.Core
             _userPreferencesStorageService.PutString(NewRemittanceRemitteeIbanKey, input.RemitteeIban);
             _userPreferencesStorageService.PutString(NewRemittanceIntendedUseKey, input.IntendedUse);
             _userPreferencesStorageService.PutString(NewRemittanceDateOfOrderIso8601StringKey, input.DateOfOrderIso8601String);
+            _userPreferencesStorageService.PutBool(NewRemittanceInstantPaymentEnabledKey, input.IsInstantPaymentOptionEnabled);
             _userPreferencesStorageService.PutBool(NewRemittanceStandingOrderEnabledKey, input.AreStandingOrderOptionsEnabled);
             _userPreferencesStorageService.PutInt(NewRemittanceStandingOrderTimeUnitKey, (int)input.StandingOrderTimeUnit);
             _userPreferencesStorageService.PutInt(NewRemittanceStandingOrderCycleLengthKey, input.StandingOrderCycleLength);
