@@ -68,7 +68,7 @@ namespace NormeTo.Core
         public override void OnViewModelWillDisappear()
         {
             base.OnViewModelWillDisappear();
-            if (_challengeCompletionSource != null && _challenge.Response == null)
+            if (_challengeCompletionSource != null && _challenge?.Response == null)
             {
                 // User closed this VM without having responded to the challenge,
                 // so do not complete but suspend the task for later resumption.
@@ -186,7 +186,7 @@ namespace NormeTo.Core
         {
             get
             {
-                return _challengeResponseString.ToPlainString();
+                return _challengeResponseString?.ToPlainString() ?? string.Empty;
             }
             set
             {
