@@ -66,7 +66,14 @@ namespace NormeTo.Core
         public override async void OnViewModelWillAppear()
         {
             OnViewModelAppearWork();
-            await GetTelephoneBankingTopicOptions(topicId);
+            try
+            {
+                await GetTelephoneBankingTopicOptions(topicId);
+            }
+            catch (Exception ex)
+            {
+                exceptionReportingService.ReportException(ex);
+            }
         }
 
         public override void OnViewModelWillDisappear()
@@ -316,6 +323,11 @@ namespace NormeTo.Core
             if (!phoneCallService.SupportsPhoneCalls())
             {
                 alertService.ShowInfoAlert(NMResources.GetString("support_view_no_call_available_alert_title"), NMResources.GetString("support_view_no_call_available_alert_message"));
+                return;
+            }
+
+            if (statusTopic == null)
+            {
                 return;
             }
 
