@@ -165,12 +165,12 @@ namespace NormeTo.Core
         {
             foreach (Account current in accounts)
             {
-                if (current.Iban.Equals(ibanOfBankAccount))
+                if (!string.IsNullOrEmpty(current.Iban) && current.Iban.Equals(ibanOfBankAccount))
                 {
                     return current;
                 }
 
-                if (current.AccountNumber.Equals(bankAccountId))
+                if (!string.IsNullOrEmpty(current.AccountNumber) && current.AccountNumber.Equals(bankAccountId))
                 {
                     return current;
                 }
