@@ -103,7 +103,10 @@ namespace NormeTo.Core
 			// Check if we should close
 			String navigation;
 			if (_dataContainerService.TryGetData<String>(CashNavigationDataContainerKey, true, out navigation) && CashNavigationCloseDataContainerValue == navigation)
+			{
 				Close(this);
+				return;
+			}
 
 			// Navigate to TOS if not accepted yet
 			if (!await _cashToSService.HasAcceptedCurrentToS())
