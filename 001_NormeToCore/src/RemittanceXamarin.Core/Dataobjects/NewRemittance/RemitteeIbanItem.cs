@@ -15,7 +15,7 @@ namespace NormeTo.Core
 
 		public bool HasValueChanged {
 			get {
-				return !String.IsNullOrEmpty (Value);
+				return !String.IsNullOrEmpty (Value) && Value != "DE";
 			}
 		}
 
