@@ -101,6 +101,10 @@ namespace NormeTo.Core
 				IList<Account> userChosenAccountList = await accountDataService.GetAccountsByBankContactId(credentials.BankContact.Id.Value);
 				foreach (BACBatchAccount batchAccount in debitDataBatchJob.Accounts)
 				{
+					if (batchAccount.Transactions == null)
+					{
+						continue;
+					}
 					foreach (BACBatchTransaction transaction in batchAccount.Transactions)
 					{
 						if (transaction.StatusSegment.GetMaxStatusSeverity() == BACMessageStatus.Error)
@@ -181,7 +185,7 @@ namespace NormeTo.Core
 		{
 			foreach(BACAccount bacAccount in bacContact.Accounts)
 			{
-				if(bacAccount.IBAN.Equals(accountIban))
+				if(bacAccount.IBAN != null && bacAccount.IBAN.Equals(accountIban))
 				{
 					if(bacAccount.CanBeUsedToRejectDebit())
 					{
