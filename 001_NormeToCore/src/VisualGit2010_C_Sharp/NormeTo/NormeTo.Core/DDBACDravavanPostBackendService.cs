@@ -323,7 +323,7 @@ namespace NormeTo.Core
 				}
 				else
 				{
-					acctStatementTitle = response.AcctStatementType;
+					acctStatementTitle = response.AcctStatementType ?? string.Empty;
 					postDocument = await this.PostProcessService.GetOrCreateRelatedPostDocumentIfApplicable (bankContact, account.AccountNumber, year, acctStatementNo, account.Id.Value, viewConfigCache);
 				}
 
@@ -332,7 +332,7 @@ namespace NormeTo.Core
 
 				postDocument.Name = acctStatementTitle.Trim();
 				postDocument.Date = response.Date.HasValue == true ? (DateTime)response.Date : default(DateTime);
-				postDocument.Kind = this.postDocumentKindService.GetPostDocumentKindFromDravavanTitle (response.AcctStatementType);
+				postDocument.Kind = this.postDocumentKindService.GetPostDocumentKindFromDravavanTitle (response.AcctStatementType ?? string.Empty);
 				postDocument.IsUnread = IsPostDocumentUnread (response);
 				result.Add(postDocument);
 
