@@ -87,7 +87,7 @@ namespace NormeTo.Core
         {
             get
             {
-                return this.Cards.Count == 0;
+                return this.Cards != null && this.Cards.Count == 0;
             }
             set
             {
