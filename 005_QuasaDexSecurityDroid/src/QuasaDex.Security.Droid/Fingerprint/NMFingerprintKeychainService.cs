@@ -129,9 +129,10 @@ namespace QuasaDex.Security.Droid.Fingerprint
                     }
                 };
 
-                cancellationToken.Register(() =>
+                var registration = cancellationToken.Register(() =>
                 {
-                    if (_savePasswordTaskCompletionSource != null)
+                    if (_savePasswordTaskCompletionSource != null &&
+                        _savePasswordTaskCompletionSource.Task == task)
                     {
                         nmFingerprintUiHelper.StopListening();
 
@@ -140,6 +141,7 @@ namespace QuasaDex.Security.Droid.Fingerprint
                         _savePasswordTaskCompletionSource = null;
                     }
                 });
+                task.ContinueWith(t => registration.Dispose());
 
                 nmFingerprintUiHelper.StartListening(cryptoObject);
 
@@ -171,7 +173,16 @@ namespace QuasaDex.Security.Droid.Fingerprint
 
                 if (encryptedData != null)
                 {
-                    FingerprintManagerCompat.CryptoObject cryptoObject = _fingerprintKeystoreService.CreateCryptoObjectForAuthenticatingDecryption(encryptedData.InitializationVector);
+                    FingerprintManagerCompat.CryptoObject cryptoObject;
+                    try
+                    {
+                        cryptoObject = _fingerprintKeystoreService.CreateCryptoObjectForAuthenticatingDecryption(encryptedData.InitializationVector);
+                    }
+                    catch
+                    {
+                        _loadPasswordTaskCompletionSource = null;
+                        throw;
+                    }
 
                     nmFingerprintUiHelper.AuthenticationSucceeded += (sender, e) =>
                     {
@@ -212,9 +223,10 @@ namespace QuasaDex.Security.Droid.Fingerprint
                         }
                     };
 
-                    cancellationToken.Register(() =>
+                    var registration = cancellationToken.Register(() =>
                     {
-                        if (_loadPasswordTaskCompletionSource != null)
+                        if (_loadPasswordTaskCompletionSource != null &&
+                            _loadPasswordTaskCompletionSource.Task == task)
                         {
                             nmFingerprintUiHelper.StopListening();
 
@@ -223,6 +235,7 @@ namespace QuasaDex.Security.Droid.Fingerprint
                             _loadPasswordTaskCompletionSource = null;
                         }
                     });
+                    task.ContinueWith(t => registration.Dispose());
 
                     nmFingerprintUiHelper.StartListening(cryptoObject);
                 }
