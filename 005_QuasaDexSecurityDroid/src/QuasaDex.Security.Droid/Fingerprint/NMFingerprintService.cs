@@ -94,9 +94,10 @@ namespace QuasaDex.Security.Droid.Fingerprint
                     }
                 };
 
-                cancellationToken.Register(() =>
+                var registration = cancellationToken.Register(() =>
                 {
-                    if (_authenticateWithFingerprintCompletionSource != null)
+                    if (_authenticateWithFingerprintCompletionSource != null &&
+                        _authenticateWithFingerprintCompletionSource.Task == task)
                     {
                         nmFingerprintUiHelper.StopListening();
 
@@ -105,6 +106,7 @@ namespace QuasaDex.Security.Droid.Fingerprint
                         _authenticateWithFingerprintCompletionSource = null;
                     }
                 });
+                task.ContinueWith(t => registration.Dispose());
 
                 nmFingerprintUiHelper.StartListening(null);
 
