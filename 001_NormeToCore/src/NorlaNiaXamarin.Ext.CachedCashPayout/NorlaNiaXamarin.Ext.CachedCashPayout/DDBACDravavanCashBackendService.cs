@@ -240,7 +240,7 @@ namespace NormeTo.Core
         {
             foreach (var account in contact.Accounts)
             {
-                if (account.IBAN.Equals(ibanXkolb))
+                if (account.IBAN != null && account.IBAN.Equals(ibanXkolb))
                     return account;
             }
 
