@@ -344,6 +344,7 @@ namespace NormeTo.Core
             }
 
             RaisePropertyChanged (() => IsVisible);
+            RaisePropertyChanged (() => ToggleAccountVisibilityCommandTitle);
           }
           catch (Exception exception)
           {
