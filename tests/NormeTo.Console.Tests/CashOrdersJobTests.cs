@@ -23,6 +23,7 @@ namespace NormeTo.Console.Tests
 
                 Assert.Contains("(SubmitOrderCommand cannot run now)", start.Output.ToString());
                 Assert.Contains("ein für: XKOLB:ccashout", start.Output.ToString());
+                Assert.DoesNotContain("NullReferenceException", start.Output.ToString());
 
                 start.Launch(Unlock + "SelectItem 1.2\nShowCashSlipDetails 3\n");
 

@@ -379,7 +379,7 @@ namespace NormeTo.Core
 		{
 			get
 			{
-				return _challengeResponseString.ToPlainString();
+				return _challengeResponseString?.ToPlainString() ?? string.Empty;
 			}
 
 			set
