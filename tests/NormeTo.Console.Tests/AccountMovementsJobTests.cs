@@ -9,7 +9,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 13: account movements, movement and account details, depot, typed into the program's start.</summary>
+    /// <summary>Account movements, movement and account details, depot, typed into the program's start.</summary>
     public class AccountMovementsJobTests
     {
 
@@ -57,7 +57,7 @@ namespace NormeTo.Console.Tests
             });
         }
 
-        /// <summary>Issue 27: the balance before a sync that brought new bookings stays for the trend, whichever sync follows.</summary>
+        /// <summary>The balance before a sync that brought new bookings stays for the trend, whichever sync follows.</summary>
         [Fact]
         public void Synchronization_ThatBringsNewBookings_KeepsThePreviousBalanceAndTheCountForTheTrend()
         {

@@ -8,7 +8,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 11: adding a bank contact (easy-setup code, ordinary bank) and administering a PIN/TAN contact.</summary>
+    /// <summary>Adding a bank contact (easy-setup code, ordinary bank) and administering a PIN/TAN contact.</summary>
     public class BankContactJobTests
     {
 

@@ -5,7 +5,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 21: card management on the stand-in bank's XKOLB cards of the DRAVAVAN PIN/TAN user.</summary>
+    /// <summary>Card management on the stand-in bank's XKOLB cards of the DRAVAVAN PIN/TAN user.</summary>
     public class CardManagementJobTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 17: cash slips (terms, payout with TAN, payment, overview filter, details with barcode), typed into the start.</summary>
+    /// <summary>Cash slips (terms, payout with TAN, payment, overview filter, details with barcode), typed into the start.</summary>
     public class CashOrdersJobTests
     {
         internal const string DravavanContactWithSavedPin =

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 18: reject a direct debit and change the customer address, each with a TAN, typed into the start.</summary>
+    /// <summary>Reject a direct debit and change the customer address, each with a TAN, typed into the start.</summary>
     public class DebitsAndAddressJobTests
     {
         [Fact]

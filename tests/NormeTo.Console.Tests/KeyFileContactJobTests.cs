@@ -8,7 +8,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 12 (and the blocked contact of issue 11): the key-file contact of the DRAVAVAN user 4711000002.</summary>
+    /// <summary>The key-file contact of the DRAVAVAN user 4711000002.</summary>
     public class KeyFileContactJobTests
     {
 

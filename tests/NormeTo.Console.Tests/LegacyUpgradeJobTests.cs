@@ -11,7 +11,7 @@ using Xunit;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 23: an old app's database is upgraded, its key files become stored keys of their contacts.</summary>
+    /// <summary>An old app's database is upgraded, its key files become stored keys of their contacts.</summary>
     public class LegacyUpgradeJobTests
     {
         private const string AppPassword = "Alt-Geheim-1";

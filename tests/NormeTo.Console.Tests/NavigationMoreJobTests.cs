@@ -9,7 +9,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 22: the side menu, the "More" screen, support and the legal texts, typed into the program's start.</summary>
+    /// <summary>The side menu, the "More" screen, support and the legal texts, typed into the program's start.</summary>
     public class NavigationMoreJobTests
     {
 

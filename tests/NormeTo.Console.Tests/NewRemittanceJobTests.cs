@@ -6,7 +6,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 14: a new remittance with TAN, typed, from a GiroCode, instant, to an own account.</summary>
+    /// <summary>A new remittance with TAN, typed, from a GiroCode, instant, to an own account.</summary>
     public class NewRemittanceJobTests
     {
         private const string OnBoardingAndDravavanContact =

@@ -6,7 +6,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 29: the photo transfer through the Eldarel capture (the photo line plays its extractions).</summary>
+    /// <summary>The photo transfer through the Eldarel capture (the photo line plays its extractions).</summary>
     public class PhotoTransferJobTests
     {
         private const string OnBoardingAndDravavanContact = OnBoarding + "Done\n" +

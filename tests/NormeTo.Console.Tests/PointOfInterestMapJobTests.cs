@@ -6,7 +6,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 19: the ATM and branch map, typed into the program's start at a position in Berlin.</summary>
+    /// <summary>The ATM and branch map, typed into the program's start at a position in Berlin.</summary>
     public class PointOfInterestMapJobTests
     {
 

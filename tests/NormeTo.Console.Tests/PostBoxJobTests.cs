@@ -8,7 +8,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 16: the post box, typed into the program's start.</summary>
+    /// <summary>The post box, typed into the program's start.</summary>
     public class PostBoxJobTests
     {
         [Fact]

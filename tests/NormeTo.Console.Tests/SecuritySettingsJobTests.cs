@@ -6,7 +6,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 10: security settings (app password, lock time, fingerprint switches) and removing all app data.</summary>
+    /// <summary>Security settings (app password, lock time, fingerprint switches) and removing all app data.</summary>
     public class SecuritySettingsJobTests
     {
 

@@ -8,7 +8,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 15: standing orders, date orders and templates: list, create, edit, delete.</summary>
+    /// <summary>Standing orders, date orders and templates: list, create, edit, delete.</summary>
     public class StandingOrdersAndTemplatesJobTests
     {
         private const string OnBoardingAndDravavanContact =

@@ -11,7 +11,7 @@ using static NormeTo.Console.Tests.FreshStart;
 
 namespace NormeTo.Console.Tests
 {
-    /// <summary>Issue 20: telephone banking on the stand-in bank's XKOLB data of the DRAVAVAN PIN/TAN user.</summary>
+    /// <summary>Telephone banking on the stand-in bank's XKOLB data of the DRAVAVAN PIN/TAN user.</summary>
     public class TelephoneBankingJobTests
     {
 

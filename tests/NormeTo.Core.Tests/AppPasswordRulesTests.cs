@@ -2,7 +2,7 @@ using Xunit;
 
 namespace NormeTo.Core.Tests
 {
-    /// <summary>The complexity rule a new app password must meet before it can be changed (issue 10).</summary>
+    /// <summary>The complexity rule a new app password must meet before it can be changed.</summary>
     public class AppPasswordRulesTests
     {
         [Theory]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace NormeTo.Core.Tests
 {
-    /// <summary>Issue 16: the rules the post box rests on.</summary>
+    /// <summary>The rules the post box rests on.</summary>
     public class PostBoxRulesTests
     {
         [Theory]
