@@ -470,7 +470,7 @@ namespace NormeTo.Core
             _ReceivedAllPointsOfInterest(FilterType);
 		}
 
-		private async Task<List<PointOfInterest>> _BetterGetAllCashBranchesForLatitude(double latitude, double longitude, int desiredBranchCount)
+		private async Task<List<PointOfInterest>> _BetterGetAllCashBranchesForLatitude(double longitude, double latitude, int desiredBranchCount)
 		{
             bool hasLock = await _pointsOfInterestLoadLockSemaphoreSlim.WaitAsync(250);
 
@@ -480,7 +480,7 @@ namespace NormeTo.Core
 				{
 					_messenger.Publish(new CashBranchesProgressUpdateMessage(this, CashBranchesUpdateState.Started));
 
-                    return await _cashBranchesProcessService.UpdateCashBranches(latitude, longitude, desiredBranchCount, TanChallengeCallback);
+                    return await _cashBranchesProcessService.UpdateCashBranches(longitude, latitude, desiredBranchCount, TanChallengeCallback);
 				}
                 catch (Exception e)
                 {
