@@ -11,75 +11,75 @@ namespace NormeTo.Core
 {
     public class CardManagementViewModel : BaseTanChallengeViewModel
     {
-        ICardManagementProcessService bvp;
-        IExternalProgramService bvq;
-        QuasaDex.Security.Core.Fingerprint.INMFingerprintService bvr;
-        IBiometricsHelperService bvs;
-        ITextInputAlertService bvt;
-        IMasterKeyService bvu;
-        CancellationTokenSource bvx;
-        QuasaDex.Misc.Core.Alerts.INMAlertService bvv;
+        ICardManagementProcessService _cardManagementProcessService;
+        IExternalProgramService _externalProgramService;
+        QuasaDex.Security.Core.Fingerprint.INMFingerprintService _fingerprintService;
+        IBiometricsHelperService _biometricsHelperService;
+        ITextInputAlertService _textInputAlertService;
+        IMasterKeyService _masterKeyService;
+        CancellationTokenSource _fingerprintCancellation;
+        QuasaDex.Misc.Core.Alerts.INMAlertService _alertService;
 
-        bool bvw;
+        bool _isUserAuthorised;
 
-        bool l;
+        bool _shouldShowAddToWalletButton;
 
-        string n;
+        string _newCardUrl;
 
         public CardManagementViewModel(IChallengeProcessService challengeProcessService, ICardManagementProcessService cardManagementProcessService, IExternalProgramService externalProgramService, QuasaDex.Security.Core.Fingerprint.INMFingerprintService nmFingerprintService, IBiometricsHelperService biometricsHelperService, ITextInputAlertService textInputAlertService, IMasterKeyService masterKeyService, QuasaDex.Misc.Core.Alerts.INMAlertService alertService)
             : base(challengeProcessService)
         {
-            bvp = cardManagementProcessService;
-            bvq = externalProgramService;
-            bvr = nmFingerprintService;
-            bvs = biometricsHelperService;
-            bvt = textInputAlertService;
-            bvu = masterKeyService;
-            bvv = alertService;
+            _cardManagementProcessService = cardManagementProcessService;
+            _externalProgramService = externalProgramService;
+            _fingerprintService = nmFingerprintService;
+            _biometricsHelperService = biometricsHelperService;
+            _textInputAlertService = textInputAlertService;
+            _masterKeyService = masterKeyService;
+            _alertService = alertService;
         }
 
         public bool ShouldShowAddToWalletButton
         {
-            get { return this.l; }
+            get { return this._shouldShowAddToWalletButton; }
             set
             {
-                this.l = value;
+                this._shouldShowAddToWalletButton = value;
                 RaisePropertyChanged(() => ShouldShowAddToWalletButton);
             }
         }
 
-        IList<CardViewItem> bvy;
+        IList<CardViewItem> _items;
         public IList<CardViewItem> Items
         {
-            get { return bvy; }
+            get { return _items; }
             set
             {
-                bvy = value;
+                _items = value;
                 RaisePropertyChanged(() => Items);
             }
         }
 
-        IList<Card> bvz;
+        IList<Card> _cards;
 
         public IList<Card> Cards
         {
-            get { return bvz; }
+            get { return _cards; }
             set
             {
-                bvz = value;
+                _cards = value;
                 RaisePropertyChanged(() => NoCardAvailable);
                 RaisePropertyChanged(() => Cards);
             }
         }
 
-        int m;
+        int _selectedCardPosition;
         public int SelectedCardPosition
         {
-            get { return this.m; }
+            get { return this._selectedCardPosition; }
             set
             {
-                bvp.SetLastSelectedCardPosition(value);
-                this.m = value;
+                _cardManagementProcessService.SetLastSelectedCardPosition(value);
+                this._selectedCardPosition = value;
             }
         }
 
@@ -165,35 +165,35 @@ namespace NormeTo.Core
         {
             base.Start();
 
-            this.n = await bvp.GetBankContactNewCardUrl();
+            this._newCardUrl = await _cardManagementProcessService.GetBankContactNewCardUrl();
         }
 
         public override async void OnViewModelWillAppear()
         {
             base.OnViewModelWillAppear();
 
-            bvw = bvp.KeepUserAuthorised;
+            _isUserAuthorised = _cardManagementProcessService.KeepUserAuthorised;
             await this.Initialize();
 
-            bvp.KeepUserAuthorised = false;
+            _cardManagementProcessService.KeepUserAuthorised = false;
         }
 
         public override void OnViewModelWillDisappear()
         {
             base.OnViewModelWillDisappear();
 
-            if (!bvp.KeepUserAuthorised)
+            if (!_cardManagementProcessService.KeepUserAuthorised)
             {
-                bvw = false;
+                _isUserAuthorised = false;
             }
         }
 
         async void OpenCardSafely(int position)
         {
-            if (bvw)
+            if (_isUserAuthorised)
             {
                 ShowViewModel<CardDetailsViewModel>(Cards[position]);
-                bvp.KeepUserAuthorised = true;
+                _cardManagementProcessService.KeepUserAuthorised = true;
 
                 return;
             }
@@ -201,7 +201,7 @@ namespace NormeTo.Core
             await OpenAuthentication(() =>
             {
                 ShowViewModel<CardDetailsViewModel>(Cards[position]);
-                bvp.KeepUserAuthorised = true;
+                _cardManagementProcessService.KeepUserAuthorised = true;
             });
         }
 
@@ -213,7 +213,7 @@ namespace NormeTo.Core
                 return;
             }
 
-            if (bvw)
+            if (_isUserAuthorised)
             {
                 item.ShouldMaskCard = false;
                 return;
@@ -225,22 +225,22 @@ namespace NormeTo.Core
         private async Task Initialize()
         {
             this.Items = await this.GetCards();
-            this.SelectedCardPosition = await this.bvp.GetLastSelectedCardPositionOrZero();
+            this.SelectedCardPosition = await this._cardManagementProcessService.GetLastSelectedCardPositionOrZero();
 
             this.RaisePropertyChanged(() => this.SelectedCardPosition);
         }
 
         private async Task<IList<CardViewItem>> GetCards()
         {
-            this.Cards = await this.bvp.GetCards();
+            this.Cards = await this._cardManagementProcessService.GetCards();
 
             var cardsViewItems = this.Cards.Select(this.CreateCardViewItem).ToList();
 
             foreach (var item in cardsViewItems)
             {
-                item.Image = await this.bvp.GetCardImage(item.ImageName);
+                item.Image = await this._cardManagementProcessService.GetCardImage(item.ImageName);
 
-                item.FallbackImage = await this.bvp.GetCardImage(item.FallbackImageName);
+                item.FallbackImage = await this._cardManagementProcessService.GetCardImage(item.FallbackImageName);
             }
 
             return cardsViewItems;
@@ -253,7 +253,7 @@ namespace NormeTo.Core
                 CardHolderName = card.NameOwner1 + " " + card.NameOwner2,
                 CardExpiry = System.Text.RegularExpressions.Regex.Replace(card.Expiry, "(\\d{2})(\\d{2})(\\d{2})", "$3/$2"),
                 CardNumber = System.Text.RegularExpressions.Regex.Replace(card.Pan, @"\d{4}", " $0").TrimStart(),
-                ShouldMaskCard = !bvw,
+                ShouldMaskCard = !_isUserAuthorised,
                 ImageName = card.ImageResource,
                 FallbackImageName = card.FallbackImageResource,
 
@@ -265,20 +265,20 @@ namespace NormeTo.Core
 
         public async Task DeviceLocked()
         {
-            this.bvw = false;
+            this._isUserAuthorised = false;
 
             await Initialize();
         }
 
         async Task OpenAuthentication(Action completedSuccessfully = null)
         {
-            if (bvs.IsFingerprintConfiguredAndUsable())
+            if (_biometricsHelperService.IsFingerprintConfiguredAndUsable())
             {
-                bvx = new CancellationTokenSource();
+                _fingerprintCancellation = new CancellationTokenSource();
                 try
                 {
-                    this.bvw = await bvr.RequestFingerprintAuthorization(NMResources.GetString("cards_authentication_biometrics_message"), bvx.Token, string.Empty);
-                    if (this.bvw)
+                    this._isUserAuthorised = await _fingerprintService.RequestFingerprintAuthorization(NMResources.GetString("cards_authentication_biometrics_message"), _fingerprintCancellation.Token, string.Empty);
+                    if (this._isUserAuthorised)
                     {
                         completedSuccessfully?.Invoke();
                     }
@@ -289,15 +289,15 @@ namespace NormeTo.Core
                 }
                 catch (TaskCanceledException)
                 {
-                    this.bvw = false;
+                    this._isUserAuthorised = false;
                 }
                 catch (Exception)
                 {
-                    this.bvw = false;
+                    this._isUserAuthorised = false;
                 }
                 finally
                 {
-                    bvx = null;
+                    _fingerprintCancellation = null;
                 }
             }
             else
@@ -310,7 +310,7 @@ namespace NormeTo.Core
         {
             try
             {
-                string appPassphrase = await this.bvt.ShowTextInputAlertOnMainThread(
+                string appPassphrase = await this._textInputAlertService.ShowTextInputAlertOnMainThread(
                     NMResources.GetString("cards_authentication_title"),
                     NMResources.GetString("cards_authentication_message"),
                     string.Empty,
@@ -322,18 +322,18 @@ namespace NormeTo.Core
                     return;
                 }
 
-                bool correctPassportProvided = await this.bvu.IsCorrectMasterKeyPassphrase(new DDBAC.Net.BACSecureString(appPassphrase));
+                bool correctPassportProvided = await this._masterKeyService.IsCorrectMasterKeyPassphrase(new DDBAC.Net.BACSecureString(appPassphrase));
                 if (correctPassportProvided)
                 {
-                    this.bvw = true;
+                    this._isUserAuthorised = true;
 
                     completedSuccessfully?.Invoke();
                 }
                 else
                 {
-                    this.bvw = false;
+                    this._isUserAuthorised = false;
 
-                    this.bvv.ShowInfoAlert(
+                    this._alertService.ShowInfoAlert(
                         NMResources.GetString("security_view_alert_wrong_app_password_title"),
                         NMResources.GetString("security_view_alert_wrong_app_password_message"),
                         "OK");
@@ -341,9 +341,9 @@ namespace NormeTo.Core
             }
             catch
             {
-                this.bvw = false;
+                this._isUserAuthorised = false;
 
-                this.bvv.ShowInfoAlert(
+                this._alertService.ShowInfoAlert(
                     NMResources.GetString("security_view_alert_wrong_app_password_title"),
                     NMResources.GetString("security_view_alert_wrong_app_password_message"),
                     "OK");
@@ -352,7 +352,7 @@ namespace NormeTo.Core
 
         void OpenBankWebsiteSafely()
         {
-            bvq.OpenBrowser(this.n);
+            _externalProgramService.OpenBrowser(this._newCardUrl);
         }
 
         #endregion
