@@ -73,9 +73,9 @@ namespace NormeTo.Core
             {
                 if (item.Name.ToLower().Equals("locations_32")) 
                 {
-                    var ub = item.LastUpdate;
-                    if (ub.HasValue)
-                        updateBegin = ub.Value;
+                    var lastUpdate = item.LastUpdate;
+                    if (lastUpdate.HasValue)
+                        updateBegin = lastUpdate.Value;
                     else
                         updateBegin = new DateTime();
                     break;
@@ -97,28 +97,28 @@ namespace NormeTo.Core
             List<PointOfInterest>  pointOfInterestList = new List<PointOfInterest>();
 
             // Add points of interest from dataset
-            foreach (BACLocation BACLocation in locations)
+            foreach (BACLocation location in locations)
             {
-                PointOfInterest pof = new PointOfInterest();
-                pof.Type = ConvertPointOfInterestType(BACLocation.Type);
-                pof.Name = BACLocation.Name;
-                pof.Longitude = BACLocation.Long;
-                pof.Latitude = BACLocation.Lat;
-                pof.Address = BACLocation.Address;
-                pof.PhoneNumber = BACLocation.Phone;
-                pof.OpeningTimes = BACLocation.Open.UnescapeEscapedNewlines();
-                pof.DateOfLastSync = DateTime.UtcNow;
-                pof.AdviceHours = BACLocation.Advicehours.UnescapeEscapedNewlines();
-                pof.Email = BACLocation.Email;
-                pof.Equipment = BACLocation.TextEquipment.UnescapeEscapedNewlines();
-                pof.Details = BACLocation.Details.UnescapeEscapedNewlines();
-                pof.TextPhone = BACLocation.TextPhone.UnescapeEscapedNewlines();
-                pof.DisabilityAccess = BACLocation.DisabilityAccess ?? default(bool);
-                pof.HasPrinter = BACLocation.Printer ?? default(bool);
-                pof.CanDeposit = BACLocation.CashDeposit ?? default(bool);
-                pof.CanDispense = BACLocation.CashDispenser ?? default(bool);
-                pof.HasWlan = BACLocation.Wlan ?? default(bool);
-                pointOfInterestList.Add(pof);
+                PointOfInterest pointOfInterest = new PointOfInterest();
+                pointOfInterest.Type = ConvertPointOfInterestType(location.Type);
+                pointOfInterest.Name = location.Name;
+                pointOfInterest.Longitude = location.Long;
+                pointOfInterest.Latitude = location.Lat;
+                pointOfInterest.Address = location.Address;
+                pointOfInterest.PhoneNumber = location.Phone;
+                pointOfInterest.OpeningTimes = location.Open.UnescapeEscapedNewlines();
+                pointOfInterest.DateOfLastSync = DateTime.UtcNow;
+                pointOfInterest.AdviceHours = location.Advicehours.UnescapeEscapedNewlines();
+                pointOfInterest.Email = location.Email;
+                pointOfInterest.Equipment = location.TextEquipment.UnescapeEscapedNewlines();
+                pointOfInterest.Details = location.Details.UnescapeEscapedNewlines();
+                pointOfInterest.TextPhone = location.TextPhone.UnescapeEscapedNewlines();
+                pointOfInterest.DisabilityAccess = location.DisabilityAccess ?? default(bool);
+                pointOfInterest.HasPrinter = location.Printer ?? default(bool);
+                pointOfInterest.CanDeposit = location.CashDeposit ?? default(bool);
+                pointOfInterest.CanDispense = location.CashDispenser ?? default(bool);
+                pointOfInterest.HasWlan = location.Wlan ?? default(bool);
+                pointOfInterestList.Add(pointOfInterest);
             }
 
             return pointOfInterestList;

@@ -11,7 +11,7 @@ namespace NormeTo.Core
         /// <summary>
         /// TaskCompletionSource to wait for the UI to get an answer
         /// </summary>
-        private TaskCompletionSource<bool> wv;
+        private TaskCompletionSource<bool> acceptanceCompletionSource;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="EldarelToSService" /> class.
@@ -46,11 +46,11 @@ namespace NormeTo.Core
         public override async Task AcceptCurrentToS(int version)
         {
             await base.AcceptCurrentToS(version);
-            if (this.wv != null)
+            if (this.acceptanceCompletionSource != null)
             {
-                this.wv.TrySetResult(true);
+                this.acceptanceCompletionSource.TrySetResult(true);
 
-                this.wv = null;
+                this.acceptanceCompletionSource = null;
             }
         }
 
@@ -75,12 +75,12 @@ namespace NormeTo.Core
         /// <returns>a boolen if accepted or not</returns>
         public new async Task<bool> HasAcceptedCurrentToSBlocking()
         {
-            if (this.wv == null)
+            if (this.acceptanceCompletionSource == null)
             {
-                this.wv = new TaskCompletionSource<bool>();
+                this.acceptanceCompletionSource = new TaskCompletionSource<bool>();
             }
 
-            return await this.wv.Task;
+            return await this.acceptanceCompletionSource.Task;
         }
 
         /// <summary>
@@ -88,12 +88,12 @@ namespace NormeTo.Core
         /// </summary>
         public void FinishToSWorkflow()
         {
-            if ((this.wv != null) && !this.wv.Task.IsCompleted)
+            if ((this.acceptanceCompletionSource != null) && !this.acceptanceCompletionSource.Task.IsCompleted)
             {
-                this.wv.TrySetResult(false);
+                this.acceptanceCompletionSource.TrySetResult(false);
             }
 
-            this.wv = null;
+            this.acceptanceCompletionSource = null;
         }
     }
 }

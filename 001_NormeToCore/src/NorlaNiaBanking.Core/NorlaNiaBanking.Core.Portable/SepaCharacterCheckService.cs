@@ -6,11 +6,11 @@ namespace NormeTo.Core
 {
 	public class SepaCharacterCheckService : ISepaCharacterCheckService
 	{
-		private Regex btr;
+		private Regex nonSepaCharacterRegex;
 
 		public SepaCharacterCheckService()
 		{
-			btr = new Regex("[^-a-zA-Z0-9 '()+,./:?]");
+			nonSepaCharacterRegex = new Regex("[^-a-zA-Z0-9 '()+,./:?]");
 		}
 
 		public bool IsValidSepaCharater(char c)
@@ -61,12 +61,12 @@ namespace NormeTo.Core
 
 		public string ReplaceNonSepaCharactersWithWhitespace(string input)
 		{
-			return btr.Replace(input, " ");
+			return nonSepaCharacterRegex.Replace(input, " ");
 		}
 
 		public string RemoveNonSepaCharacters(string input)
 		{
-			return btr.Replace(input, string.Empty);
+			return nonSepaCharacterRegex.Replace(input, string.Empty);
 		}
 
 		public string ReplaceNonSepaCharacters(string input)
@@ -115,9 +115,7 @@ namespace NormeTo.Core
 
 		private static string ReplaceNonSepaCharacter(char c)
 		{
-			var lc = c;
-
-			switch (lc)
+			switch (c)
 			{
 				case '\u1E9E': 		return  "SS";
 				case '\u00DF': 		return "ss";

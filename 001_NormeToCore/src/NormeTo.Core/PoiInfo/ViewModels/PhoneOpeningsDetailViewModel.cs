@@ -7,7 +7,7 @@ namespace NormeTo.Core
 {
 	public class PhoneOpeningsDetailViewModel : NMViewModel
 	{
-		string bsu;
+		string phoneOpeningsDetail;
         string description;
 
         public PhoneOpeningsDetailViewModel()
@@ -16,7 +16,7 @@ namespace NormeTo.Core
 
 		public void Init(string phoneOpeningsDetail)
 		{
-			bsu = phoneOpeningsDetail;
+			this.phoneOpeningsDetail = phoneOpeningsDetail;
 		}
         public override void Start()
         {
@@ -25,7 +25,7 @@ namespace NormeTo.Core
 		public override void OnViewModelWillAppear() {
 
 			base.OnViewModelWillAppear();
-			Description = bsu;
+			Description = phoneOpeningsDetail;
 		}
 
 		public string Title
