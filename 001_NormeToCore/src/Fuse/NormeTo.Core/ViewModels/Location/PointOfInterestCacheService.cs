@@ -121,28 +121,28 @@ namespace NormeTo.Core
 
 		IList<PointOfInterest> CalculateClosestPointsOfInterest(double latitude, double longitude, int numberOfPOIs)
 		{
-			var o = new List<PoiDistance>();
+			var poiDistances = new List<PoiDistance>();
 			poisLock.EnterReadLock();
 			try
 			{
 				foreach (var poi in pointsOfInterest)
 				{
-					var d = locationService.CalculateSquaredApproximateDistanceInKmBetween(latitude, longitude, poi.Latitude, poi.Longitude);
-					o.Add(new PoiDistance(poi, d));
+					var squaredDistance = locationService.CalculateSquaredApproximateDistanceInKmBetween(latitude, longitude, poi.Latitude, poi.Longitude);
+					poiDistances.Add(new PoiDistance(poi, squaredDistance));
 				}
 			}
 			finally
 			{
 				poisLock.ExitReadLock();
 			}
-			o.Sort();
-			int num = Math.Min(o.Count, numberOfPOIs);
-			var list = new List<PointOfInterest>();
-			for (int i = 0; i < num; i++)
+			poiDistances.Sort();
+			int count = Math.Min(poiDistances.Count, numberOfPOIs);
+			var closestPointsOfInterest = new List<PointOfInterest>();
+			for (int i = 0; i < count; i++)
 			{
-				list.Add(o[i].PointOfInterest);
+				closestPointsOfInterest.Add(poiDistances[i].PointOfInterest);
 			}
-			return list;
+			return closestPointsOfInterest;
 		}
 
 		class CacheEntry
@@ -163,7 +163,7 @@ namespace NormeTo.Core
 			{
 				if (numberOfPOIs == this.NumberOfPOIs)
 				{
-					return Mvx.Resolve<ILocationService>().CalculateSquaredApproximateDistanceInKmBetween(this.Latitude, this.Longitude, latitude, longitude) < 6.25;
+					return Mvx.Resolve<ILocationService>().CalculateSquaredApproximateDistanceInKmBetween(this.Latitude, this.Longitude, latitude, longitude) < SquaredMaxDistanceInKm;
 				}
 				return false;
 			}

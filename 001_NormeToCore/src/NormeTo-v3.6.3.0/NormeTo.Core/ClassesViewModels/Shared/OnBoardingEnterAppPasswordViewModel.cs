@@ -143,13 +143,13 @@ namespace NormeTo.Core
 		{
 			get
 			{
-				string txt = NewPassword;
+				string password = NewPassword;
 
-				if (string.IsNullOrEmpty(txt)) {
+				if (string.IsNullOrEmpty(password)) {
 					return false;
 				}
 
-				return txt.Length >= NewPasswordMinimumLength;
+				return password.Length >= NewPasswordMinimumLength;
 			}
 		}
 
@@ -207,14 +207,14 @@ namespace NormeTo.Core
 		{
 			get
 			{
-				string a = NewPassword;
-				string b = NewPasswordValidation;
+				string password = NewPassword;
+				string passwordValidation = NewPasswordValidation;
 
-				if (string.IsNullOrEmpty(a) || string.IsNullOrEmpty(b)) {
+				if (string.IsNullOrEmpty(password) || string.IsNullOrEmpty(passwordValidation)) {
 					return false;
 				}
 
-				return b.Equals(a);
+				return passwordValidation.Equals(password);
 			}
 		}
 

@@ -213,7 +213,7 @@ namespace NormeTo.Core
                 return;
             }
 
-            bool shouldShowWarning = _userPreferencesService.TelephoneBankingWarningShowedTimes < 5;
+            bool shouldShowWarning = _userPreferencesService.TelephoneBankingWarningShowedTimes < TelephoneBankingConstants.MaximumNumberOfTimesWarningShouldBeShown;
             bool isCallRecordingMissing = item.ShouldShowCallRecording && !item.IsCallRecordingSelected;
             bool isSchufaConsentMissing = item.ShouldShowSchufa && !item.IsSchufaSelected;
 

@@ -183,11 +183,11 @@ namespace NormeTo.Core
 				return bankContact;
 			}
 
-			if(remoteSyncResult.Message.HasUnderlyingStatusCode(9210)) // Invalid bank account number or invalid credentials
+			if(remoteSyncResult.Message.HasUnderlyingStatusCode(DDBACStatusCode.InvalidCredentials)) // Invalid bank account number or invalid credentials
 			{
 				throw new InvalidCredentialsException(remoteSyncResult.ErrorCustomerText, true);
 			}
-			if (remoteSyncResult.Message.HasUnderlyingStatusCode(9942))
+			if (remoteSyncResult.Message.HasUnderlyingStatusCode(DDBACStatusCode.InvalidCredentialsDravavan))
 			{
 				throw new InvalidCredentialsException(remoteSyncResult.ErrorCustomerText, true);
 			}
@@ -202,7 +202,7 @@ namespace NormeTo.Core
 			}
 			if (bankContact.Characteristics.SecurityMethod.IsRdhSecurityMethod() &&
 			    bankContact.Characteristics.IsApproved == false &&
-			    remoteSyncResult.DialogResult.HasUnderlyingStatusCode(9320))
+			    remoteSyncResult.DialogResult.HasUnderlyingStatusCode(DDBACStatusCode.RdhSignatureNotYetApproved))
 			{
 				return bankContact;
 			}
