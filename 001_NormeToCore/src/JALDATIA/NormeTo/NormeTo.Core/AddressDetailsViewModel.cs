@@ -175,7 +175,7 @@ namespace NormeTo.Core
 
 		private void ValidateInput ()
 		{
-			bool v;
+			bool isInputValid;
 			if (string.IsNullOrWhiteSpace (Street) ||
 			                Street.Length > 35 ||
 			                string.IsNullOrWhiteSpace (StreetNr) ||
@@ -186,79 +186,79 @@ namespace NormeTo.Core
 			                string.IsNullOrWhiteSpace (City) ||
 			                City.Length >= 35 ||
 			                (!string.IsNullOrEmpty (PhoneNumber) && PhoneNumber.Length >= 35)) {
-				v = false;
+				isInputValid = false;
 			} else if (string.IsNullOrEmpty (Email)) {
-				v = true;
+				isInputValid = true;
 			} else if (Email.Length >= 35) {
-				v = false;
+				isInputValid = false;
 			} else {
-				v = _eMailAddressValidationService.IsFormallyCorrect (Email);
+				isInputValid = _eMailAddressValidationService.IsFormallyCorrect (Email);
 			}
-			_isInputValid = v;
-			_onInputValidChanged?.Invoke (v);
+			_isInputValid = isInputValid;
+			_onInputValidChanged?.Invoke (isInputValid);
 		}
 
 		void BuildAddressDetails ()
 		{
-			IList<AddressDetailsSectionItem> v = new List<AddressDetailsSectionItem> ();
+			IList<AddressDetailsSectionItem> sections = new List<AddressDetailsSectionItem> ();
 
-			AddressDetailsSectionItem w = new AddressDetailsSectionItem {
+			AddressDetailsSectionItem bankContactSection = new AddressDetailsSectionItem {
 				Title = NMResources.GetString ("address_detail_bank_contact"),
 				AddressDetailsItems = new List<AddressDetailsItem> ()
 			};
-			v.Add (w);
-			w.AddressDetailsItems.Add (new AddressDetailsItem {
+			sections.Add (bankContactSection);
+			bankContactSection.AddressDetailsItems.Add (new AddressDetailsItem {
 				Title = NMResources.GetString ("address_detail_bank_contact_name"),
 				Value = BankContactName
 			});
-			w.AddressDetailsItems.Add (new AddressDetailsItem {
+			bankContactSection.AddressDetailsItems.Add (new AddressDetailsItem {
 				Title = NMResources.GetString ("address_detail_customer_id"),
 				Value = CustomerId
 			});
 
-			AddressDetailsSectionItem x = new AddressDetailsSectionItem {
+			AddressDetailsSectionItem addressSection = new AddressDetailsSectionItem {
 				Title = NMResources.GetString ("address_detail_address"),
 				AddressDetailsItems = new List<AddressDetailsItem> ()
 			};
-			v.Add (x);
-			x.AddressDetailsItems.Add (new AddressDetailsItem {
+			sections.Add (addressSection);
+			addressSection.AddressDetailsItems.Add (new AddressDetailsItem {
 				Title = NMResources.GetString ("address_detail_street"),
 				Value = Street,
 				Command = EditStreetCommand
 			});
-			x.AddressDetailsItems.Add (new AddressDetailsItem {
+			addressSection.AddressDetailsItems.Add (new AddressDetailsItem {
 				Title = NMResources.GetString ("address_detail_street_nr"),
 				Value = StreetNr,
 				Command = EditStreetNrCommand
 			});
-			x.AddressDetailsItems.Add (new AddressDetailsItem {
+			addressSection.AddressDetailsItems.Add (new AddressDetailsItem {
 				Title = NMResources.GetString ("address_detail_postal_code"),
 				Value = PostalCode,
 				Command = EditPostalCodeCommand
 			});
-			x.AddressDetailsItems.Add (new AddressDetailsItem {
+			addressSection.AddressDetailsItems.Add (new AddressDetailsItem {
 				Title = NMResources.GetString ("address_detail_city"),
 				Value = City,
 				Command = EditCityCommand
 			});
 
-			AddressDetailsSectionItem y = new AddressDetailsSectionItem {
+			AddressDetailsSectionItem contactSection = new AddressDetailsSectionItem {
 				Title = NMResources.GetString ("address_detail_contact"),
 				AddressDetailsItems = new List<AddressDetailsItem> ()
 			};
-			v.Add (y);
-			y.AddressDetailsItems.Add (new AddressDetailsItem {
+			sections.Add (contactSection);
+			contactSection.AddressDetailsItems.Add (new AddressDetailsItem {
 				Title = NMResources.GetString ("address_detail_phone_number"),
 				Value = PhoneNumber,
 				Command = EditPhoneNumberCommand
 			});
-			y.AddressDetailsItems.Add (new AddressDetailsItem {
+			contactSection.AddressDetailsItems.Add (new AddressDetailsItem {
 				Title = NMResources.GetString ("address_detail_email"),
 				Value = Email,
 				Command = EditEmailCommand
 			});
 
-			AddressDetails = v;
+			AddressDetails = sections;
 		}
 
 		#endregion
