@@ -46,21 +46,21 @@ namespace NormeTo.Core
             }
 
             var accounts = await accountDataService.GetAllAccounts();
-            var result = false;
-            var result2 = false;
+            var hasPayoutAccount = false;
+            var hasPaymentAccount = false;
 
             foreach (var account in accounts)
             {
-                result |= account.Characteristics.CanBeUsedForCashPayout;
-                result2 |= account.Characteristics.CanBeUsedForCashPayment;
-                if (result && result2)
+                hasPayoutAccount |= account.Characteristics.CanBeUsedForCashPayout;
+                hasPaymentAccount |= account.Characteristics.CanBeUsedForCashPayment;
+                if (hasPayoutAccount && hasPaymentAccount)
                 {
                     break;
                 }
             }
 
             cashAccountsAvailableTimeout = DateTime.UtcNow.AddSeconds(HttpErrorTimeout);
-            cashAccountsAvailable = new Tuple<bool, bool>(result, result2);
+            cashAccountsAvailable = new Tuple<bool, bool>(hasPayoutAccount, hasPaymentAccount);
 
             return cashAccountsAvailable;
         }

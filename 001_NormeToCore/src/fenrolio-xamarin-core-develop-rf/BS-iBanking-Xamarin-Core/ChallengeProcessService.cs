@@ -125,13 +125,13 @@ namespace NormeTo.Core
                 type = TanChallenge.ChallengeType.PhotoTAN;
             }
 
-            Guid gideGuid = Guid.NewGuid(); 
+            Guid token = Guid.NewGuid(); 
 
             return new TanChallenge(
                 type,
                 challengeText,
                 challengeData,
-                gideGuid.ToString(),
+                token.ToString(),
                 tanLength);
         }
     }

@@ -264,14 +264,14 @@ namespace NormeTo.Core
 
 		void HandleNewTemplateCommand()
 		{
-			NewRemittanceViewModel.Input inp = new NewRemittanceViewModel.Input(NewRemittanceInputMode.NewTemplate);
+			NewRemittanceViewModel.Input input = new NewRemittanceViewModel.Input(NewRemittanceInputMode.NewTemplate);
 			if (Mvx.Resolve<INMDeviceInfoService>().FormFactor == NMFormFactor.Tablet)
 			{
-				base.ShowViewModel<NewRemittanceViewModel>(inp);
+				base.ShowViewModel<NewRemittanceViewModel>(input);
 			}
 			else
 			{
-				base.ShowViewModel<NewRemittanceRootViewModel>(inp);
+				base.ShowViewModel<NewRemittanceRootViewModel>(input);
 			}
 		}
 
@@ -291,9 +291,9 @@ namespace NormeTo.Core
 			IsSearchFieldVisible = true;
 		}
 
-		private void ShowTemplateDetailViewModelViewHandler(TemplatesListViewItem rvi)
+		private void ShowTemplateDetailViewModelViewHandler(TemplatesListViewItem templateItem)
 		{
-			int? templateId = rvi.RemittanceTemplate.Id;
+			int? templateId = templateItem.RemittanceTemplate.Id;
 			ShowViewModel<TemplateDetailViewModel> (new TemplateDetailViewModel.Input (templateId.Value, false), PresentationParameters.PopoverPresentationParams(PopoverYPositionForDetailPresentationOnIPad));
 		}
 		#endregion

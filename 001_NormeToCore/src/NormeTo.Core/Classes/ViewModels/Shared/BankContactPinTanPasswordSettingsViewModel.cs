@@ -45,14 +45,14 @@ namespace NormeTo.Core
 
         private void CreateItems()
         {
-            List<PinTanMethodPasswordSettingsViewItem> val0 = new List<PinTanMethodPasswordSettingsViewItem>();
-            val0.Add(new PinTanMethodPasswordSettingsViewItem {
+            List<PinTanMethodPasswordSettingsViewItem> viewItems = new List<PinTanMethodPasswordSettingsViewItem>();
+            viewItems.Add(new PinTanMethodPasswordSettingsViewItem {
                 Title = NMResources.GetString("pin_tan_password_settings_view_save_pin_button_text"),
                 Value = this.ShouldSavePin,
                 Command = this.ToggleSavePinCommand
             });
 
-            this.Items = val0;
+            this.Items = viewItems;
         }
 
         // Properties

@@ -137,22 +137,22 @@ namespace NormeTo.Core
                     }
                     else if (transaction.IsXkolbTbStatusTransaction())
                     {
-						var tbstatus = await xkolbService.GetTelephoneBankingStatus(transaction);
+						var telephoneBankingStatus = await xkolbService.GetTelephoneBankingStatus(transaction);
 
-						if (tbstatus.status != TelephoneBankingSetupStatus.None)
+						if (telephoneBankingStatus.status != TelephoneBankingSetupStatus.None)
 						{
-							if (tbstatus.status == TelephoneBankingSetupStatus.Dissent) 
+							if (telephoneBankingStatus.status == TelephoneBankingSetupStatus.Dissent) 
 							{
 								await telephoneBankingRelatedDataService.DeleteTelephoneBankingData(bankContact.Id.Value);
 							}
 							else
 							{
-								await telephoneBankingTopicsDataService.AddTelephoneBankingStatusTopics (tbstatus.Topics).ConfigureAwait (false);
+								await telephoneBankingTopicsDataService.AddTelephoneBankingStatusTopics (telephoneBankingStatus.Topics).ConfigureAwait (false);
 
-								var tbrd = await telephoneBankingRelatedDataDataService.GetOrCreateTelephoneBankingRelatedData(bankContact.Id.Value);
+								var telephoneBankingRelatedData = await telephoneBankingRelatedDataDataService.GetOrCreateTelephoneBankingRelatedData(bankContact.Id.Value);
 
-								tbrd.TelephoneBankingSetupStatus = tbstatus.status.ToString();
-								await telephoneBankingRelatedDataDataService.InsertOrReplace(tbrd);
+								telephoneBankingRelatedData.TelephoneBankingSetupStatus = telephoneBankingStatus.status.ToString();
+								await telephoneBankingRelatedDataDataService.InsertOrReplace(telephoneBankingRelatedData);
 							}
 						}
                     }

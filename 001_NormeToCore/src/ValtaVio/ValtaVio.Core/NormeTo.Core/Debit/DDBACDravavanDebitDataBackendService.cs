@@ -81,7 +81,7 @@ namespace NormeTo.Core
 		            return;
 		        }
 
-                var result2 = await _ddbacDialogService.ExecuteBatchJob(credentials.BankContact.Id.Value, 
+                var batchJobResult = await _ddbacDialogService.ExecuteBatchJob(credentials.BankContact.Id.Value, 
                                                                           bacContact, 
                                                                           credentials.BankContact.GetBankContactDisplayString(), 
                                                                           bacContact.Accounts[0].CustomerID, 
@@ -91,8 +91,8 @@ namespace NormeTo.Core
                 {
                 },
                                                                           challengeResponseCallback);
-                bool wasLastTransactionSuccessful = result2.WasLastTransactionSuccessful;
-                BACMessage bacMessage = result2.BACMessage;
+                bool wasLastTransactionSuccessful = batchJobResult.WasLastTransactionSuccessful;
+                BACMessage bacMessage = batchJobResult.BACMessage;
 
                 bool queryContainsErrors = false;
                 List<int> unparsableBankCodes = new List<int>();

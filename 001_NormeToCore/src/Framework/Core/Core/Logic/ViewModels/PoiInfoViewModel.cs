@@ -89,10 +89,10 @@ namespace NormeTo.Core
 
                 if (await _cashToSService.HasAcceptedCurrentToS())
                 {
-                    var var_Result = await _cashProcessingService.HasCashPayoutAndPaymentAccount(true);
+                    var result = await _cashProcessingService.HasCashPayoutAndPaymentAccount(true);
 
-                    HasCashPayoutAccount = var_Result.Item1;
-                    HasCashPaymentAccount = var_Result.Item2;
+                    HasCashPayoutAccount = result.Item1;
+                    HasCashPaymentAccount = result.Item2;
                 }
                 else
                 {
@@ -178,15 +178,15 @@ namespace NormeTo.Core
 
         private async Task LoadPoi()
         {
-            List<ViewItem> var_Items = new List<ViewItem>();
+            List<ViewItem> items = new List<ViewItem>();
 
-            byte[] var_Logo = null;
+            byte[] logo = null;
 
             if (PoiType == PointOfInterestType.DRAVAVANCashBranch && !string.IsNullOrEmpty(Poi.LogoUrl))
             {
                 try
                 {
-                    var_Logo = await _cashLogoService.GetLogo(Poi.LogoUrl);
+                    logo = await _cashLogoService.GetLogo(Poi.LogoUrl);
                 }
                 catch (Exception e)
                 {
@@ -194,18 +194,18 @@ namespace NormeTo.Core
                 }
             }
 
-            var_Items.Add(new PoiInfoViewModelNameAndAddressViewItem
+            items.Add(new PoiInfoViewModelNameAndAddressViewItem
             {
                 Name = _poi.Name,
                 Address = _poi.Address,
                 PoiType = _poi.Type,
-                Logo = var_Logo,
+                Logo = logo,
                 ClosesIn = PoiType == PointOfInterestType.DRAVAVANCashBranch ? (_poi.MinutesUntilClose != null) ? string.Format(NMResources.GetString("pointofinterest_details_closes_in"), new object[] { _poi.MinutesUntilClose.Value.ToString() }) : NMResources.GetString("pointofinterest_details_closed") : ""
             });
 
             if (!string.IsNullOrEmpty(_poi.PhoneNumber))
             {
-                var_Items.Add(new PoiInfoViewModelInfoViewItem
+                items.Add(new PoiInfoViewModelInfoViewItem
                 {
                     Title = _poi.PhoneNumber,
                     Image = new ImageResource {ResourceName = "icon_phone_green"},
@@ -217,7 +217,7 @@ namespace NormeTo.Core
 
             if (!string.IsNullOrEmpty(_poi.Email))
             {
-                var_Items.Add(new PoiInfoViewModelInfoViewItem
+                items.Add(new PoiInfoViewModelInfoViewItem
                 {
                     Title = _poi.Email,
                     Image = new ImageResource {ResourceName = "icon_brief_green"},
@@ -227,7 +227,7 @@ namespace NormeTo.Core
 
             if (!string.IsNullOrEmpty(_poi.OpeningTimes))
             {
-                var_Items.Add(new PoiInfoViewModelInfoListViewItem
+                items.Add(new PoiInfoViewModelInfoListViewItem
                 {
                     Title = NMResources.GetString("pointofinterestmap_schedule"),
                     Image = new ImageResource {ResourceName = "icon_clock_green"},
@@ -235,78 +235,78 @@ namespace NormeTo.Core
                 });
             }
 
-            IList<ViewItem> var_DetailInformation = MakeDetailInformation(_poi);
+            IList<ViewItem> detailInformation = MakeDetailInformation(_poi);
 
-            if (var_DetailInformation != null && var_DetailInformation.Count > 0)
+            if (detailInformation != null && detailInformation.Count > 0)
             {
-                var_Items.Add(new PoiInfoViewModelInfoListViewItem
+                items.Add(new PoiInfoViewModelInfoListViewItem
                 {
                     Title = NMResources.GetString("pointofinterestmap_equipment"),
                     Image = new ImageResource {ResourceName = "ic_inventory_green"},
-                    Items = var_DetailInformation
+                    Items = detailInformation
                 });
             }
 
-            ViewItems = var_Items;
+            ViewItems = items;
         }
 
         private List<ViewItem> MakeSchedule(PointOfInterest location)
         {
-            List<ViewItem> rez = new List<ViewItem>() { new PoiInfoViewModelOpeningsViewItem() { Title = location.OpeningTimes } };
+            List<ViewItem> result = new List<ViewItem>() { new PoiInfoViewModelOpeningsViewItem() { Title = location.OpeningTimes } };
 
             if (!String.IsNullOrEmpty(location.AdviceHours))
             {
-                rez.Add(new PoiInfoViewModelOpeningsViewItem() { Title = location.AdviceHours });
+                result.Add(new PoiInfoViewModelOpeningsViewItem() { Title = location.AdviceHours });
             }
 
-            return rez;
+            return result;
         }
 
         private List<ViewItem> MakeDetailInformation(PointOfInterest location)
         {
             
-            List<ViewItem> rez = new List<ViewItem>();
-            StringBuilder var_SB = new StringBuilder();
+            List<ViewItem> result = new List<ViewItem>();
+            StringBuilder builder = new StringBuilder();
             
             if (location.CanDispense)
-                var_SB.AppendLine(NMResources.GetString("point_of_interest_info_view_dispenser_title"));
+                builder.AppendLine(NMResources.GetString("point_of_interest_info_view_dispenser_title"));
 
             if (location.CanDeposit)
-                var_SB.AppendLine(NMResources.GetString("point_of_interest_info_view_deposit_title"));
+                builder.AppendLine(NMResources.GetString("point_of_interest_info_view_deposit_title"));
 
             if (location.HasPrinter)
-                var_SB.AppendLine(NMResources.GetString("point_of_interest_info_view_printer_title"));
+                builder.AppendLine(NMResources.GetString("point_of_interest_info_view_printer_title"));
 
             if (location.HasWlan)
-                var_SB.AppendLine(NMResources.GetString("point_of_interest_info_view_wlan_title"));
+                builder.AppendLine(NMResources.GetString("point_of_interest_info_view_wlan_title"));
 
             if (location.DisabilityAccess)
-                var_SB.AppendLine(NMResources.GetString("point_of_interest_info_view_disability_title"));
+                builder.AppendLine(NMResources.GetString("point_of_interest_info_view_disability_title"));
 
             if (location.Type == PointOfInterestType.DRAVAVANCashBranch)
-                var_SB.AppendLine(NMResources.GetString("point_of_interest_info_view_dravavan_cash_title"));
+                builder.AppendLine(NMResources.GetString("point_of_interest_info_view_dravavan_cash_title"));
 
-            string var_Info = var_SB.ToString().Trim();
+            string info = builder.ToString().Trim();
 
-            if (!string.IsNullOrEmpty(var_Info))
+            if (!string.IsNullOrEmpty(info))
             {
-                PoiInfoViewModelOpeningsViewItem var_CommonInfo = new PoiInfoViewModelOpeningsViewItem()
+                PoiInfoViewModelOpeningsViewItem commonInfo = new PoiInfoViewModelOpeningsViewItem()
                 {
-                    Title = var_Info
+                    Title = info
                 };
-                rez.Add(var_CommonInfo);
+                result.Add(commonInfo);
             }
 
             if (!string.IsNullOrEmpty(location.Equipment))
             {
-                PoiInfoViewModelOpeningsViewItem var_Equipment = new PoiInfoViewModelOpeningsViewItem()
+                PoiInfoViewModelOpeningsViewItem equipment = new PoiInfoViewModelOpeningsViewItem()
                 {
                     Title = location.Equipment
                 };
-                rez.Add(var_Equipment);
+                result.Add(equipment);
             }
 
-            return rez;
+            return result;
         }
 
         private void PerformPhoneCall()
@@ -316,8 +316,8 @@ namespace NormeTo.Core
 
         private void ShareInfo()
         {
-            string var_Body = string.Format(NMResources.GetString("pointofinterest_details_share_info_format"), _poi.Name, _poi.PhoneNumber, _poi.Address, _poi.OpeningTimes);
-            _sharingService.SendEmail("", "", var_Body, true);
+            string body = string.Format(NMResources.GetString("pointofinterest_details_share_info_format"), _poi.Name, _poi.PhoneNumber, _poi.Address, _poi.OpeningTimes);
+            _sharingService.SendEmail("", "", body, true);
         }
 
         private void ShowPhoneOpeningDetail()

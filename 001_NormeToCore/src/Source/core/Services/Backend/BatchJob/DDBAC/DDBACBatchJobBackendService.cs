@@ -26,11 +26,10 @@ namespace NormeTo.Core
 						var dravavanAccount = bacContact.Accounts.FirstOrDefault();
 						customerId = dravavanAccount != null ? dravavanAccount.CustomerID : null;
 
-						var task = _ddbacDialogService.ExecuteBatchJob(credentials.BankContact.Id.Value, bacContact, credentials.BankContact.GetBankContactDisplayString(), customerId, bacSecurity, job, (BACBatchTransaction transaction) => { }, ddbacChallengeHandler);
-						var er = await task;
+						var batchJobResult = await _ddbacDialogService.ExecuteBatchJob(credentials.BankContact.Id.Value, bacContact, credentials.BankContact.GetBankContactDisplayString(), customerId, bacSecurity, job, (BACBatchTransaction transaction) => { }, ddbacChallengeHandler);
 
-						wasLastTransactionSuccessful = er.WasLastTransactionSuccessful;
-						bacMessage = er.BACMessage;
+						wasLastTransactionSuccessful = batchJobResult.WasLastTransactionSuccessful;
+						bacMessage = batchJobResult.BACMessage;
 					}
 					catch (RdhBankContactOutOfSyncException)
 					{
