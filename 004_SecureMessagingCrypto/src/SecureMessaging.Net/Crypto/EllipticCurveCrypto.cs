@@ -32,13 +32,13 @@ namespace SecureMessaging.Crypto
             {
                 // Encode the secret key.
                 AlgorithmIdentifier x25519 = new AlgorithmIdentifier(EdECObjectIdentifiers.id_X25519);
-                PrivateKeyInfo info = new PrivateKeyInfo(x25519, new DerOctetString(secretKey), null, publicKey);
+                PrivateKeyInfo privateKeyInfo = new PrivateKeyInfo(x25519, new DerOctetString(secretKey), null, publicKey);
 
                 // Encode the public key.
-                SubjectPublicKeyInfo hey = new SubjectPublicKeyInfo(x25519, publicKey);
+                SubjectPublicKeyInfo publicKeyInfo = new SubjectPublicKeyInfo(x25519, publicKey);
 
                 // Wrap.
-                return new KeyPair(info.GetEncoded("DER"), hey.GetEncoded("DER"));
+                return new KeyPair(privateKeyInfo.GetEncoded("DER"), publicKeyInfo.GetEncoded("DER"));
             }
             catch (IOException ex)
             {
@@ -73,13 +73,13 @@ namespace SecureMessaging.Crypto
             {
                 // Encode the secret key.
                 AlgorithmIdentifier ed25519 = new AlgorithmIdentifier(EdECObjectIdentifiers.id_Ed25519);
-                PrivateKeyInfo info = new PrivateKeyInfo(ed25519, new DerOctetString(secretKey), null, publicKey);
+                PrivateKeyInfo privateKeyInfo = new PrivateKeyInfo(ed25519, new DerOctetString(secretKey), null, publicKey);
 
                 // Encode the public key.
-                SubjectPublicKeyInfo hey = new SubjectPublicKeyInfo(ed25519, publicKey);
+                SubjectPublicKeyInfo publicKeyInfo = new SubjectPublicKeyInfo(ed25519, publicKey);
 
                 // Wrap.
-                return new KeyPair(info.GetEncoded("DER"), hey.GetEncoded("DER"));
+                return new KeyPair(privateKeyInfo.GetEncoded("DER"), publicKeyInfo.GetEncoded("DER"));
             }
             catch (IOException ex)
             {
@@ -108,13 +108,13 @@ namespace SecureMessaging.Crypto
             {
                 // Encode the secret key.
                 AlgorithmIdentifier x448 = new AlgorithmIdentifier(EdECObjectIdentifiers.id_X448);
-                PrivateKeyInfo info = new PrivateKeyInfo(x448, new DerOctetString(secretKey), null, publicKey);
+                PrivateKeyInfo privateKeyInfo = new PrivateKeyInfo(x448, new DerOctetString(secretKey), null, publicKey);
 
                 // Encode the public key.
-                SubjectPublicKeyInfo hey = new SubjectPublicKeyInfo(x448, publicKey);
+                SubjectPublicKeyInfo publicKeyInfo = new SubjectPublicKeyInfo(x448, publicKey);
 
                 // Wrap.
-                return new KeyPair(info.GetEncoded("DER"), hey.GetEncoded("DER"));
+                return new KeyPair(privateKeyInfo.GetEncoded("DER"), publicKeyInfo.GetEncoded("DER"));
             }
             catch (IOException ex)
             {
@@ -149,13 +149,13 @@ namespace SecureMessaging.Crypto
             {
                 // Encode the secret key.
                 AlgorithmIdentifier ed448 = new AlgorithmIdentifier(EdECObjectIdentifiers.id_Ed448);
-                PrivateKeyInfo info = new PrivateKeyInfo(ed448, new DerOctetString(secretKey), null, publicKey);
+                PrivateKeyInfo privateKeyInfo = new PrivateKeyInfo(ed448, new DerOctetString(secretKey), null, publicKey);
 
                 // Encode the public key.
-                SubjectPublicKeyInfo hey = new SubjectPublicKeyInfo(ed448, publicKey);
+                SubjectPublicKeyInfo publicKeyInfo = new SubjectPublicKeyInfo(ed448, publicKey);
 
                 // Wrap.
-                return new KeyPair(info.GetEncoded("DER"), hey.GetEncoded("DER"));
+                return new KeyPair(privateKeyInfo.GetEncoded("DER"), publicKeyInfo.GetEncoded("DER"));
             }
             catch (IOException ex)
             {

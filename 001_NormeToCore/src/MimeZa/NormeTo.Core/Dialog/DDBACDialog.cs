@@ -82,11 +82,11 @@ namespace NormeTo.Core
                     Mvx.TaggedTrace(MvxTraceTagDDBACDIALOG, "Resuming SCA BeginDialog.");
                     m_Semaphore.Wait();
                     BACSecureString tan = await challengeResponseCallback(bacContact, contactInfo, m_SCAMessage.ChallengeResponseData);
-                    BACMessage m_SCAFinalMessage = m_SCAMessage;
+                    BACMessage finalMessage = m_SCAMessage;
                     m_SCAMessage = null;
-                    m_SCAFinalMessage = m_BACDialog.FinishTwoStepTransaction(m_SCAFinalMessage, tan);
-                    CheckChallenge(m_SCAFinalMessage);
-                    return new DDBACResultAndMessage(m_BACDialog.WasLastTransactionSuccessful, m_SCAFinalMessage);
+                    finalMessage = m_BACDialog.FinishTwoStepTransaction(finalMessage, tan);
+                    CheckChallenge(finalMessage);
+                    return new DDBACResultAndMessage(m_BACDialog.WasLastTransactionSuccessful, finalMessage);
                 }
                 finally
                 {

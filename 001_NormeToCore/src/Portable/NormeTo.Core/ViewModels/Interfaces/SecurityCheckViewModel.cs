@@ -751,8 +751,8 @@ namespace NormeTo.Core
 
 		protected async Task<BACSecureString> TanChallengeCallback(BACContact bacContact, string contactInfo, BACChallengeResponseData bacChallengeData)
 		{
-			bool sca;
-			_challenge = _challengeProcessService.CreateChallenge(bacContact, bacChallengeData, out sca);
+			bool needsFullKeyboard;
+			_challenge = _challengeProcessService.CreateChallenge(bacContact, bacChallengeData, out needsFullKeyboard);
 			_nestedChallengeCompletionSource = new TaskCompletionSource<BACSecureString>();
 			SecurityCheckState = SecurityCheckStatus.ReceivedChallenge;
 
