@@ -160,7 +160,7 @@ namespace NormeTo.Core
 
 		private void RememberSelectedAccount(AccountItem selectedAccountItem)
 		{
-			if (bcg.Platform != NMPlatform.Android || bcg.FormFactor != NMFormFactor.Tablet || ViewModelState != FinancesViewModelState.IsNotLoading)
+			if (deviceInfoService.Platform != NMPlatform.Android || deviceInfoService.FormFactor != NMFormFactor.Tablet || ViewModelState != FinancesViewModelState.IsNotLoading)
 				return;
 
 			if (BankContactItems != null)
@@ -171,27 +171,27 @@ namespace NormeTo.Core
 					{
 						if (selectedAccountItem == BankContactItems[i].AccountItems[j])
 						{
-							bcp = i;
-							bcq = j;
+							lastSelectedBankContactIndex = i;
+							lastSelectedAccountIndex = j;
 							return;
 						}
 					}
 				}
 			}
 
-			bcp = -1;
-			bcq = -1;
+			lastSelectedBankContactIndex = -1;
+			lastSelectedAccountIndex = -1;
 		}
 
 		private void ReselectDefaultAccount()
 		{
-			if (bcn && bcg.Platform == NMPlatform.Android && bcg.FormFactor == NMFormFactor.Tablet && ViewModelState == FinancesViewModelState.IsNotLoading && !ReselectLastSelectedAccount())
+			if (bcn && deviceInfoService.Platform == NMPlatform.Android && deviceInfoService.FormFactor == NMFormFactor.Tablet && ViewModelState == FinancesViewModelState.IsNotLoading && !ReselectLastSelectedAccount())
 				SelectFirstAccount();
 		}
 
 		private bool ReselectLastSelectedAccount()
 		{
-			return SelectAccount(bcp, bcq);
+			return SelectAccount(lastSelectedBankContactIndex, lastSelectedAccountIndex);
 		}
 
 		private bool SelectFirstAccount()
@@ -239,7 +239,7 @@ namespace NormeTo.Core
 
 		private void UpdateBankContactsStatus()
 		{
-			if (bcl)
+			if (isSynchronizing)
 				HasBankContacts = FinancesViewBankContactUpdateState.Unknown;
 			else if (BankContactItems.Count <= 0)
 				HasBankContacts = FinancesViewBankContactUpdateState.HasNoBankContact;

@@ -36,12 +36,12 @@ namespace NormeTo.Core
 
         private void OnSynchronizationProgress(SynchronizationProgressMessage _)
         {
-            var synchronizationProgress = bcd.CurrentSynchronizationProgresses.ToOverallProgress();
+            var synchronizationProgress = synchronizationProcessService.CurrentSynchronizationProgresses.ToOverallProgress();
             UpdateSynchronizationProgress(synchronizationProgress);
             UpdateLoadingProgress(synchronizationProgress);
             if (synchronizationProgress > 0.9999)
             {
-                a(false);
+                SetIsSynchronizing(false);
             }
         }
 
@@ -114,7 +114,7 @@ namespace NormeTo.Core
         private async Task<BankContactItem> CreateBankContactItemAsync(BankContact bankContact)
         {
             var accounts = await LoadAccountItemsAsync(bankContact).ConfigureAwait(continueOnCapturedContext: false);
-            var bankContactItem = new BankContactItem(this.bcd)
+            var bankContactItem = new BankContactItem(this.synchronizationProcessService)
             {
                 BankContact = bankContact,
                 AccountItems = accounts
@@ -131,7 +131,7 @@ namespace NormeTo.Core
             foreach (var account in accounts)
             {
                 var orderModel = OrderModel.Create(bankContact, account);
-                var accountItem = new AccountItem(this.bcd)
+                var accountItem = new AccountItem(this.synchronizationProcessService)
                 {
                     Account = account,
                     OrderModel = orderModel
@@ -151,9 +151,9 @@ namespace NormeTo.Core
 
         private async Task SynchronizeBankContactsAsync()
         {
-            var synchronizationTask = this.bcd.SynchronizeAsync();
+            var synchronizationTask = this.synchronizationProcessService.SynchronizeAsync();
 
-            this.a(true);
+            this.SetIsSynchronizing(true);
 
             try
             {
@@ -161,7 +161,7 @@ namespace NormeTo.Core
             }
             finally
             {
-                this.a(false);
+                this.SetIsSynchronizing(false);
             }
         }
 
@@ -183,11 +183,11 @@ namespace NormeTo.Core
         {
             if (ViewModelState == FinancesViewModelState.View)
             {
-                d(bankContactItem);
+                ToggleShowAccountsForBankContactItem(bankContactItem);
                 return;
             }
 
-            if (bcg.FormFactor == NMFormFactor.Tablet && bcg.Platform == NMPlatform.iOS)
+            if (deviceInfoService.FormFactor == NMFormFactor.Tablet && deviceInfoService.Platform == NMPlatform.iOS)
             {
                 DeselectAllBankContactItems();
                 bankContactItem.IsSelected = true;
@@ -219,14 +219,14 @@ namespace NormeTo.Core
         private void OnBankContactItemMoved(ItemMovedToIndexArgs<BankContactItem> args)
         {
             var sourceIndex = BankContactItems.IndexOf(args.Item);
-            a(sourceIndex, args.DestinationIndex);
+            MoveBankContact(sourceIndex, args.DestinationIndex);
         }
 
         private void OnAccountItemMoved(AccountItemMovedToIndexArgs args)
         {
             var sourceBankContactIndex = BankContactItems.IndexOf(args.BankContactItem);
             var sourceAccountIndex = args.BankContactItem.AccountItems.IndexOf(args.Item);
-            a(sourceBankContactIndex, sourceAccountIndex, args.DestinationIndex);
+            MoveAccount(sourceBankContactIndex, sourceAccountIndex, args.DestinationIndex);
         }
 
         private void StartEditing()
@@ -243,7 +243,7 @@ namespace NormeTo.Core
         {
             var deviceInfoService = Mvx.Resolve<INMDeviceInfoService>();
 
-            if (bcg.Platform == NMPlatform.iOS && deviceInfoService.FormFactor == NMFormFactor.Tablet)
+            if (deviceInfoService.Platform == NMPlatform.iOS && deviceInfoService.FormFactor == NMFormFactor.Tablet)
             {
                 base.ShowViewModel<TabRemittanceViewModel>(null, PresentationParameters.SwitchTabPresentationParams(0), null);
                 return;
@@ -277,7 +277,7 @@ namespace NormeTo.Core
 
         private void ShowAddBankContact()
         {
-            if (bcg.Platform == NMPlatform.Android)
+            if (deviceInfoService.Platform == NMPlatform.Android)
             {
                 base.ShowViewModel<AddBankContactRootViewModel>();
                 return;
