@@ -19,19 +19,19 @@ namespace NormeTo.Core
 	{
 		public string FilterString
 		{
-			get { return bm; }
+			get { return _SearchText; }
 			set
 			{
-				if (!bgo.IsValidSepaString(value))
+				if (!SepaCharacterCheckService.IsValidSepaString(value))
 				{
-					bgq.ShowToast(NMResources.GetString("new_remittance_char_is_invalid_alert_text"));
+					ToastService.ShowToast(NMResources.GetString("new_remittance_char_is_invalid_alert_text"));
 				}
 				else
 				{
-					bm = value;
+					_SearchText = value;
 					if (ViewModelState == NewRemittanceViewModelState.Search)
 					{
-						ag();
+						BuildItems();
 					}
 				}
 
@@ -43,10 +43,10 @@ namespace NormeTo.Core
 
 		public EmptyDataViewItem EmptyDataItem
 		{
-			get { return bn; }
+			get { return _EmptyDataViewItem; }
 			set
 			{
-				bn = value;
+				_EmptyDataViewItem = value;
 				RaisePropertyChanged("EmptyDataItem");
 			}
 		}
@@ -57,16 +57,16 @@ namespace NormeTo.Core
 		{ 
 			get 
 			{ 
-				return bo; 
+				return _ShowNoBankContactFallback; 
 			}
 			set
 			{
-				bo = value;
+				_ShowNoBankContactFallback = value;
 				RaisePropertyChanged("ShowNoBankContactFallback");
 			}
 		}
 
-		public bool IsInEditMode => ay.IsEditMode();
+		public bool IsInEditMode => _InputMode.IsEditMode();
 
 		public IMvxCommand OpenSearchCommand
 		{
@@ -96,39 +96,39 @@ namespace NormeTo.Core
 		{
 			if (ViewModelState.HasFlag(NewRemittanceViewModelState.View))
 			{
-				NavigateToViewModel<ChooseRemitterAccountViewModel>(new ChooseRemitterAccountViewModelContext { RemitteeStyle = a1 } );
+				NavigateToViewModel<ChooseRemitterAccountViewModel>(new ChooseRemitterAccountViewModelContext { RemitteeStyle = _RemitteeStyle } );
 			}
 			else
 			{
-				var remitteeName = a1 == NewRemittanceRemitteeStyle.Combined ? ViewModelState == NewRemittanceViewModelState.Selection ? bgy.Name : FilterString : ViewModelState == NewRemittanceViewModelState.Selection ? bgz.Value : FilterString;
-				var remitteeIban = a1 == NewRemittanceRemitteeStyle.Combined ? ViewModelState == NewRemittanceViewModelState.Selection ? bgy.Iban : string.Empty : ViewModelState == NewRemittanceViewModelState.Selection ? bha.Value : string.Empty;
+				var remitteeName = _RemitteeStyle == NewRemittanceRemitteeStyle.Combined ? ViewModelState == NewRemittanceViewModelState.Selection ? RemitteeItem.Name : FilterString : ViewModelState == NewRemittanceViewModelState.Selection ? RemitteeNameItem.Value : FilterString;
+				var remitteeIban = _RemitteeStyle == NewRemittanceRemitteeStyle.Combined ? ViewModelState == NewRemittanceViewModelState.Selection ? RemitteeItem.Iban : string.Empty : ViewModelState == NewRemittanceViewModelState.Selection ? RemitteeIbanItem.Value : string.Empty;
 
 				await SaveNewTransactionDataAsync();
-				NavigateToViewModel<ChooseRemitterAccountViewModel>(new ChooseRemitterAccountViewModelContext { RemitteeStyle = a1, RemitteeName = remitteeName, RemitteeIban = remitteeIban, RemittancePurpose = bhb.Value, DueDate = bhc.Value, Urgent = bhd.Value, SetOrder = @as.Value, CycleStepNumber = at.Cycle, LastDueDate = au.Value, TemplateName = av.Value, SearchString = FilterString });
+				NavigateToViewModel<ChooseRemitterAccountViewModel>(new ChooseRemitterAccountViewModelContext { RemitteeStyle = _RemitteeStyle, RemitteeName = remitteeName, RemitteeIban = remitteeIban, RemittancePurpose = IntendedUseItem.Value, DueDate = DateOfOrderItem.Value, Urgent = InstantPaymentItem.Value, SetOrder = StandingOrderItem.Value, CycleStepNumber = StandingOrderCycleItem.Cycle, LastDueDate = StandingOrderLastExecutionItem.Value, TemplateName = TemplateNameItem.Value, SearchString = FilterString });
 			}
 		}, () =>
 		{
-			var hasTransferAmount = bh.Value.HasValue;
+			var hasTransferAmount = _Amount.Value.HasValue;
 
 			switch (ViewModelState)
 			{
 				case NewRemittanceViewModelState.View:
-					return bgy != null && bgy.IsValid && bgz.IsValid && bha.IsValid && bha.IsValid;
+					return RemitteeItem != null && RemitteeItem.IsValid && RemitteeNameItem.IsValid && RemitteeIbanItem.IsValid && RemitteeIbanItem.IsValid;
 				case NewRemittanceViewModelState.Selection:
 				case NewRemittanceViewModelState.Search:
-					if (a1 == NewRemittanceRemitteeStyle.Combined)
+					if (_RemitteeStyle == NewRemittanceRemitteeStyle.Combined)
 					{
-						var remitteeName = ViewModelState == NewRemittanceViewModelState.Selection ? bgy.Name : FilterString;
-						var remitteIban = ViewModelState == NewRemittanceViewModelState.Selection ? bgy.Iban : string.Empty;
+						var remitteeName = ViewModelState == NewRemittanceViewModelState.Selection ? RemitteeItem.Name : FilterString;
+						var remitteIban = ViewModelState == NewRemittanceViewModelState.Selection ? RemitteeItem.Iban : string.Empty;
 
-						return bgo.IsValidSepaString(remitteeName) && remitteeName.Length <= TransferConstants.MaxRemitteeNameLength && bgo.IsValidSepaString(remitteIban) && remitteIban.Length <= RemittanceMetaData.IbanMinSize && hasTransferAmount;
+						return SepaCharacterCheckService.IsValidSepaString(remitteeName) && remitteeName.Length <= TransferConstants.MaxRemitteeNameLength && SepaCharacterCheckService.IsValidSepaString(remitteIban) && remitteIban.Length <= RemittanceMetaData.IbanMinSize && hasTransferAmount;
 					}
 					else
 					{
-						var remitteeName = ViewModelState == NewRemittanceViewModelState.Selection ? bgz.Value : FilterString;
-						var remitteeIban = ViewModelState == NewRemittanceViewModelState.Selection ? bha.Value : string.Empty;
+						var remitteeName = ViewModelState == NewRemittanceViewModelState.Selection ? RemitteeNameItem.Value : FilterString;
+						var remitteeIban = ViewModelState == NewRemittanceViewModelState.Selection ? RemitteeIbanItem.Value : string.Empty;
 
-						return bgo.IsValidSepaString(remitteeName) && remitteeName.Length <= TransferConstants.MaxRemitteeNameLength && bgo.IsValidSepaString(remitteeIban) && remitteeIban.Length <= RemittanceMetaData.IbanMinSize && hasTransferAmount;
+						return SepaCharacterCheckService.IsValidSepaString(remitteeName) && remitteeName.Length <= TransferConstants.MaxRemitteeNameLength && SepaCharacterCheckService.IsValidSepaString(remitteeIban) && remitteeIban.Length <= RemittanceMetaData.IbanMinSize && hasTransferAmount;
 					}
 				default:
 					throw new ArgumentOutOfRangeException();
@@ -139,13 +139,13 @@ namespace NormeTo.Core
 
 		public IMvxCommand ShowTemplateDetailViewModelCommand => new MvxCommand<RemitteeSearchResultItem>(remitteeSearchResult => ContinueExecuteAsyncParallel(async () =>
 			{
-				remitteeSearchResult.Data.IntendedUse = bhb.Value;
-				remitteeSearchResult.Data.DueDate = bhc.Value;
-				remitteeSearchResult.Data.Amount = bh.Value;
-				remitteeSearchResult.Data.SetOrder = @as.Value;
-				remitteeSearchResult.Data.Cycle = at.Cycle;
-				remitteeSearchResult.Data.LastDueDate = au.Value;
-				remitteeSearchResult.Data.TemplateName = av.Value;
+				remitteeSearchResult.Data.IntendedUse = IntendedUseItem.Value;
+				remitteeSearchResult.Data.DueDate = DateOfOrderItem.Value;
+				remitteeSearchResult.Data.Amount = _Amount.Value;
+				remitteeSearchResult.Data.SetOrder = StandingOrderItem.Value;
+				remitteeSearchResult.Data.Cycle = StandingOrderCycleItem.Cycle;
+				remitteeSearchResult.Data.LastDueDate = StandingOrderLastExecutionItem.Value;
+				remitteeSearchResult.Data.TemplateName = TemplateNameItem.Value;
 
 				await NavigateToViewModel<TemplateDetailViewModel>(new TemplateDetailViewModelContext(FilterString, remitteeSearchResult, true));
 			}), x => !IsLoadingInProgress);
@@ -177,7 +177,7 @@ namespace NormeTo.Core
 			}
 			else
 			{
-				bgy.IsValid = !string.IsNullOrEmpty(bgy.Iban) && !string.IsNullOrEmpty(bgy.Name);
+				RemitteeItem.IsValid = !string.IsNullOrEmpty(RemitteeItem.Iban) && !string.IsNullOrEmpty(RemitteeItem.Name);
 				SaveNewTransactionDataAsync();
 				ViewModelState = NewRemittanceViewModelState.Selection;
 			}
@@ -185,7 +185,7 @@ namespace NormeTo.Core
 
 		public IMvxCommand ResetUserInputCommand => new MvxCommand(() =>
 		{
-			az = new NewRemittanceInputData().Id;
+			_SourceModelObjectId = new NewRemittanceInputData().Id;
 			FilterString = string.Empty;
 
 			ContinueExecuteAsyncSerial(ResetRemitteeSearchAsync);
@@ -201,7 +201,7 @@ namespace NormeTo.Core
 
 		public IMvxCommand FormatIbanCommand => new MvxCommand(() =>
 		{
-			bha.Value = bha.Value.RemoveWhitespaces();
+			RemitteeIbanItem.Value = RemitteeIbanItem.Value.RemoveWhitespaces();
 			RaisePropertyChanged("RemitteeIban");
 		});
 
@@ -209,7 +209,7 @@ namespace NormeTo.Core
 		{
 			ContinueExecuteAsyncSerial(SaveNewTransactionDataAsync);
 
-			NavigateToViewModel<ConfirmRemittanceViewModel>(new BaseWithResultViewModelContext { BankAccount = RemitterAccount, Name = bgy.Name, Iban = bgy.Iban, Amount = bh.Value, IntendedUse = new List<string> { bhb.Value }, StartDate = bhc.Value, Urgent = bhd.Value, SetOrder = @as.Value, Cycle = at.Cycle, EndDate = au.Value, TemplateName = av.Value, RemitteeStyle = a1, RemitteeName = bgz.Value, RemitteeIban = bha.Value, SearchString = FilterString });
+			NavigateToViewModel<ConfirmRemittanceViewModel>(new BaseWithResultViewModelContext { BankAccount = RemitterAccount, Name = RemitteeItem.Name, Iban = RemitteeItem.Iban, Amount = _Amount.Value, IntendedUse = new List<string> { IntendedUseItem.Value }, StartDate = DateOfOrderItem.Value, Urgent = InstantPaymentItem.Value, SetOrder = StandingOrderItem.Value, Cycle = StandingOrderCycleItem.Cycle, EndDate = StandingOrderLastExecutionItem.Value, TemplateName = TemplateNameItem.Value, RemitteeStyle = _RemitteeStyle, RemitteeName = RemitteeNameItem.Value, RemitteeIban = RemitteeIbanItem.Value, SearchString = FilterString });
 		});
 
 		public IMvxCommand StartEldarelWorkflowCommand => new MvxCommand(() => StartEldarel());
@@ -221,7 +221,7 @@ namespace NormeTo.Core
 			{
 				case NewRemittanceViewModelState.Selection:
 				case NewRemittanceViewModelState.View:
-					BeganEditing = ay.IsEditMode();
+					BeganEditing = _InputMode.IsEditMode();
 					await CheckBankContactsForNameAsync();
 					break;
 				case NewRemittanceViewModelState.Search:
@@ -235,13 +235,13 @@ namespace NormeTo.Core
 					else
 					{
 						string message;
-						bgq.ShowToast(bm == null ? NMResources.GetString("new_remittance_onboarding_alert_text", out message) : NMResources.GetString("new_remittance_char_is_invalid_alert_text", out message));
+						ToastService.ShowToast(_SearchText == null ? NMResources.GetString("new_remittance_onboarding_alert_text", out message) : NMResources.GetString("new_remittance_char_is_invalid_alert_text", out message));
 					}
 					break;
 				default:
 					throw new ArgumentOutOfRangeException();
 			}
-			if (ay != NewRemittanceInputMode.FromSearchResult)
+			if (_InputMode != NewRemittanceInputMode.FromSearchResult)
 			{
 				CheckPaymentExtension();
 			}
@@ -251,27 +251,27 @@ namespace NormeTo.Core
 		{
 			base.OnViewModelWillDisappear();
 
-			if (BeganEditing && ay == NewRemittanceInputMode.None && RemitterAccount != null)
+			if (BeganEditing && _InputMode == NewRemittanceInputMode.None && RemitterAccount != null)
 			{
 				StoreRemittanceInput();
 			}
 
-			ao();
+			UnsubscribeFromMessages();
 		}
 
 		void OnAppDidEnterBackground(NMAppDidEnterBackgroundMessage message)
 		{
-			if (bgs.Platform == NMPlatform.Android)
+			if (DeviceInfoService.Platform == NMPlatform.Android)
 			{
-				bgu.HasLeftApplicationOnNewRemittanceView = true;
+				UserPreferencesService.HasLeftApplicationOnNewRemittanceView = true;
 			}
 		}
 
 		void OnAppLocked(AppLockedMessage message)
 		{
-			if (bgs.Platform == NMPlatform.iOS)
+			if (DeviceInfoService.Platform == NMPlatform.iOS)
 			{
-				bgu.HasLeftApplicationOnNewRemittanceView = true;
+				UserPreferencesService.HasLeftApplicationOnNewRemittanceView = true;
 			}
 		}
 
@@ -282,7 +282,7 @@ namespace NormeTo.Core
 
 		void OnClearOrderViewData(ClearOrderViewDataMessage message)
 		{
-			r();
+			Reset();
 		}
 
 		void OnEldarelPermissionsGranted(PermissionsForEldarelGrantedMessage message)
@@ -294,8 +294,8 @@ namespace NormeTo.Core
 		{
 			ViewModelState = NewRemittanceViewModelState.Search;
 			FilterString = string.Empty;
-			bgz.Value = bha.Value = null;
-			bgy.IsValid = false;
+			RemitteeNameItem.Value = RemitteeIbanItem.Value = null;
+			RemitteeItem.IsValid = false;
 
 			StartTask(AfterLoadingTask.DummyTask);
 			var result = await PerformOnlineSearch(this);
@@ -319,10 +319,10 @@ namespace NormeTo.Core
 		async Task ApplySearchResultAsync(RemitteeSearchResultItem searchResult, bool remitterSelected = false)
 		{
 			FilterString = searchResult.Value;
-			bgz.Value = searchResult.Data.Remittee.Name;
-			bha.Value = searchResult.Data.Remittee.Iban;
-			bgy.IsValid = false;
-			bhb.Value = searchResult.Data.IntendedUse;
+			RemitteeNameItem.Value = searchResult.Data.Remittee.Name;
+			RemitteeIbanItem.Value = searchResult.Data.Remittee.Iban;
+			RemitteeItem.IsValid = false;
+			IntendedUseItem.Value = searchResult.Data.IntendedUse;
 
 			if (!remitterSelected)
 			{
@@ -346,16 +346,16 @@ namespace NormeTo.Core
 		void StoreRemittanceInput()
 		{
 			string name, displayName, iban;
-			if (a1 == NewRemittanceRemitteeStyle.Combined)
+			if (_RemitteeStyle == NewRemittanceRemitteeStyle.Combined)
 			{
-				displayName = bgy.DisplayName;
-				name = bgy.Name;
-				iban = bgy.Iban;
+				displayName = RemitteeItem.DisplayName;
+				name = RemitteeItem.Name;
+				iban = RemitteeItem.Iban;
 			}
-			else if (a1 == NewRemittanceRemitteeStyle.NameAndIban)
+			else if (_RemitteeStyle == NewRemittanceRemitteeStyle.NameAndIban)
 			{
-				name = displayName = bgz.Value;
-				iban = bha.Value;
+				name = displayName = RemitteeNameItem.Value;
+				iban = RemitteeIbanItem.Value;
 			}
 			else
 			{
@@ -366,23 +366,23 @@ namespace NormeTo.Core
 
 			var input = new NewRemittanceViewModel.Input
 			(
-				ay,
-				az,
-				bi.Id.Value,
-				bh.Value ?? 0,
+				_InputMode,
+				_SourceModelObjectId,
+				_RemitterAccount.Id.Value,
+				_Amount.Value ?? 0,
 				displayName,
 				name,
 				iban,
-				bhb.Value,
-				bhc.Value,
-				bhd.Value,
-				@as.Value,
-				at.Cycle,
-				au.Value,
-				av.Value,
-				a1
+				IntendedUseItem.Value,
+				DateOfOrderItem.Value,
+				InstantPaymentItem.Value,
+				StandingOrderItem.Value,
+				StandingOrderCycleItem.Cycle,
+				StandingOrderLastExecutionItem.Value,
+				TemplateNameItem.Value,
+				_RemitteeStyle
 			);
-			bgu.SaveRemittanceInputData(input);
+			UserPreferencesService.SaveRemittanceInputData(input);
 		}
 	}
 }
