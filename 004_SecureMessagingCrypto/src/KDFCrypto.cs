@@ -112,7 +112,7 @@ namespace SecureMessaging.Crypto
             expandHmac.Init(new KeyParameter(okm));
             var lastLoopBuffer = new byte[outputLength];
             expandHmac.BlockUpdate(info, 0, info.Length);
-            expandHmac.Update((byte)1);
+            expandHmac.Update(1);
             expandHmac.DoFinal(lastLoopBuffer, 0);
 
             return lastLoopBuffer;
@@ -163,7 +163,7 @@ namespace SecureMessaging.Crypto
             expandHmac.Init(new KeyParameter(okm));
             var lastLoopBuffer = new byte[outputLength];
             expandHmac.BlockUpdate(info, 0, info.Length);
-            expandHmac.Update((byte)1);
+            expandHmac.Update(1);
             expandHmac.DoFinal(lastLoopBuffer, 0);
 
             return lastLoopBuffer;

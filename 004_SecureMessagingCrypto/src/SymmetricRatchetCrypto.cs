@@ -27,10 +27,10 @@ namespace SecureMessaging.Crypto
             var messageKeyOutput = new byte[hashLength];
 
             hmac.Init(new KeyParameter(chainKey));
-            hmac.Update((byte)0x01);
+            hmac.Update(0x01);
             hmac.DoFinal(chainKeyOutput, 0);
             hmac.Reset();
-            hmac.Update((byte)0x02);
+            hmac.Update(0x02);
             hmac.DoFinal(messageKeyOutput, 0);
 
             return new ChainAndMessageKey(chainKeyOutput, messageKeyOutput);

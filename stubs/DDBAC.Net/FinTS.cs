@@ -66,7 +66,7 @@ namespace DDBAC.Net.FinTS
             public Parameter(BACSegment bpdSegment)
             {
                 string required = bpdSegment?.GetDEString("ReceiptRequired", 1);
-                AcctStatement_Param = new ParamData { ReceiptRequired = required == null ? (bool?)null : required == "J" || required == "true" };
+                AcctStatement_Param = new ParamData { ReceiptRequired = required == null ? null : required == "J" || required == "true" };
             }
 
             public ParamData AcctStatement_Param { get; }

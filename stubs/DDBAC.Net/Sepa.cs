@@ -197,7 +197,7 @@ namespace DDBAC.Net.FinTS.SEPA
         internal static int? Int(BACSegment segment, string name)
         {
             string value = segment?.GetDEString(name, 1);
-            return int.TryParse(value, out int result) ? result : (int?)null;
+            return int.TryParse(value, out int result) ? result : null;
         }
     }
 }

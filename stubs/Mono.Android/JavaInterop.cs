@@ -27,7 +27,7 @@ namespace Java.Interop
 		readonly long value;
 		readonly double real;
 
-		public JniArgumentValue (IntPtr value) { this.value = (long) value; real = 0; }
+		public JniArgumentValue (IntPtr value) { this.value = value; real = 0; }
 		public JniArgumentValue (int value) { this.value = value; real = 0; }
 		public JniArgumentValue (bool value) { this.value = value ? 1 : 0; real = 0; }
 		public JniArgumentValue (float value) { this.value = 0; real = value; }

@@ -38,7 +38,7 @@ namespace NormeTo.Core
         {
             _input = input;
 
-            return await _bankContactDataService.GetBankContact(((AddressData)input).BankContactId);
+            return await _bankContactDataService.GetBankContact(input.BankContactId);
         }
 
         protected async override Task<TanChallenge> SendOrderImpl(Credentials credentials, Func<BACContact, string, BACChallengeResponseData, Task<BACSecureString>> challengeResponseCallback)
@@ -76,7 +76,7 @@ namespace NormeTo.Core
         {
             if(input != null)
             {
-                return string.IsNullOrEmpty(((AddressData)input).CustomerId);
+                return string.IsNullOrEmpty(input.CustomerId);
             }
 
             return true;

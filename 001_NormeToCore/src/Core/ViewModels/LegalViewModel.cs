@@ -118,7 +118,7 @@ namespace NormeTo.Core
 			WebViewViewModel.Input webViewData = new WebViewViewModel.Input(input.Name, null, input.Content);
 
 			var requestService = Mvx.Resolve<INMDeviceInfoService>();
-			ShowViewModel<WebViewViewModel> ((object)webViewData);
+			ShowViewModel<WebViewViewModel> (webViewData);
 		}
 	}
 }

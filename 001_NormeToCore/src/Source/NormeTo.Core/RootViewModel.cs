@@ -546,7 +546,7 @@ namespace NormeTo.Core
 
             if (deviceInfoService.Platform != QuasaDex.Misc.Core.NMPlatform.iOS)
             {
-                ShowViewModel<PointOfInterestMapViewModel>((IMvxBundle)null, PresentationParameters.SwitchTabPresentationParams(2));
+                ShowViewModel<PointOfInterestMapViewModel>(null, PresentationParameters.SwitchTabPresentationParams(2));
 
                 await Task.Delay(100);
 
@@ -564,13 +564,13 @@ namespace NormeTo.Core
             {
                 dataContainerService.SaveData("CashNavigationDataContainerKey", message.NavigationArgument);
 
-                ShowViewModel<MoreViewModel>((IMvxBundle)null, PresentationParameters.SwitchTabPresentationParams(4));
+                ShowViewModel<MoreViewModel>(null, PresentationParameters.SwitchTabPresentationParams(4));
             }
         }
 
         private void OnNewRemittanceExternalInputData(NewRemittanceExternalInputDataMessage message)
         {
-            ShowViewModel<NewRemittanceViewModel>((IMvxBundle)null, PresentationParameters.SwitchTabPresentationParams(1));
+            ShowViewModel<NewRemittanceViewModel>(null, PresentationParameters.SwitchTabPresentationParams(1));
         }
 
         private void OnLockApp(LockAppMessage message)

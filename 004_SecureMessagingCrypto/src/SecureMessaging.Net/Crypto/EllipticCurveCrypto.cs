@@ -611,11 +611,11 @@ namespace SecureMessaging.Crypto
                 seqInfoAlgId = ((Asn1Sequence)seqInfo[1])[0] as DerObjectIdentifier;
                 if (EdECObjectIdentifiers.id_X25519.Equals(seqInfoAlgId))
                 {
-                    return Curve25519.IsXSK((Asn1OctetString.FromByteArray(((Asn1OctetString)seqInfo[2]).GetOctets()) as Asn1OctetString).GetOctets()) ? CurveId.CURVE25519 : (CurveId?)null;
+                    return Curve25519.IsXSK((Asn1OctetString.FromByteArray(((Asn1OctetString)seqInfo[2]).GetOctets()) as Asn1OctetString).GetOctets()) ? CurveId.CURVE25519 : null;
                 }
                 else if (EdECObjectIdentifiers.id_X448.Equals(seqInfoAlgId))
                 {
-                    return Curve448.IsXSK((Asn1OctetString.FromByteArray(((Asn1OctetString)seqInfo[2]).GetOctets()) as Asn1OctetString).GetOctets()) ? CurveId.CURVE448 : (CurveId?)null;
+                    return Curve448.IsXSK((Asn1OctetString.FromByteArray(((Asn1OctetString)seqInfo[2]).GetOctets()) as Asn1OctetString).GetOctets()) ? CurveId.CURVE448 : null;
                 }
 
                 return null;
@@ -661,11 +661,11 @@ namespace SecureMessaging.Crypto
                 seqInfoAlgId = ((Asn1Sequence)seqInfo[0])[0] as DerObjectIdentifier;
                 if (EdECObjectIdentifiers.id_X25519.Equals(seqInfoAlgId))
                 {
-                    return Curve25519.IsXPK((seqInfo[1] as DerBitString).GetBytes()) ? CurveId.CURVE25519 : (CurveId?)null;
+                    return Curve25519.IsXPK((seqInfo[1] as DerBitString).GetBytes()) ? CurveId.CURVE25519 : null;
                 }
                 else if (EdECObjectIdentifiers.id_X448.Equals(seqInfoAlgId))
                 {
-                    return Curve448.IsXPK((seqInfo[1] as DerBitString).GetBytes()) ? CurveId.CURVE448 : (CurveId?)null;
+                    return Curve448.IsXPK((seqInfo[1] as DerBitString).GetBytes()) ? CurveId.CURVE448 : null;
                 }
 
                 return null;
@@ -711,11 +711,11 @@ namespace SecureMessaging.Crypto
                 seqInfoAlgId = ((Asn1Sequence)seqInfo[1])[0] as DerObjectIdentifier;
                 if (EdECObjectIdentifiers.id_Ed25519.Equals(seqInfoAlgId))
                 {
-                    return Curve25519.IsEdSK((Asn1OctetString.FromByteArray(((Asn1OctetString)seqInfo[2]).GetOctets()) as Asn1OctetString).GetOctets()) ? CurveId.CURVE25519 : (CurveId?)null;
+                    return Curve25519.IsEdSK((Asn1OctetString.FromByteArray(((Asn1OctetString)seqInfo[2]).GetOctets()) as Asn1OctetString).GetOctets()) ? CurveId.CURVE25519 : null;
                 }
                 else if (EdECObjectIdentifiers.id_Ed448.Equals(seqInfoAlgId))
                 {
-                    return Curve448.IsEdSK((Asn1OctetString.FromByteArray(((Asn1OctetString)seqInfo[2]).GetOctets()) as Asn1OctetString).GetOctets()) ? CurveId.CURVE448 : (CurveId?)null;
+                    return Curve448.IsEdSK((Asn1OctetString.FromByteArray(((Asn1OctetString)seqInfo[2]).GetOctets()) as Asn1OctetString).GetOctets()) ? CurveId.CURVE448 : null;
                 }
 
                 return null;
@@ -761,11 +761,11 @@ namespace SecureMessaging.Crypto
                 seqInfoAlgId = ((Asn1Sequence)seqInfo[0])[0] as DerObjectIdentifier;
                 if (EdECObjectIdentifiers.id_Ed25519.Equals(seqInfoAlgId))
                 {
-                    return Curve25519.IsEdPK((seqInfo[1] as DerBitString).GetBytes()) ? CurveId.CURVE25519 : (CurveId?)null;
+                    return Curve25519.IsEdPK((seqInfo[1] as DerBitString).GetBytes()) ? CurveId.CURVE25519 : null;
                 }
                 else if (EdECObjectIdentifiers.id_Ed448.Equals(seqInfoAlgId))
                 {
-                    return Curve448.IsEdPK((seqInfo[1] as DerBitString).GetBytes()) ? CurveId.CURVE448 : (CurveId?)null;
+                    return Curve448.IsEdPK((seqInfo[1] as DerBitString).GetBytes()) ? CurveId.CURVE448 : null;
                 }
 
                 return null;

@@ -474,8 +474,8 @@ namespace NormeTo.Core
 				var bankInfo = await bankContactProcessService.GetBankInfoForBankWithBankCode(bankCode.StripWhitespace());
 				BankCodeValidationState = BankCodeValidation.Valid;
 
-				pinAndTan = (bankInfo.SecurityMethods as ICollection<SecurityMethod>).Contains(SecurityMethod.Pin);
-				keyData = (bankInfo.SecurityMethods as ICollection<SecurityMethod>).Contains(SecurityMethod.RDH10KeyFile);
+				pinAndTan = bankInfo.SecurityMethods.Contains(SecurityMethod.Pin);
+				keyData = bankInfo.SecurityMethods.Contains(SecurityMethod.RDH10KeyFile);
 
 				if (pinAndTan == false)
 				{
@@ -537,8 +537,8 @@ namespace NormeTo.Core
 				await CheckForExistingBankContactAndShowBankContactOrScanQrCodeViewModel(bankInfo);
 				DravavanUserIdValidationState = DravavanUserIdValidation.Valid;
 
-				pinAndTan = (bankInfo.SecurityMethods as ICollection<SecurityMethod>).Contains(SecurityMethod.Pin);
-				keyData = (bankInfo.SecurityMethods as ICollection<SecurityMethod>).Contains(SecurityMethod.RDH10KeyFile);
+				pinAndTan = bankInfo.SecurityMethods.Contains(SecurityMethod.Pin);
+				keyData = bankInfo.SecurityMethods.Contains(SecurityMethod.RDH10KeyFile);
 
 				if (pinAndTan == true && keyData == false)
 				{

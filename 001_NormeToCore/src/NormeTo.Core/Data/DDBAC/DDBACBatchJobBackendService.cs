@@ -166,7 +166,7 @@ namespace NormeTo.Core
 						continue;
 					}
 
-					var acc = BACBatchAccount.Create(account, batchOptions, (syncDate == default(DateTime) ? (DateTime?)null : syncDate), null);
+					var acc = BACBatchAccount.Create(account, batchOptions, (syncDate == default(DateTime) ? null : syncDate), null);
 					job.Accounts.Add(acc);
 				}
 			}

@@ -123,7 +123,7 @@ namespace NormeTo.Core
 
             foreach (BACBatchPayeeAcct pacct in payeeAcct.PayeeAccts)
             {
-                var mAccount = ((BACBatchTransaction)payeeAcct).BatchAccount.Account;
+                var mAccount = payeeAcct.BatchAccount.Account;
                 string myIban = mAccount.IBAN;
 
                 if (myIban == null || !myIban.Equals(pacct.IBAN))

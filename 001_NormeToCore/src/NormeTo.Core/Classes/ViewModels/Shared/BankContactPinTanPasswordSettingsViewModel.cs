@@ -121,10 +121,10 @@ namespace NormeTo.Core
         {
             get
             {
-                return (IMvxCommand)(new MvxCommand(() =>
+                return new MvxCommand(() =>
                 {
-                    base.Close((IMvxViewModel)this);
-                }));
+                    base.Close(this);
+                });
             }
         }
 
@@ -132,10 +132,10 @@ namespace NormeTo.Core
         {
             get
             {
-                return (IMvxCommand)(new MvxCommand<bool>(value =>
+                return new MvxCommand<bool>(value =>
                 {
                     this.ShouldSavePin = value;
-                }));
+                });
             }
         }
 
@@ -198,7 +198,7 @@ namespace NormeTo.Core
             }
             catch (Exception exception)
             {
-                this.exceptionReportingService.ReportException(exception, true, (Action)null, "SavePin", "/Users/build_user/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/ViewModels/Shared/BankContactPinTanPasswordSettingsViewModel.cs", 237);
+                this.exceptionReportingService.ReportException(exception, true, null, "SavePin", "/Users/build_user/Desktop/normeto-v3.6.3.0/NormeTo.Core/Classes/ViewModels/Shared/BankContactPinTanPasswordSettingsViewModel.cs", 237);
             }
             finally
             {

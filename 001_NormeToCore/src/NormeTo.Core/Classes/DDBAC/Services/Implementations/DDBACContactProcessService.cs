@@ -120,7 +120,7 @@ namespace NormeTo.Core
 
 			try
 			{
-				BACContact bacContact = await GetBACContact((BankContact)credentials.BankContact, true).ConfigureAwait(false);
+				BACContact bacContact = await GetBACContact(credentials.BankContact, true).ConfigureAwait(false);
 
 				IBACSecurity bacSecurity = await _ddbacSecurityService.CreateBACSecurity(bacContact, credentials).ConfigureAwait(false);
 
