@@ -93,8 +93,7 @@ namespace NormeTo.Console
             if (property == null || property.GetIndexParameters().Length > 0 || !property.CanRead || !IsSimple(property.PropertyType))
                 return null;
             object value;
-            string error;
-            return TryGet(property, viewModel, out value, out error) ? Format(value) : null;
+            return TryGet(property, viewModel, out value, out _) ? Format(value) : null;
         }
 
         public static bool IsSimple(Type type)
@@ -180,8 +179,7 @@ namespace NormeTo.Console
         private static string CommandHint(PropertyInfo property, object viewModel)
         {
             object value;
-            string error;
-            if (!TryGet(property, viewModel, out value, out error) || value == null)
+            if (!TryGet(property, viewModel, out value, out _) || value == null)
                 return "";
             var argumentType = ArgumentType((ICommand)value);
             return argumentType != null ? " <" + argumentType.Name + ">" : "";

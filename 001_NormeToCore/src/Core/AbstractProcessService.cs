@@ -43,7 +43,7 @@ namespace NormeTo.Core
         {
             if (retryWithRdhSyncAfterError)
             {
-                TanChallenge challenge = await LazyBankContactProcessService.SynchronizeBankContact(credentials).ConfigureAwait(false);
+                await LazyBankContactProcessService.SynchronizeBankContact(credentials).ConfigureAwait(false);
                 return await operationAfterSync().ConfigureAwait(false);
             }
             else
@@ -57,7 +57,7 @@ namespace NormeTo.Core
         {
             if (retryWithRdhSyncAfterError)
             {
-                TanChallenge challenge = await LazyBankContactProcessService.SynchronizeBankContact(credentials).ConfigureAwait(false);
+                await LazyBankContactProcessService.SynchronizeBankContact(credentials).ConfigureAwait(false);
                 await operationAfterSync().ConfigureAwait(false);
             }
             else

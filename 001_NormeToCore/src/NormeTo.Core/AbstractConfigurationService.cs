@@ -18,8 +18,6 @@ namespace NormeTo.Core
         {
             get
             {
-                var config = BuildConfig;
-
                 // If enabled, mock implementations of services
                 // (e.g. for offline testing/demonstrating) are used.
                 return false;

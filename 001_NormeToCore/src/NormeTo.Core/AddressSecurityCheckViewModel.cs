@@ -84,20 +84,16 @@ namespace NormeTo.Core
 
         protected override void SaveChallenge(bool sca)
         {
-            var module = _converter;
-
             DataAndTanChallenge dataAndTanChallenge = new DataAndTanChallenge() { TanChallenge = _challenge, ForSCA = sca, BankContactId = this._bankContact?.Id };
 
-            var data = module.SerializeObject(dataAndTanChallenge);
+            var data = _converter.SerializeObject(dataAndTanChallenge);
 
             _userPreferencesService.SaveTanChallengeData(data, TypeOfTanChallenge.ChangeAddress);
         }
 
         protected async override Task<bool> RestoreChallenge(string data)
         {
-            var module = _converter;
-
-            var dataAndTanChallenge = module.DeserializeObject<DataAndTanChallenge>(data);
+            var dataAndTanChallenge = _converter.DeserializeObject<DataAndTanChallenge>(data);
 
             _challenge = this.PostDeserialize(dataAndTanChallenge.TanChallenge);
             if (dataAndTanChallenge.BankContactId.HasValue)

@@ -93,12 +93,11 @@ namespace NormeTo.Core
 
 			var sb = new StringBuilder(input.Length);
 
-			string inputStr = input;
 			var len = input.Length;
 			char currentChar;
 			for (var i = 0; i < len; i++)
 			{
-				currentChar = inputStr[i];
+				currentChar = input[i];
 
 				if (IsValidSepaCharater(currentChar))
 				{

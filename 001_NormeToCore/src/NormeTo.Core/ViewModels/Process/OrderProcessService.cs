@@ -17,7 +17,7 @@ namespace NormeTo.Core
 		{
 			await EnsureReachability().ConfigureAwait(false);
 
-			var messageWithTan = await _orderBackendService.ContinueTanChallenge(challengeWithResponse).ConfigureAwait(false);
+			await _orderBackendService.ContinueTanChallenge(challengeWithResponse).ConfigureAwait(false);
 		}
 
 		public async Task<TanChallenge> SendOrder(

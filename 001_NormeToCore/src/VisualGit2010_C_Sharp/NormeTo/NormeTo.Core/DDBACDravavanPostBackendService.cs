@@ -294,13 +294,12 @@ namespace NormeTo.Core
 		{
 			var viewConfigCache = new AccountViewConfigCache (this.accountDataService, this.accountViewConfigDataService);
 			var result = new List<PostDocument>();
-			var collection = acctStatementList;
 			var response = (AcctStatementList.Response)null;
 			var acctStatementTitle = (string)null;
 			var acctStatementResponseAccountNumber = (string)null;
 			var defaultYear = DateTime.UtcNow.Year - 3;
 
-			foreach (var instance in collection)
+			foreach (var instance in acctStatementList)
 			{
 				response = (AcctStatementList.Response)instance;
 

@@ -123,10 +123,9 @@ namespace NormeTo.Core
 			{
 				statusText = null;
 			}
-			string status = statusText;
-			if (null != status)
+			if (null != statusText)
 			{
-				response.status = (TelephoneBankingSetupStatus)Enum.Parse(typeof(TelephoneBankingSetupStatus), status, true);
+				response.status = (TelephoneBankingSetupStatus)Enum.Parse(typeof(TelephoneBankingSetupStatus), statusText, true);
 			}
 			response.Topics = topics;
 		}

@@ -405,8 +405,6 @@ namespace NormeTo.Core
         {
             get
             {
-                var pwd = KeyPassword;
-
                 if (!string.IsNullOrEmpty(KeyPassword))
                 {
                     return KeyPassword.Length >= 8;

@@ -97,8 +97,7 @@ namespace NormeTo.Core
                 bool queryContainsErrors = false;
                 List<int> unparsableBankCodes = new List<int>();
 
-				IAccountDataService accountDataService = _accountDataService;
-				IList<Account> userChosenAccountList = await accountDataService.GetAccountsByBankContactId(credentials.BankContact.Id.Value);
+				IList<Account> userChosenAccountList = await _accountDataService.GetAccountsByBankContactId(credentials.BankContact.Id.Value);
 				foreach (BACBatchAccount batchAccount in debitDataBatchJob.Accounts)
 				{
 					if (batchAccount.Transactions == null)
