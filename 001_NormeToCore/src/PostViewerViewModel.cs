@@ -328,9 +328,9 @@ namespace NormeTo.Core
 
 				PostDocumentUri = await temporaryFilesService.GetUriForTemporaryFile(temporaryFileToken); 
 
-				await postProcessService.MarkPostDocumentAsRead(postDocumentId, TanChallengeCallback, false); 
-
 				ShowEmptyScreen = false; 
+
+				await postProcessService.MarkPostDocumentAsRead(postDocumentId, TanChallengeCallback, false); 
 			} 
 			catch (Exception exc) 
 			{ 
