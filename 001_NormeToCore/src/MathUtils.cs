@@ -4,7 +4,7 @@ namespace NormeTo.Core
 {
 	public static class MathUtils
 	{
-		public static bool NearlyEqual(double a, double b, double epsilon = Double.Epsilon)
+		public static bool NearlyEqual(double a, double b, double epsilon = 2.220446049250313E-16) // a double's machine epsilon; Double.Epsilon is its smallest denormal
 		{
 			if (a == b)
 			{
