@@ -283,6 +283,7 @@ namespace NormeTo.Core
       {
         _accountViewConfig = value;
         RaisePropertyChanged (() => IsVisible);
+        RaisePropertyChanged (() => ToggleAccountVisibilityCommandTitle);
       }
     }
 
@@ -294,11 +295,18 @@ namespace NormeTo.Core
       {
         return new MvxCommand (async () =>
         {
-          await _accountDataService.UpdateAccounts (new List<Account> { Account });
-
-          if (_changesConfirmed)
+          try
           {
-            _messenger.Publish (new UpdateAccountMessage (this));
+            await _accountDataService.UpdateAccounts (new List<Account> { Account });
+
+            if (_changesConfirmed)
+            {
+              _messenger.Publish (new UpdateAccountMessage (this));
+            }
+          }
+          catch (Exception exception)
+          {
+            _exceptionReportingService.ReportException (exception, memberName: "Close");
           }
 
           Close (this);
